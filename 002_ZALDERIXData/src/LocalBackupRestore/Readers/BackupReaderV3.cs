@@ -1,0 +1,46 @@
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using ZALDERIX.Data.PersistenceStores;
+using ZALDERIX.Data.PersistenceStores.Roaming;
+using ZALDERIX.Data.Settings.Roaming;
+using ZALDERIX.Data.Settings.Roaming.V1.UserInformation;
+
+namespace ZALDERIX.Data.LocalBackupRestore.Readers
+{
+	internal sealed class BackupReaderV3 : BackupReader
+	{
+		public BackupReaderV3(System.IO.Compression.ZipArchive archive, Context databaseContext) : base(archive, databaseContext)
+		{
+		}
+
+		private void ReadDatabase()
+		{
+			// Save to the location currently opened by the database context.
+			var path = DatabaseContext.Database.GetDbConnection().DataSource;
+
+			var entry = GetRequiredEntry("datafile.stdb");
+			entry.ExtractToFile(path, overwrite: true);
+
+			// To be safe, migrate the database to the current version.
+			DatabaseContext.Database.Migrate();
+		}
+
+		private void ReadRoamingConfiguration()
+		{
+			using (var stream = GetRequiredEntry("roamingconfig.stdat2").Open())
+			using (var reader = new RoamingConfigurationV2EntityStore(stream))
+			{
+				var migrationPlan = new LegacyRoamingEntityMigrationPlan(new NullEntityStore<RoamingRoot>(), reader);
+				var store = new RoamingStore(DatabaseContext);
+				store.EnsureMigrated(migrationPlan);
+			}
+		}
+
+		protected override Task ReadInternal()
+		{
+			ReadDatabase();
+			ReadRoamingConfiguration();
+			return Task.CompletedTask;
+		}
+	}
+}

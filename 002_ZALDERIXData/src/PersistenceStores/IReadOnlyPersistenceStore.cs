@@ -1,0 +1,10 @@
+/*
+ * Minimal read contract: Read returns a TModel; IPersistenceStore extends it with Write.
+ */
+namespace ZALDERIX.Data.PersistenceStores
+{
+    public interface IReadOnlyPersistenceStore<TModel>
+    {
+        TModel Read();
+    }
+}

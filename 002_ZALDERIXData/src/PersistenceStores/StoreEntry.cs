@@ -1,0 +1,27 @@
+using System;
+using System.Diagnostics;
+
+namespace ZALDERIX.Data.PersistenceStores
+{
+    [DebuggerDisplay("{Key} <{Type.Name}>")]
+    public abstract class StoreEntry
+    {
+        public string Key { get; }
+        public Type Type { get; }
+
+        public StoreEntry(string key, Type type)
+        {
+            string trimmedKey = key?.Trim();
+            this.Key = trimmedKey ?? throw new ArgumentNullException(nameof(key));
+            this.Type = type ?? throw new ArgumentNullException(nameof(type));
+        }
+    }
+
+    public sealed class StoreEntry<T> : StoreEntry
+    {
+        public StoreEntry(string key)
+            : base(key, typeof(T))
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace ZALDERIX.Data.Tables
+{
+    public class City : IDbEntity, ITimestamped
+    {
+        [Key]
+        public int Id { get; set; }
+        public DateTimeOffset CreationTimestamp { get; set; }
+        public DateTimeOffset ModificationTimestamp { get; set; }
+        public string CityName { get; set; }
+
+        public override string ToString()
+        {
+            return CityName ?? "";
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace System.Reactive
+{
+    public delegate T CoerceValueHandler<T>(T oldValue, T newValue);
+}

@@ -1,0 +1,7 @@
+namespace System.Reactive
+{
+    public interface ICachedObservable<T> : IReadOnlyValueObservable<T>
+    {
+        bool HasValue { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+
+
+namespace ZALDERIX.Domain
+{
+    public interface IValueCloneable<out T> 
+    {
+        T Clone();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Domain.Models
+{
+    public enum RoundingMethod
+    {
+        Ceiling,
+        Floor,
+        Nearest
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using ZALDERIX.ReportGen.ViewModels;
+namespace ZALDERIX.ReportGen.AccountsReceivable.Views
+{
+    /// <summary>
+    /// Interaction logic for AccountsReceivableLedger.xaml
+    /// </summary>
+    public partial class AccountsReceivableLedger : UserControl
+    {
+        public AccountsReceivableLedger()
+        {
+            InitializeComponent();
+        }
+    }
+}

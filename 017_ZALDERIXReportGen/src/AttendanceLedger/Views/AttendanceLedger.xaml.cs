@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using ZALDERIX.ReportGen.ViewModels;
+namespace ZALDERIX.ReportGen.AttendanceLedger.Views
+{
+    /// <summary>
+    /// Interaction logic for AttendanceLedger.xaml
+    /// </summary>
+    public partial class AttendanceLedger : UserControl
+    {
+        public AttendanceLedger()
+        {
+            InitializeComponent();
+        }
+    }
+}

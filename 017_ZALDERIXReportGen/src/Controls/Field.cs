@@ -1,0 +1,10 @@
+using System.Windows.Controls;
+
+namespace ZALDERIX.ReportGen.Controls
+{
+    public class Field : HeaderedContentControl
+    {
+        public Field()
+        { }
+    }
+}

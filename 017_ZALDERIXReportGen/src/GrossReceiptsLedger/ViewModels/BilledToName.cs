@@ -1,0 +1,11 @@
+/*
+ * Names the two billed-to choices: client name and firm name.
+ */
+namespace ZALDERIX.ReportGen.GrossReceiptsLedger.ViewModels
+{
+    public enum BilledToName
+    {
+        ClientName,
+        FirmName
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ZALDERIX.ReportGen.Templates.AnnualReport {
+	public partial class StatementReport : UserControl {
+		public StatementReport() {
+			InitializeComponent();
+		}
+	}
+}

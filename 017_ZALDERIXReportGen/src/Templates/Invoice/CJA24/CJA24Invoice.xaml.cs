@@ -1,0 +1,24 @@
+#region References
+
+using ZALDERIX.Domain.Model ;
+using ZALDERIX.Domain.Enums ;
+
+using System.Windows;
+using System.Windows.Controls;
+using ZALDERIX.Domain.Interfaces;
+
+#endregion
+namespace ZALDERIX.ReportGen.Templates.Invoice.CJA24
+{
+    /// <summary>
+    /// Interaction logic for CJA24Invoice.xaml
+    /// </summary>
+    public partial class CJA24Invoice : UserControl
+    {
+        public CJA24Invoice()
+        {
+            InitializeComponent();
+        }
+
+    }
+}

@@ -1,0 +1,46 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using ZALDERIX.Data.Tables.Attendance;
+using ZALDERIX.Services.Repository.Commands;
+
+namespace ZALDERIX.Services.Repository.Handlers
+{
+    /// <summary>
+    /// Handles adding hearings by using DbContext
+    /// </summary>
+    public sealed class DbContextAddHearingCommandHandler :
+        DbContextCommandHandler<AddHearingCommand>
+    {
+        /// <inheritdoc />
+        public override async Task Execute(
+            AddHearingCommand command,
+            DbContextHandlerOptions options,
+            CancellationToken ct)
+        {
+            Hearing dbHearing = Hearing.FromDomainModel(
+                command.Hearing);
+
+            dbHearing.Day = new Day
+            {
+                EntryDate = command.Hearing.Day!.Id.Value!.Value
+            };
+
+            if (dbHearing.HearingTimeSpans is null)
+                dbHearing.HearingTimeSpans = new System.Collections.Generic
+                    .List<HearingTimeSpan>();
+
+            HearingTimeSpan hts = HearingTimeSpan.FromDomainModel(
+                command.Hearing.HearingTimeSpans.Items.Single());
+
+            dbHearing.HearingTimeSpans.Add(hts);
+
+            options.Context.Hearings.Add(dbHearing);
+
+            await options.Context.SaveChangesAsync(ct).ConfigureAwait(false);
+
+            command.Hearing.Id.Value = dbHearing.Id;
+            command.Hearing.HearingTimeSpans.Items.Single().Id.Value = hts.Id;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using ZALDERIX.Data;
+
+namespace ZALDERIX.Services.Repository.Queries
+{
+    public class DuplicateInvoiceOptions
+    {
+    }
+}

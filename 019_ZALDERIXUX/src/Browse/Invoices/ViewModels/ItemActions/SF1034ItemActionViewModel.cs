@@ -1,0 +1,104 @@
+using System;
+using System.Reactive;
+using System.Reactive.Linq;
+using ReactiveUI;
+
+using ZALDERIX.Data;
+using ZALDERIX.Domain.Models;
+using ZALDERIX.Domain.Models.Invoice;
+using ZALDERIX.Domain.Models.Settings.Invoices;
+using ZALDERIX.Domain.Reactive;
+using ZALDERIX.Services.Repository;
+using ZALDERIX.Services.Repository.Commands;
+using ZALDERIX.UX.Browse.Invoices.ViewModels.PrintServices;
+using ZALDERIX.UX.Print.Invoices.SF1034.ViewModels;
+
+namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
+{
+    public sealed class SF1034ItemActionViewModel : ItemActionViewModel
+    {
+        public override ReactiveCommand EditCommand { get; }
+        public override ReactiveCommand DeleteCommand { get; }
+        public override ReactiveCommand QuickPayCommand { get; }
+        public override ReactiveCommand PrintDocumentCommand { get; }
+
+        public CopyInvoiceOptionsViewModel CopyInvoiceOptionsViewModel { get; }
+        public QuickPayViewModel QuickPayViewModel { get; }
+
+        public SF1034ItemActionViewModel(Func<SF1034Voucher> getVoucher, IEditorHostBuilder hostLocator, ISF1034VoucherPrintService printService, DataContextBuilder dataContextBuilder, MessengerContext messengerContext, Func<int, bool> queryConfirmDelete)
+            : base(messengerContext, queryConfirmDelete)
+        {
+            if (getVoucher == null)
+            {
+                throw new System.ArgumentNullException(nameof(getVoucher));
+            }
+
+            if (hostLocator == null)
+            {
+                throw new System.ArgumentNullException(nameof(hostLocator));
+            }
+
+            if (printService == null)
+            {
+                throw new System.ArgumentNullException(nameof(printService));
+            }
+
+            if (dataContextBuilder == null)
+            {
+                throw new System.ArgumentNullException(nameof(dataContextBuilder));
+            }
+
+            DeleteCommand = ReactiveCommand.CreateFromTask(async () =>
+            {
+                if (QueryConfirmDelete(getVoucher().Header.InvoiceNumber.Value))
+                {
+                    await MessengerContext.Push(new RemoveSF1034VoucherCommand(getVoucher().Id.Value));
+                }
+            });
+
+            QuickPayViewModel = new QuickPayViewModel(
+                async self =>
+                {
+                    await MessengerContext.Push(
+                        new UpdateSF1034VoucherPaymentCommand(
+                            DataContextId: getVoucher().Id.Value,
+                            self.Date,
+                            self.Amount
+                        ));
+                });
+
+            QuickPayCommand = ReactiveCommand.Create(() =>
+            {
+                QuickPayViewModel.Load(getVoucher().PricingPayment);
+            });
+
+            PrintDocumentCommand = ReactiveCommand.Create(() =>
+            {
+                using (var dataContext = dataContextBuilder.GetInstance())
+                {
+                    var options = dataContext.RoamingContext.SF1034VoucherOptions.Read();
+
+                    printService.PrintDocument(
+                        new PrepareSF1034VoucherOptions()
+                        {
+                            Voucher = getVoucher(),
+                            Options = options,
+                            TaxIdentifiers = dataContext.RoamingContext.TaxIdentifiers.Read(),
+                            FederalDistrictInformation = dataContext.RoamingContext.FederalDistrictInformation.Read(),
+                            DataContextBuilder = dataContextBuilder
+                        }
+                    );
+                }
+            });
+
+            EditCommand = ReactiveCommand.Create(() =>
+            {
+                hostLocator.CreateSF1034VoucherHost().LoadExisting(getVoucher().Id.Value);
+            });
+
+            CopyInvoiceOptionsViewModel = new CopyInvoiceOptionsViewModel(
+                hostLocator,
+                () => getVoucher().Id.Value);
+        }
+    }
+}

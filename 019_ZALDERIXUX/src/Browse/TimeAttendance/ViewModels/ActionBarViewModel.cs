@@ -1,0 +1,40 @@
+using System;
+using System.Reactive;
+using System.Reactive.Linq;
+using ReactiveUI;
+using ZALDERIX.Domain.Extensions;
+
+namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
+{
+    public sealed class ActionBarViewModel : UXViewModel
+    {
+        #region Properties
+        public ReactiveCommand EditCommand { get; }
+        public ReactiveCommand PreviousQuarterCommand { get; }
+        public ReactiveCommand NextQuarterCommand { get; }
+        public ReactiveCommand GoToTodayCommand { get; }
+        public ReactiveCommand GoToMostRecentCommand { get; }
+        public DisplayOptionsViewModel DisplayOptionsViewModel { get; }
+        #endregion Properties
+
+        #region Initialize/Dispose
+        public ActionBarViewModel
+        (
+            ReactiveCommand editCommand,
+            ReactiveCommand previousQuarterCommand,
+            ReactiveCommand nextQuarterCommand,
+            ReactiveCommand goToTodayCommand,
+            ReactiveCommand goToMostRecentCommand,
+            DisplayOptionsViewModel displayOptionsViewModel
+        )
+        {
+            this.EditCommand = editCommand ?? throw new ArgumentNullException(nameof(editCommand));
+            this.PreviousQuarterCommand = previousQuarterCommand ?? throw new ArgumentNullException(nameof(previousQuarterCommand));
+            this.NextQuarterCommand = nextQuarterCommand ?? throw new ArgumentNullException(nameof(nextQuarterCommand));
+            this.GoToTodayCommand = goToTodayCommand ?? throw new ArgumentNullException(nameof(goToTodayCommand));
+            this.GoToMostRecentCommand = goToMostRecentCommand ?? throw new ArgumentNullException(nameof(goToMostRecentCommand));
+            this.DisplayOptionsViewModel = displayOptionsViewModel ?? throw new ArgumentNullException(nameof(displayOptionsViewModel));
+        }
+        #endregion Initialize/Dispose
+    }
+}

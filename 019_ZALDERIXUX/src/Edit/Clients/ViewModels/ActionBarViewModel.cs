@@ -1,0 +1,19 @@
+using System;
+using System.Reactive;
+using System.Reactive.Linq;
+
+using ReactiveUI;
+
+using ZALDERIX.Domain.Models;
+
+namespace ZALDERIX.UX.Edit.Clients.ViewModels {
+    public class ActionBarViewModel : UXViewModel<EditClientViewModel> {
+        public ReactiveCommand SaveCommand { get; }
+        public ReactiveCommand CancelCommand { get; }
+
+        public ActionBarViewModel(EditClientViewModel parent, ReactiveCommand saveCommand, ReactiveCommand cancelCommand) : base(parent) {
+            this.SaveCommand = saveCommand ?? throw new ArgumentNullException(nameof(saveCommand));
+            this.CancelCommand = cancelCommand ?? throw new ArgumentNullException(nameof(cancelCommand));
+        }
+    }
+}

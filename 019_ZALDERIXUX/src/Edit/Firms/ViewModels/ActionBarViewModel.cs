@@ -1,0 +1,19 @@
+using System;
+using System.Reactive;
+using System.Reactive.Linq;
+
+using ReactiveUI;
+
+using ZALDERIX.Domain.Models;
+
+namespace ZALDERIX.UX.Edit.Firms.ViewModels {
+    public class ActionBarViewModel : UXViewModel<EditFirmViewModel> {
+        public ReactiveCommand SaveCommand { get; }
+        public ReactiveCommand CancelCommand { get; }
+
+        public ActionBarViewModel(EditFirmViewModel parent, ReactiveCommand saveCommand, ReactiveCommand cancelCommand) : base(parent) {
+            this.SaveCommand = saveCommand ?? throw new ArgumentNullException(nameof(saveCommand));
+            this.CancelCommand = cancelCommand ?? throw new ArgumentNullException(nameof(cancelCommand));
+        }
+    }
+}

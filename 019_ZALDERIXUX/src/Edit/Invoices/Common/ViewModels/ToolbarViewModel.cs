@@ -1,0 +1,11 @@
+using System.Reactive;
+using System.Reactive.Linq;
+using ReactiveUI;
+
+namespace ZALDERIX.UX.Edit.Invoices.Common.ViewModels;
+
+public sealed class ToolbarViewModel : UXViewModel
+{
+    public required ReactiveCommand SaveAndCloseCommand { get; init; }
+    public required ReactiveCommand CancelCommand { get; init; }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Reactive.Linq;
+using ReactiveUI;
+
+namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
+{
+    public class ExternalChangeViewModel : UXViewModel
+    {
+        private bool _hasExternalChanges;
+
+        public ReactiveCommand RefreshCommand { get; }
+
+        public ReactiveCommand IgnoreCommand { get; }
+
+        public bool HasExternalChanges
+        {
+            get { return _hasExternalChanges; }
+            set { this.RaiseAndSetIfChanged(ref _hasExternalChanges, value); }
+        }
+
+        public ExternalChangeViewModel(ReactiveCommand refreshCommand, ReactiveCommand ignoreCommand)
+        {
+            RefreshCommand = refreshCommand ?? throw new ArgumentNullException(nameof(refreshCommand));
+            IgnoreCommand = ignoreCommand ?? throw new ArgumentNullException(nameof(ignoreCommand));
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ZALDERIX.UX.Edit.TimeAttendance.Views
+{
+    public partial class GoToDayPopup : UserControl
+    {
+        public GoToDayPopup()
+        {
+            InitializeComponent();
+        }
+    }
+}

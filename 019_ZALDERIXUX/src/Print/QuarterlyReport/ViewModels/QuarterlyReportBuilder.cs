@@ -1,0 +1,426 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using Humanizer;
+using Microsoft.EntityFrameworkCore;
+using ZALDERIX.Data;
+using ZALDERIX.Data.Tables.Attendance;
+using ZALDERIX.Data.Tables.Invoice;
+using ZALDERIX.Domain;
+using ZALDERIX.Domain.Models;
+using ZALDERIX.Domain.Models.Attendance;
+using ZALDERIX.Domain.Models.Invoice;
+using ZALDERIX.Domain.Models.Settings;
+using model = ZALDERIX.Domain.Models.Attendance;
+using ZALDERIX.ReportGen;
+using vm = ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
+using dbModel = ZALDERIX.Data.Tables.Attendance;
+using ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
+using ZALDERIX.Domain.Models.UserProfile;
+using System.Threading;
+using System.Threading.Tasks;
+using ZALDERIX.UX.Print.RangeSelector.ViewModels;
+
+namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
+{
+    public class QuarterlyReportBuilder
+    {
+        DateTime Today = DateTime.Today;
+
+        ReportServices Services { get; }
+        Context Context { get; }
+        AuthorizationProfile AuthorizationProfile { get; }
+        FederalDistrictInformation FederalDistrictInformation { get; }
+        CertificationCollection CertificationCollection { get; }
+        TaxIdentifiers TaxIdentifiers { get; }
+        DateTime ToDate { get; }
+        DateTime FromDate  { get; }
+        TimeSliceMethod Selection { get; }
+        RoundingMethod RoundingMethod { get; }
+        InvoiceDateMode InvoiceDateMode { get; }
+        Backlog Backlog { get; }
+
+        public QuarterlyReportBuilder(
+            ReportServices services,
+            Context context,
+            AuthorizationProfile authorizationProfile,
+            TaxIdentifiers taxIdentifiers,
+            FederalDistrictInformation federalDistrictInformation,
+            CertificationCollection certificationCollection,
+            DateTime toDate,
+            DateTime fromDate,
+            TimeSliceMethod selection,
+            RoundingMethod roundingMethod,
+            InvoiceDateMode invoiceDateMode,
+            Backlog backlog)
+        {
+            Services = services ?? throw new ArgumentNullException(nameof(services));
+            Context = context ?? throw new ArgumentNullException(nameof(context));
+            AuthorizationProfile = authorizationProfile;
+            TaxIdentifiers = taxIdentifiers ?? throw new ArgumentNullException(nameof(taxIdentifiers));
+            FederalDistrictInformation = federalDistrictInformation ?? throw new ArgumentNullException(nameof(federalDistrictInformation));
+            CertificationCollection = certificationCollection ?? throw new ArgumentNullException(nameof(certificationCollection));
+            ToDate = toDate;
+            FromDate = fromDate;
+            Selection = selection;
+            RoundingMethod = roundingMethod;
+            InvoiceDateMode = invoiceDateMode;
+            Backlog = backlog;
+        }
+
+        public async Task<ReportGen.QuarterlyReport> Build(CancellationToken ct)
+        {
+            var infoViewModel = CreateInfoViewModel();
+ 
+            // Create Attendance section
+            var attendanceQuery = this.Context.Days
+                .AsNoTracking()
+                .Where(att => att.EntryDate >= DateOnly.FromDateTime(this.FromDate) && att.EntryDate <= DateOnly.FromDateTime(this.ToDate))
+                .Include(att => att.Hearings);
+
+            List<dbModel.Day> results = await attendanceQuery.ToListAsync(ct);
+            IEnumerable<model.Day> attendanceDays = results.Select(dbAtt => dbAtt.ToDomainModel(dbAtt.Hearings.Select(h => h.ToDomainModel(ObservableList.Empty<HearingTimeSpan>())).AsFixedObservableList()));
+
+            var attendanceViewModel = CreateAttendanceViewModel(attendanceDays);
+            
+            Expression<Func<Invoice, bool>> q;
+            switch (InvoiceDateMode)
+            {
+                case InvoiceDateMode.Deliveries:
+                    q = inv =>
+                        inv.DeliveryDate.HasValue && (inv.DeliveryDate.Value.Date >= this.FromDate && inv.DeliveryDate.Value.Date <= this.ToDate);
+                    break;
+                case InvoiceDateMode.Orders:
+                    q = inv =>
+                        (inv.OrderDate.Date >= this.FromDate && inv.OrderDate.Date <= this.ToDate);
+                    break;
+                default:
+                    throw new NotImplementedException("Unimplemented enum case");
+            }
+
+            List<Invoice> ao44results = await this.Context.AO44Invoices.IncludePagePrices().Where(q).ToListAsync(ct);
+            IEnumerable<Invoice> inv1 = ao44results.Cast<Invoice>();
+
+            List<Invoice> cja24results = await this.Context.CJA24Invoices.Where(q).ToListAsync(ct);
+            IEnumerable<Invoice> inv2 = cja24results.Cast<Invoice>();
+
+            List<Invoice> la1034Results = await this.Context.LA1034Invoices.IncludePagePrices().Where(q).ToListAsync(ct);
+            IEnumerable<Invoice> inv3 = la1034Results.Cast<Invoice>();
+
+            IEnumerable<Invoice> invoices = inv1.Concat(inv2).Concat(inv3);
+
+            var pages =
+                invoices
+                    .OfType<AO44Invoice>().Select(inv => BuildPageItem(inv))
+                    .Concat(invoices.OfType<CJA24Invoice>().Select(inv => BuildPageItem(inv)))
+                    .Concat(invoices.OfType<LA1034Invoice>().Select(inv => BuildPageItem(inv)));
+
+            var criminalPages = pages.Where(inv => inv.CrimCiv == CriminalCivilEnum.Criminal);
+            var civilPages = pages.Where(inv => inv.CrimCiv == CriminalCivilEnum.Civil);
+
+            var proceedingsViewModel = new vm.ProceedingsViewModel(
+                criminalPages.Select(inv => inv.Regular).Aggregate(new vm.PageClassification(), (a, b) => PageClassification.Add(a, b)),
+                civilPages.Select(inv => inv.Regular).Aggregate(new vm.PageClassification(), (a, b) => PageClassification.Add(a, b)),
+                criminalPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b)),
+                civilPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b))
+            );
+            var transcriptsViewModel = new vm.TranscriptsWithoutChargeViewModel(
+                pages.Sum(p => p.FreeArraignment),
+                pages.Sum(p => p.FreeJudicialOfficer),
+                attendanceDays.Sum(att => att.TotalRealtimePages.Value));
+
+            var b = Backlog;
+            var backlog = new BacklogViewModel(b.CivilPages, b.CivilDate, b.CriminalPages, b.CriminalDate);
+
+            var master = new MasterViewModel(infoViewModel, attendanceViewModel, proceedingsViewModel, transcriptsViewModel, backlog);
+
+            return new ReportGen.QuarterlyReport(Services, master);
+        }
+
+        public static async Task<Backlog> GetBacklogFromInvoices(Context context, CancellationToken ct = default)
+        {
+            var backlog = new Backlog();
+
+            var d0 = await context.AO44Invoices
+                .Where(inv => inv.DeliveryDate == null)
+                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
+                .ToArrayAsync(ct).ConfigureAwait(false);
+
+            var d1 = await context.CJA24Invoices
+                .Where(inv => inv.DeliveryDate == null)
+                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
+                .ToArrayAsync(ct).ConfigureAwait(false);
+
+            var d2 = await context.LA1034Invoices
+                .Where(inv => inv.DeliveryDate == null)
+                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
+                .ToArrayAsync(ct).ConfigureAwait(false);
+
+            foreach (var invoice in d0.Concat(d1).Concat(d2))
+            {
+                if (invoice.OrderDate <= DateTime.Today.AddDays(-30))
+                {
+                    switch (invoice.CriminalCivil)
+                    {
+                        case CriminalCivilEnum.Criminal:
+                            {
+                                backlog.CriminalPages.OriginalPages += 0;
+                                if (backlog.CriminalDate == null || invoice.OrderDate < backlog.CriminalDate.Value)
+                                    backlog.CriminalDate = invoice.OrderDate;
+                            }
+                            break;
+                        case CriminalCivilEnum.Civil:
+                            {
+                                backlog.CivilPages.OriginalPages += 0;
+                                if (backlog.CivilDate == null || invoice.OrderDate < backlog.CivilDate.Value)
+                                    backlog.CivilDate = invoice.OrderDate;
+                            }
+                            break;
+                        default:
+                            throw new NotImplementedException("Unimplemented enum case");
+                    }
+                }
+            }
+
+            return backlog;
+        }
+
+        vm.AttendanceViewModel CreateAttendanceViewModel(IEnumerable<model.Day> attendanceDays)
+        {
+            var cities =
+                attendanceDays
+                    .SelectMany(d => d.GetCitiesOfAttendance())
+                    .GroupBy(c => c)
+                    .Select(g => new CityAttendance(g.Key, g.Count()));
+
+            AttendanceHours totalHours = attendanceDays
+                .Select(d => d.TotalAttendanceHours)
+                .Aggregate(new AttendanceHours(), (total, next) => total + next);
+
+            return new vm.AttendanceViewModel(cities, totalHours, RoundingMethod);
+        }
+
+        vm.InfoViewModel CreateInfoViewModel()
+        {
+            vm.TimeSlice method;
+            switch (Selection)
+            {
+                case TimeSliceMethod.Month:
+                    method = vm.TimeSlice.Monthly;
+                    break;
+                case TimeSliceMethod.Quarter:
+                    method = vm.TimeSlice.Quarterly;
+                    break;
+                default:
+                    method = vm.TimeSlice.ThreeQuarters;
+                    break;
+            }
+
+            return new vm.InfoViewModel(
+                AuthorizationProfile.FullName,
+                TaxIdentifiers.AOEmployeeId.Value,
+                method,
+                this.FromDate,
+                this.ToDate,
+                FederalDistrictInformation.DutyDistrict.AsNullable()?.BriefName ?? string.Empty,
+                FederalDistrictInformation.DutyStation,
+                FederalDistrictInformation.TourOfDuty
+            );
+        }
+
+        static vm.PageClassification BuildPageClassification(PagePriceInvoice inv)
+        {
+            if (inv == null)
+                throw new ArgumentNullException(nameof(inv));
+
+            return new vm.PageClassification(
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Ordinary.OriginalPages,
+                    inv.PagePriceGroup.Ordinary.TotalNumberOfCopies),
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Day14.OriginalPages,
+                    inv.PagePriceGroup.Day14.TotalNumberOfCopies),
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Expedited.OriginalPages,
+                    inv.PagePriceGroup.Expedited.TotalNumberOfCopies),
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Day3.OriginalPages,
+                    inv.PagePriceGroup.Day3.TotalNumberOfCopies),
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Daily.OriginalPages,
+                    inv.PagePriceGroup.Daily.TotalNumberOfCopies),
+                new vm.PageCategory(
+                    inv.PagePriceGroup.Hourly.OriginalPages,
+                    inv.PagePriceGroup.Hourly.TotalNumberOfCopies));
+        }
+
+        PageItem BuildPageItem(AO44Invoice inv)
+        {
+            vm.PageClassification regular = new PageClassification();
+
+            int freeArraignment = 0;
+            int freeJudicialOfficer = 0;
+
+            vm.PageClassification aggregate = BuildPageClassification(inv);
+
+            switch (inv.ApplicableType)
+            {
+                case ApplicableTypeEnum.TranscriptsWithoutCharge:
+                    freeArraignment = aggregate.TotalPages.Originals;
+                    break;
+                case ApplicableTypeEnum.TranscriptsWithoutCharge_JudicialOfficer:
+                    freeJudicialOfficer = aggregate.TotalPages.Originals;
+                    break;
+                default:
+                    regular = aggregate;
+                    break;
+            }
+
+            var currentAttorney = new vm.PageCategory();
+            var privateCounsel = new vm.PageCategory();
+            var governmentCounsel = new vm.PageCategory();
+
+            if (this.CertificationCollection.IsCertified)
+            {
+                var v = new PageCategory(
+                    inv.PagePriceGroup.Realtime.OriginalPages +
+                        inv.PagePriceGroup.Realtime.TotalNumberOfCopies,
+                    0);
+
+
+                switch (inv.AttorneyDefender)
+                {
+                    case AttorneyDefenderEnum.Attorney_US:
+                        currentAttorney = v;
+                        break;
+                    case AttorneyDefenderEnum.Attorney_Defender:
+                        privateCounsel = v;
+                        break;
+                    case AttorneyDefenderEnum.Attorney_Panel:
+                    default:
+                        governmentCounsel = v;
+                        break;
+                }
+            }
+
+            int outstandingPages = 0;
+            DateTime? outstandingFrom = default;
+            // Only consider invoices that are not delivered and older than 30 days form today
+            if (inv.DeliveryDate == null &&
+                inv.OrderDate.Date <= Today.AddDays(-30))
+            {
+                outstandingPages = regular.TotalPages.All + currentAttorney.All + privateCounsel.All + governmentCounsel.All;
+                outstandingFrom = inv.OrderDate.Date;
+            }
+
+            return new PageItem(inv.CriminalCivil, regular,
+                new vm.RealtimePageClassification(currentAttorney, privateCounsel, governmentCounsel),
+                freeArraignment, freeJudicialOfficer, outstandingPages, outstandingFrom);
+        }
+
+        PageItem BuildPageItem(CJA24Invoice inv)
+        {
+            var aggregate = new vm.PageCategory(inv.GetOriginalPageRange().Pages, inv.GetTotalNumberOfCopyPages());
+
+            var appellate = new vm.PageCategory();
+            var mail = new vm.PageCategory();
+            var email = new vm.PageCategory();
+            var eftr = new vm.PageCategory();
+            var firm = new vm.PageCategory();
+            var pickUp = new vm.PageCategory();
+            var realtime = new vm.PageCategory();
+
+            switch (inv.DeliveryType)
+            {
+                case DeliveryTypeEnum.Appellate:
+                    appellate = aggregate;
+                    break;
+                case DeliveryTypeEnum.Mail:
+                    mail = aggregate;
+                    break;
+                case DeliveryTypeEnum.Email:
+                    email = aggregate;
+                    break;
+                case DeliveryTypeEnum.EFTR:
+                    eftr = aggregate;
+                    break;
+                case DeliveryTypeEnum.Firm:
+                    firm = aggregate;
+                    break;
+                case DeliveryTypeEnum.PickUp:
+                    pickUp = aggregate;
+                    break;
+                case DeliveryTypeEnum.Realtime:
+                    if (this.CertificationCollection.IsCertified)
+                    {
+                        realtime = new PageCategory(inv.GetTotalNumberOfPages(), 0);
+                    }
+                    break;
+            }
+
+            var classification = new vm.PageClassification(appellate, mail, email, eftr, firm, pickUp);
+
+            int outstandingPages = 0;
+            DateTime? outstandingFrom = default;
+            // Only consider invoices that are not delivered and older than 30 days form today
+            if (inv.DeliveryDate == null &&
+                inv.OrderDate.Date <= Today.AddDays(-30))
+            {
+                outstandingPages = classification.TotalPages.All + realtime.All;
+                outstandingFrom = inv.OrderDate.Date;
+            }
+
+            return new PageItem(inv.CriminalCivil, classification,
+                new vm.RealtimePageClassification(new PageCategory(), realtime, new PageCategory()),
+                0, 0, outstandingPages, outstandingFrom);
+        }
+
+        PageItem BuildPageItem(LA1034Invoice inv)
+        {
+            vm.PageClassification aggregate = BuildPageClassification(inv);
+
+            var currentAttorney = new vm.PageCategory();
+            var privateCounsel = new vm.PageCategory();
+            var governmentCounsel = new vm.PageCategory();
+
+            if (this.CertificationCollection.IsCertified)
+            {
+                var v = new PageCategory(
+                    inv.PagePriceGroup.Realtime.OriginalPages +
+
+                        inv.PagePriceGroup.Realtime.TotalNumberOfCopies,
+                    0);
+
+                switch (inv.AttorneyDefender)
+                {
+                    case AttorneyDefenderEnum.Attorney_US:
+                        currentAttorney = v;
+                        break;
+                    case AttorneyDefenderEnum.Attorney_Defender:
+                        privateCounsel = v;
+                        break;
+                    case AttorneyDefenderEnum.Attorney_Panel:
+                    default:
+                        governmentCounsel = v;
+                        break;
+                }
+            }
+
+            int outstandingPages = 0;
+            DateTime? outstandingFrom = default;
+            // Only consider invoices that are not delivered and older than 30 days form today
+            if (inv.DeliveryDate == null &&
+                inv.OrderDate.Date <= Today.AddDays(-30))
+            {
+                outstandingPages = aggregate.TotalPages.All + currentAttorney.All + privateCounsel.All + governmentCounsel.All;
+                outstandingFrom = inv.OrderDate.Date;
+            }
+
+
+            return new PageItem(inv.CriminalCivil, aggregate,
+                new vm.RealtimePageClassification(currentAttorney, privateCounsel, governmentCounsel),
+                0, 0, outstandingPages, outstandingFrom);
+        }
+    }
+}

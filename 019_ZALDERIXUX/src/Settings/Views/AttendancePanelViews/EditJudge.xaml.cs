@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using ZALDERIX.UX.Controls;
+using ZALDERIX.UX.Settings.ViewModels.Judge;
+using ZALDERIX.UX.Settings.ViewModels.Judge.Typeahead;
+
+namespace ZALDERIX.UX.Settings.Views.AttendancePanelViews
+{
+    /// <summary>
+    /// Interaction logic for EditJudge.xaml
+    /// </summary>
+    public partial class EditJudge : UXWindow
+    {
+        public EditJudge()
+        {
+            InitializeComponent();
+        }
+    }
+}
