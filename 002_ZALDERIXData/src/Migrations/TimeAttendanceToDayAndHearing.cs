@@ -8,8 +8,6 @@ using ZALDERIX.Data.Tables.Attendance;
 
 namespace ZALDERIX.Data.Migrations
 {
-	[DbContext(typeof(Context))]
-	[Migration("20180730153358_TimeAttendance-To-DayAndHearing")]
 	public partial class TimeAttendanceToDayAndHearing : Migration
 	{
 		protected override void Up(MigrationBuilder migrationBuilder)
