@@ -20,7 +20,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Velopack;
-using Elbera.Licensing;
+using Stenaura.Licensing;
 using ZALDERIX.Data;
 using ZALDERIX.Data.ClientShare;
 using ZALDERIX.Data.LocalBackupRestore;

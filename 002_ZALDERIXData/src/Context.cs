@@ -201,7 +201,7 @@ namespace ZALDERIX.Data
 
             transcriptRateEntityBuilder.HasOne(x => x.TranscriptRateGroup)
                 .WithMany(x => x.TranscriptRates)
-                .HasForeignKey(nameof(Tables.TranscriptRate.TranscriptRate.TranscriptRateGroupId))
+                .HasForeignKey("TranscriptRateGroupId")
                 .OnDelete(DeleteBehavior.Cascade);
         }
 

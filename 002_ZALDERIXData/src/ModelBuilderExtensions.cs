@@ -1,5 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using ZALDERIX.Data.Tables;
 
@@ -18,12 +19,12 @@ namespace ZALDERIX.Data
             builder.Property(x => x.CreationTimestamp)
                 .HasConversion(UtcTimestampValueConverter.Instance)
                 .ValueGeneratedOnAdd()
-                .Metadata.AfterSaveBehavior = PropertySaveBehavior.Ignore;
+                .Metadata.SetAfterSaveBehavior(PropertySaveBehavior.Ignore);
 
             builder.Property(x => x.ModificationTimestamp)
                 .HasConversion(UtcTimestampValueConverter.Instance)
                 .ValueGeneratedOnAddOrUpdate()
-                .Metadata.AfterSaveBehavior = PropertySaveBehavior.Ignore;
+                .Metadata.SetAfterSaveBehavior(PropertySaveBehavior.Ignore);
         }
     }
 }

@@ -37,6 +37,8 @@ namespace ZALDERIX.Data
     public sealed class TranscriptRateIdEfConverter : ValueConverter<TranscriptRateId, string>
     {
         public static readonly TranscriptRateIdEfConverter Instance = new TranscriptRateIdEfConverter();
+
+        private TranscriptRateIdEfConverter() : base(id => id.Value, s => new TranscriptRateId(s)) { }
     }
 
     public sealed class TranscriptRateIdValueGenerator : ValueGenerator<TranscriptRateId>
@@ -74,6 +76,8 @@ namespace ZALDERIX.Data
     public sealed class TranscriptRateGroupIdEfConverter : ValueConverter<TranscriptRateGroupId, string>
     {
         public static readonly TranscriptRateGroupIdEfConverter Instance = new TranscriptRateGroupIdEfConverter();
+
+        private TranscriptRateGroupIdEfConverter() : base(id => id.Value, s => new TranscriptRateGroupId(s)) { }
     }
 
     public sealed class TranscriptRateGroupIdValueGenerator : ValueGenerator<TranscriptRateGroupId>

@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 
 namespace ZALDERIX.Data.PersistenceStores {
-    public abstract partial class EntityStore<TEntity> : IEntityStore<TEntity>
+    public abstract partial class EntityStore<TEntity> : IEntityStore<TEntity>, IDisposable
         where TEntity : class, new() {
         private Stream _stream;
         private StreamReader _defaultReader;

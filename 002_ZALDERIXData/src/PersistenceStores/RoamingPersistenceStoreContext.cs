@@ -41,11 +41,11 @@ namespace ZALDERIX.Data.PersistenceStores
 
             this.PersonalContact = new PersonalContactPersistenceStore(
                 store: this.RoamingStore,
-                authStore: authStore);
+                authorizationPersistenceStore: authStore);
 
             this.BusinessContact = new BusinessContactPersistenceStore(
-                store: this.RoamingStore,
-                authStore: authStore);
+                roamingStore: this.RoamingStore,
+                authorizationPersistenceStore: authStore);
 
             this.CertificationCollection = new CertificationCollectionPersistenceStore(
                 store: this.RoamingStore);
@@ -57,7 +57,7 @@ namespace ZALDERIX.Data.PersistenceStores
                 store: this.RoamingStore);
 
             this.TimeAttendance = new TimeAttendancePersistenceStore(
-                store: this.RoamingStore);
+                roamingStore: this.RoamingStore);
 
             this.AO44InvoiceOptions = new AO44InvoiceOptionsPersistenceStore(
                 store: this.RoamingStore);

@@ -50,7 +50,7 @@ namespace ZALDERIX.Data.PersistenceStores
                 throw new ArgumentNullException(nameof(entry));
             }
 
-            this.Context.Database.ExecuteSqlCommand(
+            this.Context.Database.ExecuteSqlRaw(
                 @"INSERT INTO ""RoamingConfiguration"" (""Key"", ""Value"") VALUES ({0}, {1})
 ON CONFLICT(""Key"") DO UPDATE SET ""Key"" = {0}, ""Value"" = {1};",
                 entry.Key, value);
@@ -59,7 +59,7 @@ ON CONFLICT(""Key"") DO UPDATE SET ""Key"" = {0}, ""Value"" = {1};",
         protected override void RemoveRaw(
             string key)
         {
-            this.Context.Database.ExecuteSqlCommand(
+            this.Context.Database.ExecuteSqlRaw(
                 @"DELETE FROM ""RoamingConfiguration"" WHERE ""Key"" = {0};",
                 key);
         }

@@ -1,7 +1,8 @@
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
+using Invoice = ZALDERIX.Data.Tables.Invoice;
 
-namespace ZALDERIX.Data.Tables
+namespace ZALDERIX.Data
 {
     public static class InvoiceQueryExtensions
     {

@@ -28,7 +28,7 @@ namespace ZALDERIX.Data.Tables
         {
             switch (kind)
             {
-                case JudgeKind.Official:  return ZALDERIX.Domain.Models.Attendance.JudgeKind.Official;
+                case JudgeKind.Official:  return ZALDERIX.Domain.Models.Attendance.JudgeKind.District;
                 case JudgeKind.Magistrate:  return ZALDERIX.Domain.Models.Attendance.JudgeKind.Magistrate;
                 case JudgeKind.Other:  return Domain.Models.Attendance.JudgeKind.Other;
                 default:
@@ -40,7 +40,7 @@ namespace ZALDERIX.Data.Tables
         {
             switch (kind)
             {
-                case Domain.Models.Attendance.JudgeKind.Official:  return JudgeKind.Official;
+                case Domain.Models.Attendance.JudgeKind.District:  return JudgeKind.Official;
                 case Domain.Models.Attendance.JudgeKind.Magistrate:  return JudgeKind.Magistrate;
                 case Domain.Models.Attendance.JudgeKind.Other:  return JudgeKind.Other;
                 default:

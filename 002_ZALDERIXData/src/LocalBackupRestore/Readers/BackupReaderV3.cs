@@ -1,3 +1,4 @@
+using System.IO.Compression;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using ZALDERIX.Data.PersistenceStores;

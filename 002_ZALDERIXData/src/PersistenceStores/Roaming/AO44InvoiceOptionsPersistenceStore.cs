@@ -1,4 +1,5 @@
 using System;
+using DynamicData.Kernel;
 
 using ZALDERIX.Domain;
 using ZALDERIX.Domain.Models.Settings.Invoices;

@@ -1,7 +1,7 @@
 using System;
 using DynamicData.Kernel;
 using ZALDERIX.Domain.Models.Settings;
-using static ZALDERIX.Data.RoamingOptions.TimeAttendance;
+using static ZALDERIX.Data.PersistenceStores.RoamingOptions.TimeAttendance;
 
 namespace ZALDERIX.Data.PersistenceStores.Roaming
 {

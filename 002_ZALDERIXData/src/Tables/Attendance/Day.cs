@@ -77,12 +77,12 @@ namespace ZALDERIX.Data.Tables.Attendance
                                 new DomainAttendance.LeaveSnapshot(
                                     LeaveHours,
                                     LeaveType switch {
-                                        LeaveTypeEnum.Admin => DomainAttendance.LeaveKind.PREAPPROVE_ADMINISTRATIVE,
-                                        LeaveTypeEnum.Annual => DomainAttendance.LeaveKind.ANNUAL,
-                                        LeaveTypeEnum.Comp => DomainAttendance.LeaveKind.COMP_TIME,
-                                        LeaveTypeEnum.Sick => DomainAttendance.LeaveKind.SICK_FAMILY,
-                                        LeaveTypeEnum.woPay => DomainAttendance.LeaveKind.WITHOUT_PAY,
-                                        _ => DomainAttendance.LeaveKind.OTHER
+                                        LeaveTypeEnum.Admin => DomainAttendance.LeaveKind.Administrative,
+                                        LeaveTypeEnum.Annual => DomainAttendance.LeaveKind.Annual,
+                                        LeaveTypeEnum.Comp => DomainAttendance.LeaveKind.Compensatory,
+                                        LeaveTypeEnum.Sick => DomainAttendance.LeaveKind.Sick,
+                                        LeaveTypeEnum.woPay => DomainAttendance.LeaveKind.WithoutPay,
+                                        _ => DomainAttendance.LeaveKind.Other
                                     },
                                     LeaveSpecify
                                 )
@@ -116,12 +116,12 @@ namespace ZALDERIX.Data.Tables.Attendance
                                 new DomainAttendance.Leave(
                                     LeaveHours,
                                     LeaveType switch {
-                                        LeaveTypeEnum.Admin => DomainAttendance.LeaveKind.PREAPPROVE_ADMINISTRATIVE,
-                                        LeaveTypeEnum.Annual => DomainAttendance.LeaveKind.ANNUAL,
-                                        LeaveTypeEnum.Comp => DomainAttendance.LeaveKind.COMP_TIME,
-                                        LeaveTypeEnum.Sick => DomainAttendance.LeaveKind.SICK_FAMILY,
-                                        LeaveTypeEnum.woPay => DomainAttendance.LeaveKind.WITHOUT_PAY,
-                                        _ => DomainAttendance.LeaveKind.OTHER
+                                        LeaveTypeEnum.Admin => DomainAttendance.LeaveKind.Administrative,
+                                        LeaveTypeEnum.Annual => DomainAttendance.LeaveKind.Annual,
+                                        LeaveTypeEnum.Comp => DomainAttendance.LeaveKind.Compensatory,
+                                        LeaveTypeEnum.Sick => DomainAttendance.LeaveKind.Sick,
+                                        LeaveTypeEnum.woPay => DomainAttendance.LeaveKind.WithoutPay,
+                                        _ => DomainAttendance.LeaveKind.Other
                                     },
                                     LeaveSpecify
                                 )
@@ -145,11 +145,11 @@ namespace ZALDERIX.Data.Tables.Attendance
 
             var leaveType = model.WorkingAttendance.LeaveAttendance.LeaveType.Value switch
             {
-                LeaveKind.PREAPPROVE_ADMINISTRATIVE => LeaveTypeEnum.Admin,
-                LeaveKind.ANNUAL => LeaveTypeEnum.Annual,
-                LeaveKind.COMP_TIME => LeaveTypeEnum.Comp,
-                LeaveKind.SICK_FAMILY => LeaveTypeEnum.Sick,
-                LeaveKind.WITHOUT_PAY => LeaveTypeEnum.woPay,
+                LeaveKind.Administrative => LeaveTypeEnum.Admin,
+                LeaveKind.Annual => LeaveTypeEnum.Annual,
+                LeaveKind.Compensatory => LeaveTypeEnum.Comp,
+                LeaveKind.Sick => LeaveTypeEnum.Sick,
+                LeaveKind.WithoutPay => LeaveTypeEnum.woPay,
                 _ => LeaveTypeEnum.Other,
             };
 
@@ -173,9 +173,9 @@ namespace ZALDERIX.Data.Tables.Attendance
             trackingModel.LeaveHours = model.WorkingAttendance.LeaveAttendance.Hours.Value;
             trackingModel.LeaveType = leaveType;
             trackingModel.LeaveSpecify = model.WorkingAttendance.LeaveAttendance.OtherDescription.Value;
-            trackingModel.OthersOfficial = model.OtherJudgeAttendance.OfficialHours;
-            trackingModel.OthersSubstitute = model.OtherJudgeAttendance.SubstituteHours;
-            trackingModel.OthersSpecify = model.OtherJudgeAttendanceDescription;
+            trackingModel.OthersOfficial = model.FTREvent.OfficialHours.Value;
+            trackingModel.OthersSubstitute = model.FTREvent.SubstituteHours.Value;
+            trackingModel.OthersSpecify = model.FTREvent.Comment.Value;
             trackingModel.Notes = model.Notes.Value;
 
             return trackingModel;
@@ -190,11 +190,11 @@ namespace ZALDERIX.Data.Tables.Attendance
 
             var leaveType = model.WorkingAttendance.LeaveAttendance.LeaveType switch
             {
-                LeaveKind.PREAPPROVE_ADMINISTRATIVE => LeaveTypeEnum.Admin,
-                LeaveKind.ANNUAL => LeaveTypeEnum.Annual,
-                LeaveKind.COMP_TIME => LeaveTypeEnum.Comp,
-                LeaveKind.SICK_FAMILY => LeaveTypeEnum.Sick,
-                LeaveKind.WITHOUT_PAY => LeaveTypeEnum.woPay,
+                LeaveKind.Administrative => LeaveTypeEnum.Admin,
+                LeaveKind.Annual => LeaveTypeEnum.Annual,
+                LeaveKind.Compensatory => LeaveTypeEnum.Comp,
+                LeaveKind.Sick => LeaveTypeEnum.Sick,
+                LeaveKind.WithoutPay => LeaveTypeEnum.woPay,
                 _ => LeaveTypeEnum.Other,
             };
 

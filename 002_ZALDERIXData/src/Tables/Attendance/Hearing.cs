@@ -57,9 +57,9 @@ namespace ZALDERIX.Data.Tables.Attendance
                                 JudgeInitials,
                                 JudgeType switch
                                 {
-                                    JudgeTypeEnum.Magistrate => JudgeKind.MAGISTRATE,
-                                    JudgeTypeEnum.Other => JudgeKind.OTHER,
-                                    _ => JudgeKind.DISTRICT
+                                    JudgeTypeEnum.Magistrate => DomainAttendance.JudgeKind.Magistrate,
+                                    JudgeTypeEnum.Other => DomainAttendance.JudgeKind.Other,
+                                    _ => DomainAttendance.JudgeKind.District
                                 }
                             ),
                             CaseNumber,
@@ -83,19 +83,19 @@ namespace ZALDERIX.Data.Tables.Attendance
             (
                 id: Id,
                 city: City,
-                isSubstitute: IsSubstitute,
+                coveredBySubstitute: IsSubstitute,
                 judgeInfo: new JudgeInfo(
                     JudgeInitials,
                     JudgeType switch {
-                        JudgeTypeEnum.Magistrate => JudgeKind.MAGISTRATE,
-                        JudgeTypeEnum.Other => JudgeKind.OTHER,
-                        _ => JudgeKind.DISTRICT
+                        JudgeTypeEnum.Magistrate => DomainAttendance.JudgeKind.Magistrate,
+                        JudgeTypeEnum.Other => DomainAttendance.JudgeKind.Other,
+                        _ => DomainAttendance.JudgeKind.District
                     }
                 ),
                 caseNumber: CaseNumber,
                 caseCaption: CaseCaption,
                 hearingType: HearingType,
-                timeSpans: hearingTimeSpanList,
+                hearingTimeSpans: hearingTimeSpanList,
                 hours: Hours,
                 pages: new Pages(
                     OrdinaryPages,
@@ -114,9 +114,9 @@ namespace ZALDERIX.Data.Tables.Attendance
 
             var judgeType = model.JudgeInfo.Kind.Value switch
             {
-                JudgeKind.DISTRICT => JudgeTypeEnum.District,
-                JudgeKind.MAGISTRATE => JudgeTypeEnum.Magistrate,
-                JudgeKind.OTHER => JudgeTypeEnum.Other,
+                DomainAttendance.JudgeKind.District => JudgeTypeEnum.District,
+                DomainAttendance.JudgeKind.Magistrate => JudgeTypeEnum.Magistrate,
+                DomainAttendance.JudgeKind.Other => JudgeTypeEnum.Other,
                 _ => JudgeTypeEnum.District,
             };
 
@@ -149,9 +149,9 @@ namespace ZALDERIX.Data.Tables.Attendance
             JudgeInitials = model.JudgeInfo.Initials;
             JudgeType = model.JudgeInfo.Kind switch
             {
-                JudgeKind.DISTRICT => JudgeTypeEnum.District,
-                JudgeKind.MAGISTRATE => JudgeTypeEnum.Magistrate,
-                JudgeKind.OTHER => JudgeTypeEnum.Other,
+                DomainAttendance.JudgeKind.District => JudgeTypeEnum.District,
+                DomainAttendance.JudgeKind.Magistrate => JudgeTypeEnum.Magistrate,
+                DomainAttendance.JudgeKind.Other => JudgeTypeEnum.Other,
                 _ => throw new Domain.EnumCaseNotImplementedException(model.JudgeInfo.Kind)
             };
             CaseNumber = model.CaseNumber;

@@ -79,7 +79,7 @@ namespace ZALDERIX.Data.Tables.Invoice
                 new CheckPayment(PaidByCheckNo, PaidDate, Money.FromDecimal(TotalPaid)),
                 new CheckPayment(DepositCheckNo, DepositDate, Money.FromDecimal(Deposit)),
                 new CheckPayment(RefundCheckNo, RefundDate, Money.FromDecimal(Refund)),
-                Forgiven
+                Forgiven, null
             );
         }
 
@@ -190,9 +190,9 @@ namespace ZALDERIX.Data.Tables.Invoice
                 case ApplicableTypeEnum.Appeal:
                     return AO44ProvidedUnderConditionKind.Appeal;
                 case ApplicableTypeEnum.Arraignment:
-                    return AO44ProvidedUnderConditionKind.Arraignment;
+                    return AO44ProvidedUnderConditionKind.NoChargeArraignmentPleaSentence;
                 case ApplicableTypeEnum.Judicial:
-                    return AO44ProvidedUnderConditionKind.Judicial;
+                    return AO44ProvidedUnderConditionKind.NoChargeJudicialOfficer;
                 default:
                     throw new NotImplementedException();
             }
@@ -208,10 +208,10 @@ namespace ZALDERIX.Data.Tables.Invoice
                 case AO44ProvidedUnderConditionKind.Appeal:
                     ApplicableType = ApplicableTypeEnum.Appeal;
                     break;
-                case AO44ProvidedUnderConditionKind.Arraignment:
+                case AO44ProvidedUnderConditionKind.NoChargeArraignmentPleaSentence:
                     ApplicableType = ApplicableTypeEnum.Arraignment;
                     break;
-                case AO44ProvidedUnderConditionKind.Judicial:
+                case AO44ProvidedUnderConditionKind.NoChargeJudicialOfficer:
                     ApplicableType = ApplicableTypeEnum.Judicial;
                     break;
                 default:

@@ -142,7 +142,7 @@ namespace ZALDERIX.Data.Tables.Invoice
                 case DeliveryTypeEnum.Hourly:
                     return CJA24DeliveryKind.Hourly;
                 case DeliveryTypeEnum.Realtime:
-                    return CJA24DeliveryKind.RealTime;
+                    return CJA24DeliveryKind.Realtime;
                 default:
                     throw new NotImplementedException();
             }
@@ -184,7 +184,7 @@ namespace ZALDERIX.Data.Tables.Invoice
                             deliveryType = DeliveryTypeEnum.Hourly;
                             break;
                         }
-                    case CJA24DeliveryKind.RealTime:
+                    case CJA24DeliveryKind.Realtime:
                         {
                             deliveryType = DeliveryTypeEnum.Realtime;
                             break;
@@ -253,13 +253,13 @@ namespace ZALDERIX.Data.Tables.Invoice
             switch (this.ProvidedType)
             {
                 case ProvidedTypeEnum.LegalOrg:
-                    return CJA24ClientStatus.LegalOrg;
+                    return CJA24ClientStatus.LegalOrganization;
                 case ProvidedTypeEnum.Panel:
-                    return CJA24ClientStatus.Panel;
+                    return CJA24ClientStatus.PanelAttorney;
                 case ProvidedTypeEnum.ProSe:
-                    return CJA24ClientStatus.Pro_se;
+                    return CJA24ClientStatus.ProSe;
                 case ProvidedTypeEnum.Retained:
-                    return CJA24ClientStatus.Retained;
+                    return CJA24ClientStatus.RetainedAttorney;
                 default:
                     throw new NotImplementedException();
             }
@@ -270,22 +270,22 @@ namespace ZALDERIX.Data.Tables.Invoice
             ProvidedTypeEnum providedType;
             switch (status)
             {
-                case CJA24ClientStatus.LegalOrg:
+                case CJA24ClientStatus.LegalOrganization:
                     {
                         providedType = ProvidedTypeEnum.LegalOrg;
                         break;
                     }
-                case CJA24ClientStatus.Panel:
+                case CJA24ClientStatus.PanelAttorney:
                     {
                         providedType = ProvidedTypeEnum.Panel;
                         break;
                     }
-                case CJA24ClientStatus.Pro_se:
+                case CJA24ClientStatus.ProSe:
                     {
                         providedType = ProvidedTypeEnum.ProSe;
                         break;
                     }
-                case CJA24ClientStatus.Retained:
+                case CJA24ClientStatus.RetainedAttorney:
                     {
                         providedType = ProvidedTypeEnum.Retained;
                         break;

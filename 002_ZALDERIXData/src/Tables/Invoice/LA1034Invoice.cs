@@ -14,7 +14,7 @@ namespace ZALDERIX.Data.Tables.Invoice {
             new DomainModel.SF1034PaymentScheme (
                 new DomainModel.BasicPayment (
                     PaidDate, Money.FromDecimal (TotalPaid)),
-                Forgiven);
+                Forgiven, null);
 
         void SetPaymentScheme (DomainModel.SF1034PaymentScheme paymentScheme) {
             if (paymentScheme == null)

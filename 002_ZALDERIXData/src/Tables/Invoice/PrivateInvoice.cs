@@ -47,7 +47,7 @@ namespace ZALDERIX.Data.Tables.Invoice
         {
             return new Domain.Models.Invoice.Private.PrivateInfo(
                 client: GetDomainInvoiceClient(),
-                title: GetInReCaseHeader(),
+                caseHeader: GetInReCaseHeader(),
                 description: TranscriptDescription
             );
         }
@@ -84,22 +84,23 @@ namespace ZALDERIX.Data.Tables.Invoice
                 payment: new Domain.Models.Invoice.CheckPayment(PaidByCheckNo, PaidDate, Domain.Models.Money.FromDecimal(TotalPaid)),
                 deposit: new Domain.Models.Invoice.CheckPayment(DepositCheckNo, DepositDate, Domain.Models.Money.FromDecimal(Deposit)),
                 refund: new Domain.Models.Invoice.CheckPayment(RefundCheckNo, RefundDate, Domain.Models.Money.FromDecimal(Refund)),
-                forgiven: Forgiven
+                forgiven: Forgiven,
+                dateForgiven: null
             );
         }
 
         public override Domain.Models.Invoice.PricingScheme GetPricingScheme()
         {
             return new Domain.Models.Invoice.Private.PrivatePricingScheme(
-                transcriptAmountLineItem: new Domain.Models.Invoice.SingularLineItem(
+                transcriptAmountItem: new Domain.Models.Invoice.SingularLineItem(
                     description: Private_TranscriptAmount_ItemDescription,
                     unitPrice: Domain.Models.Money.FromDecimal(Private_TranscriptAmount)
                 ),
-                attendanceFeeLineItem: new Domain.Models.Invoice.SingularLineItem(
+                attendanceFeesItem: new Domain.Models.Invoice.SingularLineItem(
                     description: Private_AttendanceFeeAmount_ItemDescription,
                     unitPrice: Domain.Models.Money.FromDecimal(Private_AttendanceFeeAmount)
                 ),
-                vatRate: TaxRate,
+                salesTaxRate: TaxRate,
                 additionalTax: Domain.Models.Money.FromDecimal(AdditionalTax)
             );
         }

@@ -31,11 +31,11 @@ public static class AddressKindExtensions
     {
         switch (businessNameUsage)
         {
-            case BusinessNameUsage.Business:
+            case BusinessNameUsage.All:
                 return AddressKind.Business;
 
-            case BusinessNameUsage.Personal:
-            case BusinessNameUsage.PersonalAndBusiness:
+            case BusinessNameUsage.Freelance:
+            case BusinessNameUsage.None:
                 return AddressKind.Personal;
 
             default:
