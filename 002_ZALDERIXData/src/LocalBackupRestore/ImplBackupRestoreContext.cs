@@ -76,6 +76,7 @@ namespace ZALDERIX.Data.LocalBackupRestore
 
 			Logger.LogInformation("Wrote backup file to {filePath}.", filePath);
 
+			SqliteConnection.ClearAllPools(); // pooled connections must not hold the temporary datafile
 			try
 			{
 				File.Delete(tempBackupFilePath);

@@ -20,6 +20,7 @@ namespace ZALDERIX.Data.LocalBackupRestore.Readers
 			var path = DatabaseContext.Database.GetDbConnection().DataSource;
 
 			var entry = GetRequiredEntry("datafile.stdb");
+			Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools(); // pooled connections must not hold the file replaced here
 			entry.ExtractToFile(path, overwrite: true);
 
 			// To be safe, migrate the database to the current version.

@@ -43,6 +43,7 @@ namespace ZALDERIX.Data.LocalBackupRestore.Readers
 
 				DatabaseContext.Database.Migrate();
 			}
+			Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools(); // pooled connections must not hold the temporary file nor the datafile replaced next
 
 			try
 			{

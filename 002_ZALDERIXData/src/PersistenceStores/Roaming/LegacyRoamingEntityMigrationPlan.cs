@@ -35,7 +35,7 @@ namespace ZALDERIX.Data.PersistenceStores.Roaming
 
             var version = roamingStore.Get(RoamingOptions.RoamingOptionsVersion);
 
-            if(version == null)
+            if(!version.HasValue)
             {
                 // Set the value to the latest version since we are about to change it.
                 roamingStore.Set(RoamingOptions.RoamingOptionsVersion, 3);
