@@ -131,7 +131,7 @@ namespace ZALDERIX.Data.ClientShare
                         }
                     ).ToList();
 
-                readResult = new ReadResult(null, new SuccessfulReadResult(model.Firms.Length, model.Clients.Length, clientsToAdd.Count(c => c.Firm != null), clientsToAdd.Count));
+                readResult = new ReadResult(null, new SuccessfulReadResult(model.Firms.Length, model.Clients.Length, clientsToAdd.Select(c => c.Firm).Where(f => f != null).Distinct().Count(), clientsToAdd.Count));
 
                 contextAccessor.DbContext.Clients.AddRange(clientsToAdd);
                 await contextAccessor.DbContext.SaveChangesAsync(ct).ConfigureAwait(false);
