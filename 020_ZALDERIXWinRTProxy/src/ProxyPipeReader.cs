@@ -95,7 +95,7 @@ namespace ZALDERIX.WinRTProxy
                 {
                     cts.Cancel();
                 }
-            }, null, delayBetweenReads, activityTimeout);
+            }, null, activityTimeout, activityTimeout);
 
             do
             {
@@ -105,7 +105,7 @@ namespace ZALDERIX.WinRTProxy
                     totalBytesRead += bytesRead;
                 }
 
-                if (totalBytesRead == length)
+                if (totalBytesRead == length || bytesRead == 0)
                 {
                     break;
                 }
