@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents bold text.
+    /// </summary>
+    public sealed class DocBold : DocObject, IInline
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents emphasized text.
+    /// </summary>
+    public sealed class DocEmphasis : DocObject, IInline
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents a key or key combination.
+    /// </summary>
+    public sealed class DocKeyboard : DocText
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents a path through menus or screens.
+    /// </summary>
+    public sealed class DocNavPath : DocText
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents a numbered list.
+    /// </summary>
+    public sealed class DocOrderedList : DocList
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents a quotation.
+    /// </summary>
+    public sealed class DocQuote : DocObject, IStructuredText
+    {
+    }
+}

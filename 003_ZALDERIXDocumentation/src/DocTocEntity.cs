@@ -1,0 +1,9 @@
+namespace ZALDERIX.Documentation
+{
+    /// <summary>
+    /// Represents an entry or a folder in the table of contents.
+    /// </summary>
+    public abstract class DocTocEntity
+    {
+    }
+}
