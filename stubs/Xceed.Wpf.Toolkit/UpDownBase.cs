@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Extended WPF Toolkit's up-down base (Xceed.Wpf.Toolkit), built on WPF's TextBox.
- * It holds a typed, nullable Value: the text is parsed into Value when Enter is pressed or focus
+ * It holds a typed, nullable Value: edited text is parsed into Value when Enter is pressed or focus
  * leaves, Value is shown as text whenever it changes, and Up/Down (or the mouse wheel while
  * focused) step it. Empty text means null; text that doesn't parse restores the current Value.
  */
@@ -48,7 +48,11 @@ namespace Xceed.Wpf.Toolkit
 
         private void CommitText()
         {
-            Value = ConvertTextToValue(Text ?? string.Empty);
+            // Only edited text is parsed, so leaving the box never rounds Value to what the text shows.
+            if (Text != ConvertValueToText())
+            {
+                Value = ConvertTextToValue(Text ?? string.Empty);
+            }
             ShowValue();
         }
 
