@@ -41,7 +41,7 @@ namespace ZALDERIX.Domain.Models
             return false;
         }
 
-        public static State SafeParse(string abbreviation)
+        public static State SafeParse(this string abbreviation)
         {
             TryParse(abbreviation, out var state);
             return state;

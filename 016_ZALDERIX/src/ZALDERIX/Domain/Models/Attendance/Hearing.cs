@@ -84,14 +84,14 @@ namespace ZALDERIX.Domain.Models.Attendance
 
 			// Earliest Start
 			EarliestStart = timeSpanChanges.DynamicCombineLatest(
-				selector: x => x.Start,
-				combiner: starts => starts.Min())
+				memberSelector: x => x.Start,
+				latestResultSelector: starts => starts.Min())
 				.ToCached();
 
 			// Latest Stop
 			LatestStop = timeSpanChanges.DynamicCombineLatest(
-				selector: x => x.End,
-				combiner: ends => ends.Max())
+				memberSelector: x => x.End,
+				latestResultSelector: ends => ends.Max())
 				.ToCached();
 
 			// AppearanceAttendance initialization

@@ -1,3 +1,4 @@
+using System.Reactive;
 using System.Reactive.Linq;
 using ZALDERIX.Domain.Extensions;
 using ZALDERIX.Domain.Models.Expenses;

@@ -115,8 +115,8 @@ namespace ZALDERIX.Domain.Models.Invoice
             else
             {
                 Info.ProvidedUnderCondition.Condition.Value = other.AppealInfo.IsAnAppeal.Value
-                    ? AO44ProvidedUnderConditionKind.For
-                    : AO44ProvidedUnderConditionKind.On;
+                    ? AO44ProvidedUnderConditionKind.Appeal
+                    : AO44ProvidedUnderConditionKind.None;
 
                 if (other is CJA24Voucher voucher)
                 {

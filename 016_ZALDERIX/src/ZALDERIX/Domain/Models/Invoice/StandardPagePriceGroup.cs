@@ -41,7 +41,7 @@ namespace ZALDERIX.Domain.Models.Invoice {
                     CreateEmptyCategory()) { }
 
         static PagePriceCategory<PluralLineItem> CreateEmptyCategory() {
-            return new PagePriceCategory<PluralLineItem>(default(int?), new PluralLineItem(), new PluralLineItem(), new PluralLineItem());
+            return new PagePriceCategory<PluralLineItem>(default(string), new PluralLineItem(), new PluralLineItem(), new PluralLineItem());
         }
 
         public StandardPagePriceGroup(

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Domain.Models.Attendance
+{
+    public enum JudgeKind
+    {
+        District,
+        Magistrate,
+        Other
+    }
+}

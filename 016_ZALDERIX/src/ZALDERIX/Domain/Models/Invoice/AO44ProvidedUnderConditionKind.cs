@@ -1,0 +1,10 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum AO44ProvidedUnderConditionKind
+    {
+        None,
+        NoChargeArraignmentPleaSentence,
+        NoChargeJudicialOfficer,
+        Appeal
+    }
+}

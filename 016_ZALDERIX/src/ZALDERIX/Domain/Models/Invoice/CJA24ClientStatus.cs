@@ -1,0 +1,10 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CJA24ClientStatus
+    {
+        PanelAttorney,
+        RetainedAttorney,
+        ProSe,
+        LegalOrganization
+    }
+}

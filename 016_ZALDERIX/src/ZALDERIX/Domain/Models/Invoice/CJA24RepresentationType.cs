@@ -1,0 +1,32 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CJA24RepresentationType
+    {
+        AF,
+        AP,
+        BP,
+        CA,
+        CC,
+        CF,
+        CH,
+        EW,
+        EX,
+        HA,
+        HC,
+        JU,
+        MA,
+        MC,
+        ML,
+        NT,
+        OT,
+        PA,
+        PL,
+        PR,
+        PT,
+        SC,
+        SR,
+        TD,
+        WI,
+        WW
+    }
+}

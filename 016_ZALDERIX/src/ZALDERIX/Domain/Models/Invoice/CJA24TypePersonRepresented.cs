@@ -1,0 +1,11 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CJA24TypePersonRepresented
+    {
+        AdultDefendant,
+        JuvenileDefendant,
+        Appellant,
+        Appellee,
+        Other
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CaseKind
+    {
+        Criminal,
+        Civil
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CashFlowKind
+    {
+        Payment,
+        Deposit,
+        Refund
+    }
+}

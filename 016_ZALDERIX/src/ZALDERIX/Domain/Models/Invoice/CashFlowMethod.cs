@@ -1,0 +1,8 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum CashFlowMethod
+    {
+        Check,
+        Other
+    }
+}

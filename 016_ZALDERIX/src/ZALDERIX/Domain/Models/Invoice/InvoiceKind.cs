@@ -1,0 +1,10 @@
+namespace ZALDERIX.Domain.Models.Invoice
+{
+    public enum InvoiceKind
+    {
+        AO44,
+        CJA24,
+        SF1034,
+        Private
+    }
+}
