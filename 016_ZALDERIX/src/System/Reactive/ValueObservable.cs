@@ -13,6 +13,8 @@ namespace System.Reactive
         private readonly BehaviorSubject<T> _subject;
         private CoerceValueHandler<T> _coerce;
         private T _value;
+        private bool _emitting;
+        private bool _changedWhileEmitting;
 
         public ValueObservable()
             : this(default(T))
@@ -59,7 +61,30 @@ namespace System.Reactive
                 }
 
                 _value = newValue;
-                _subject.OnNext(newValue);
+
+                // A subscriber that writes a new value while a change is going out (for example
+                // to reset it) gets that value sent after the current one, so every subscriber
+                // ends on the latest value.
+                if (_emitting)
+                {
+                    _changedWhileEmitting = true;
+                    return;
+                }
+
+                _emitting = true;
+                try
+                {
+                    do
+                    {
+                        _changedWhileEmitting = false;
+                        _subject.OnNext(_value);
+                    }
+                    while (_changedWhileEmitting);
+                }
+                finally
+                {
+                    _emitting = false;
+                }
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reactive;
-using ZALDERIX.Domain.Reactive;
 
 namespace ZALDERIX.Domain.Models.Attendance
 {
@@ -26,7 +25,7 @@ namespace ZALDERIX.Domain.Models.Attendance
         {
             OfficialHours = ObservableProperty(officialHours, AttendanceCoercers.RoundHours);
             SubstituteHours = ObservableProperty(substituteHours, AttendanceCoercers.RoundHours);
-            Comment = ObservableProperty(comment, Coercers.TrimString);
+            Comment = ObservableProperty(comment);
         }
 
         public bool Equals(FTREvent other) =>
