@@ -37,6 +37,19 @@ namespace ZALDERIX.Tests.Domain.Models.Attendance
         }
 
         [Fact]
+        public void A_hearing_added_to_a_day_snapshots_with_that_day_s_date()
+        {
+            var hearings = new SourceList<Hearing>();
+            var day = new Day(hearings);
+            var hearing = NewHearing("Macon", JudgeKind.District, false, 1m);
+            hearings.Add(hearing);
+
+            day.Date.Value = DateOnly.FromDateTime(new DateTime(2024, 5, 6));
+
+            Assert.Equal(day.Date.Value, hearing.GetSnapshot().Date);
+        }
+
+        [Fact]
         public void Hearing_time_spans_give_hours_earliest_start_and_latest_stop()
         {
             var spans = new SourceList<HearingTimeSpan>();
