@@ -69,6 +69,17 @@ namespace ZALDERIX.Tests.Domain.Models.Invoice
         }
 
         [Fact]
+        public void A_page_range_stop_below_its_start_collapses_to_one_page()
+        {
+            var item = new RangedLineItem("Original", 5, 8, 2m);
+            item.PageStop.Value = 3;
+
+            Assert.Equal(3, item.PageStart.Value);
+            Assert.Equal(1, item.Quantity.Value);
+            Assert.Equal((Money)2m, item.Total.Value);
+        }
+
+        [Fact]
         public void SF1034_totals_without_tax_and_lists_only_populated_articles()
         {
             var voucher = new SF1034Voucher();
