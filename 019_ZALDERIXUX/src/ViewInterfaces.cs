@@ -35,7 +35,7 @@ namespace ZALDERIX.UX
 
     }
 
-    public enum SuspendResult { Suspended, Cancelled, Closed }
+    public enum SuspendResult { DoNotSuspend, Suspend, Close }
 
     public interface IMainFrameChild
     {

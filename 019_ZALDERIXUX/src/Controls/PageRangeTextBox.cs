@@ -84,7 +84,7 @@ namespace ZALDERIX.UX.Controls
                    return null;
                }
 
-               var pageRange = new PageRange(start, end);
+               var pageRange = new ZALDERIX.Domain.Models.Invoice.PageRange(start, end);
 
                pages += pageRange.Pages;
 

@@ -14,7 +14,7 @@ namespace ZALDERIX.UX.ActionBar.Views
 
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
             => UXViewExtensions.FindVisualParent<ActionBarButton>(container) is ActionBarButton button
-              ? (button.Size == ActionBarSize.Tall ? TallTemplate : ShortTemplate)
+              ? (button.Size == ActionBarSize.Full ? TallTemplate : ShortTemplate)
               : null;
     }
 

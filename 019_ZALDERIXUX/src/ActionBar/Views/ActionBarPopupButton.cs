@@ -108,7 +108,7 @@ namespace ZALDERIX.UX.ActionBar.Views
                         vm.CloseViewBehavior.UIOnViewClosed(new CloseViewBehavior.CloseResponse(
                             true,
                             new CloseViewBehavior.CloseRequest(
-                                isUIRequest: false,
+                                RequestedByViewModel: true,
                                 vm.CloseViewBehavior.ProhibitCloseFromUI)));
                     });
                 }).DisposeWith(self.ContentChangeDisposable);

@@ -204,8 +204,8 @@ public sealed class HistoryNavigator : UXViewModel
     private readonly ObservableAsPropertyHelper<bool> _canGoNext;
     public bool CanGoNext => _canGoNext.Value;
 
-    public ReactiveCommand GoPreviousCommand { get; }
-    public ReactiveCommand GoNextCommand { get; }
+    public ReactiveCommand<Unit, int> GoPreviousCommand { get; }
+    public ReactiveCommand<Unit, int> GoNextCommand { get; }
 
     public HistoryNavigator()
     {
