@@ -5,12 +5,10 @@
  */
 using System;
 using System.Diagnostics;
-using System.Reactive.Concurrency;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media;
-using System.Windows.Threading;
 using ReactiveUI;
 
 namespace ZALDERIX.UX
@@ -19,9 +17,8 @@ namespace ZALDERIX.UX
     {
         /// <summary>
         /// Makes the WPF application object that the views' resources live in, merges the shared
-        /// resources, points ReactiveUI's main-thread scheduler at this thread's dispatcher (the
-        /// WPF registration of ReactiveUI is not available), and sends ReactiveUI's unhandled
-        /// errors to the crash report with the program's version and start time.
+        /// resources, and sends ReactiveUI's unhandled errors to the crash report with the
+        /// program's version and start time.
         /// </summary>
         public static void InitializeApplicationInstance(Version programVersion, DateTimeOffset startTime)
         {
@@ -32,7 +29,6 @@ namespace ZALDERIX.UX
                 Source = new Uri("pack://application:,,,/ZALDERIX.UX;component/Themes/Resources.xaml", UriKind.Absolute)
             });
 
-            RxApp.MainThreadScheduler = new SynchronizationContextScheduler(new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
             RxApp.DefaultExceptionHandler = new GlobalExceptionHandler(programVersion, startTime);
         }
 

@@ -150,7 +150,7 @@ namespace ZALDERIX.UX.RestoreSession.ViewModels
                 throw new ArgumentNullException(nameof(messenger));
             }
 
-            CloseViewBehavior = new CloseViewBehavior(prohibitCloseFromUI: false, routedActionTarget: ViewClosedHandler);
+            CloseViewBehavior = new CloseViewBehavior(prohibitCloseFromUI: false, viewClosedHandler: ViewClosedHandler);
 
             _backupRestoreContext = backupRestoreContext ?? throw new ArgumentNullException(nameof(backupRestoreContext));
             Updater = updater ?? throw new ArgumentNullException(nameof(updater));

@@ -41,7 +41,7 @@ namespace ZALDERIX.UX.Settings.ViewModels
 				throw new ArgumentNullException(nameof(dataContextBuilder));
 			}
 
-            this.CloseViewBehavior = new(useDialog: false, this.ViewClosedHandler);
+            this.CloseViewBehavior = new(prohibitCloseFromUI: false, this.ViewClosedHandler);
 
             DataContext dataContext = dataContextBuilder.GetInstance().DisposeWith(this);
 

@@ -38,8 +38,8 @@ namespace ZALDERIX.UX.Browse.Invoices.Views
 
             this.AttachViewModel<BrowseInvoicesViewModel>
             (
-                onAttachViewModel: OnAttachViewModel,
-                onDetachViewModel: vm => vm.CoerceSelectedItemFromView = null
+                onAttach: OnAttachViewModel,
+                onDetach: vm => vm.CoerceSelectedItemFromView = null
             );
         }
 

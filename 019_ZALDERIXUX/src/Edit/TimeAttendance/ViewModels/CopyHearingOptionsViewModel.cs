@@ -111,7 +111,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 			 ?? throw new ArgumentNullException(nameof(messengerContext));
 
 			this.CloseViewBehavior = new CloseViewBehavior
-			(shouldPromptIfCloseNotAuthorized: false, closeViewActionIfAuthorized: ViewClosedHandler);
+			(prohibitCloseFromUI: false, viewClosedHandler: ViewClosedHandler);
 
 			_selectedDatesCountObservable = new ValueObservable<int>(0);
 			_selectedDatesCount = this.ReadOnlyPropFacade(vm => vm.SelectedDatesCount);

@@ -99,8 +99,8 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
             );
 
             var hearingsHaveChanges = new HasChangesHandler(
-                resetValues: () => { foreach (var entry in _hearingsSource.Items) { entry.ResetValue(); } },
-                updateOriginalValue: () => { foreach (var entry in _hearingsSource.Items) { entry.UpdateOriginalValue(); } },
+                onResetValue: () => { foreach (var entry in _hearingsSource.Items) { entry.ResetValue(); } },
+                onUpdateOriginalValue: () => { foreach (var entry in _hearingsSource.Items) { entry.UpdateOriginalValue(); } },
                 hasChanges: hearingHasChanges
             );
 

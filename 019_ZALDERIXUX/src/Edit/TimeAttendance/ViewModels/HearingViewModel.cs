@@ -99,7 +99,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
                 .ToCached();
 
             ChangeTracker.Add(new HasChangesHandler(
-                onResetChanges: () =>
+                onResetValue: () =>
                 {
                     foreach (var hts in _hearingTimeSpansSource.Items)
                         hts.ResetValue();
