@@ -9,16 +9,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media;
-using ReactiveUI;
 
 namespace ZALDERIX.UX
 {
     public static class UXViewExtensions
     {
         /// <summary>
-        /// Makes the WPF application object that the views' resources live in, merges the shared
-        /// resources, and sends ReactiveUI's unhandled errors to the crash report with the
-        /// program's version and start time.
+        /// Makes the WPF application object that the views' resources live in and merges the
+        /// shared resources. The crash report (GlobalExceptionHandler, which takes the version and
+        /// start time) is not in the build yet; when it comes in, it is set up here as ReactiveUI's
+        /// handler of unhandled errors.
         /// </summary>
         public static void InitializeApplicationInstance(Version programVersion, DateTimeOffset startTime)
         {
@@ -28,8 +28,6 @@ namespace ZALDERIX.UX
             {
                 Source = new Uri("pack://application:,,,/ZALDERIX.UX;component/Themes/Resources.xaml", UriKind.Absolute)
             });
-
-            RxApp.DefaultExceptionHandler = new GlobalExceptionHandler(programVersion, startTime);
         }
 
         /// <summary>
