@@ -66,7 +66,7 @@ namespace ZALDERIX.UX
             var crashVM = new CrashReportViewModel(exception, ProgramVersion, StartTime,
                 restartProcess: Services.GetRequiredService<IRestartProcess>(),
                 httpClient: Services.GetRequiredService<HttpClient>(),
-                localOnlyDataContextBuilder: Services.GetRequiredService<ZALDERIX.Data.ILocalOnlyDataContextBuilder>()
+                dataContextBuilder: Services.GetRequiredService<ZALDERIX.Data.ILocalOnlyDataContextBuilder>()
                 );
             crashWindow.DataContext = crashVM;
             crashWindow.ShowDialog();
