@@ -310,6 +310,8 @@ namespace ZALDERIX.Data.PersistenceStores
                     public static readonly StoreEntry<string> PerName = new StoreEntry<string>("Invoice/SF1034/DefenderPayee/PerName");
                     public static readonly StoreEntry<string> PerTitle = new StoreEntry<string>("Invoice/SF1034/DefenderPayee/PerTitle");
                     public static readonly StoreEntry<string> AccountingClassificationCode = new StoreEntry<string>("Invoice/SF1034/DefenderPayee/AccountingClassificationCode");
+                    public static readonly StoreEntry<string> PsName = new StoreEntry<string>("Invoice/SF1034/DefenderPayee/PsName");
+                    public static readonly StoreEntry<string> PsTitle = new StoreEntry<string>("Invoice/SF1034/DefenderPayee/PsTitle");
                 }
             }
 

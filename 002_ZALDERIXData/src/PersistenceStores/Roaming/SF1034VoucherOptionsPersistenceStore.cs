@@ -37,7 +37,9 @@ namespace ZALDERIX.Data.PersistenceStores.Roaming
                     Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.CertifyingOfficerTitle).ValueOr(() => DefaultModel.DefenderPayeeInfo.CertifyingOfficerTitle.Value),
                     Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PerName).ValueOr(() => DefaultModel.DefenderPayeeInfo.PerName.Value),
                     Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PerTitle).ValueOr(() => DefaultModel.DefenderPayeeInfo.PerTitle.Value),
-                    Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.AccountingClassificationCode).ValueOr(() => DefaultModel.DefenderPayeeInfo.AccountingClassificationCode.Value)
+                    Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.AccountingClassificationCode).ValueOr(() => DefaultModel.DefenderPayeeInfo.AccountingClassificationCode.Value),
+                    Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PsName).ValueOr(() => DefaultModel.DefenderPayeeInfo.PsName.Value),
+                    Store.Get<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PsTitle).ValueOr(() => DefaultModel.DefenderPayeeInfo.PsTitle.Value)
                 )
             );
 
@@ -67,6 +69,8 @@ namespace ZALDERIX.Data.PersistenceStores.Roaming
             Store.Set<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PerTitle, domain.DefenderPayeeInfo.PerTitle.Value);
 
             Store.Set<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.AccountingClassificationCode, domain.DefenderPayeeInfo.AccountingClassificationCode.Value);
+            Store.Set<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PsName, domain.DefenderPayeeInfo.PsName.Value);
+            Store.Set<string>(RoamingOptions.Invoice.SF1034.DefenderPayee.PsTitle, domain.DefenderPayeeInfo.PsTitle.Value);
         }
     }
 }

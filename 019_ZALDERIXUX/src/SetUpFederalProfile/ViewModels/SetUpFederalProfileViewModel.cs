@@ -1,8 +1,10 @@
+using DynamicData.Kernel;
 using ReactiveUI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
+using System.Reactive;
 using ZALDERIX.Data;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain;
@@ -46,8 +48,8 @@ namespace ZALDERIX.UX.SetUpFederalProfile.ViewModels
             set => this.RaiseAndSetIfChanged<SetUpFederalProfileViewModel, bool>(ref _tourOfDuty, value);
         }
 
-        public ReactiveCommand OkCommand { get; }
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> OkCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
         public SetUpFederalProfileViewModel(DataContextBuilder dataContextBuilder)
         {

@@ -1,3 +1,4 @@
+using System.Reactive;
 using ReactiveUI;
 
 namespace ZALDERIX.UX.Settings.ViewModels
@@ -5,7 +6,7 @@ namespace ZALDERIX.UX.Settings.ViewModels
     public sealed class ActionBarViewModel
         : UXViewModel
     {
-        public required ReactiveCommand SaveCommand { get; init; }
-        public required ReactiveCommand CancelCommand { get; init; }
+        public required ReactiveCommand<Unit, Unit> SaveCommand { get; init; }
+        public required ReactiveCommand<Unit, Unit> CancelCommand { get; init; }
     }
 }

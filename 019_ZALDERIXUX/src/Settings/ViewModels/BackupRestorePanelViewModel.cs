@@ -3,6 +3,7 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.ComponentModel;
+using System.IO;
 using System.Security;
 using System.Security.Permissions;
 
@@ -15,6 +16,9 @@ using ZALDERIX.Services.Repository.Commands;
 
 namespace ZALDERIX.UX.Settings.ViewModels
 {
+    // The settings type; the namespace ZALDERIX.UX.BackupRestore would otherwise hide it.
+    using BackupRestore = ZALDERIX.Domain.Models.Settings.BackupRestore;
+
     public class BackupRestorePanelViewModel
         : SettingsPanelViewModel
     {
@@ -41,8 +45,8 @@ namespace ZALDERIX.UX.Settings.ViewModels
             set => _enableAutoRestorePrompt.Value = value;
         }
 
-        public ReactiveCommand OpenPathSelectorCommand { get; }
-        public ReactiveCommand OpenPathCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenPathSelectorCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenPathCommand { get; }
         #endregion Properties
 
         #region Constructors and Destructor
@@ -70,12 +74,20 @@ namespace ZALDERIX.UX.Settings.ViewModels
                     if (String.IsNullOrWhiteSpace(path))
                         break;
 
-                    // ask if we have permission to write to path
-                    PermissionSet p = new(PermissionState.None);
-                    FileIOPermission fp = new(FileIOPermissionAccess.Write, path);
-                    p.AddPermission(fp);
+                    // ask if we have permission to write to path (code access security is gone from .NET:
+                    // a file that deletes itself on close is written there instead)
+                    bool canWrite;
+                    try
+                    {
+                        using (File.Create(Path.Combine(path, Path.GetRandomFileName()), 1, FileOptions.DeleteOnClose)) { }
+                        canWrite = true;
+                    }
+                    catch (Exception e) when (e is IOException or UnauthorizedAccessException)
+                    {
+                        canWrite = false;
+                    }
 
-                    if (p.IsSubsetOf(AppDomain.CurrentDomain.PermissionSet))
+                    if (canWrite)
                     {
                         SavePath = path;
                         return;
@@ -96,7 +108,7 @@ namespace ZALDERIX.UX.Settings.ViewModels
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(SavePath);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(SavePath) { UseShellExecute = true });
                 }
                 catch (Win32Exception)
                 {

@@ -1,3 +1,5 @@
+using System;
+using ReactiveUI;
 using System.ComponentModel;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain.Models.Invoice;

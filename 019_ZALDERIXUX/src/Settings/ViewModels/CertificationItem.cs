@@ -64,8 +64,8 @@ namespace ZALDERIX.UX.Settings.ViewModels
             set => this.RaiseAndSetIfChanged(ref _isNew, value);
         }
 
-        public ReactiveCommand DeleteCommand { get; }
-        public ReactiveCommand AddCommand { get; }
+        public ReactiveCommand<Unit, Unit> DeleteCommand { get; }
+        public ReactiveCommand<Unit, Unit> AddCommand { get; }
 
         private Certification Model { get; set; }
 

@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reactive.Linq;
+using DynamicData.Binding;
+using ReactiveUI;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain.Models.Settings;
 
@@ -13,13 +19,13 @@ public class CertificationsPanelViewModel : SettingsPanelViewModel
         _certificationCollectionPersistenceStore = certificationCollectionPersistenceStore;
 
         Certifications = [];
-        _ = Certifications.IsEmptyChanged.Select(isEmpty => !isEmpty).ToProperty(this, vm => vm.HasCertifications, out _hasCertifications, scheduler: System.Reactive.Concurrency.ImmediateScheduler.Instance);
+        _ = this.WhenAnyValue(vm => vm.Certifications.Count).Select(count => count != 0).ToProperty(this, vm => vm.HasCertifications, out _hasCertifications, scheduler: System.Reactive.Concurrency.ImmediateScheduler.Instance);
 
         InitializeNewCertification();
     }
 
     private readonly ReactiveUI.ObservableAsPropertyHelper<bool> _hasCertifications;
-    public ReactiveUI.ReactiveList<CertificationItem> Certifications { get; }
+    public ObservableCollectionExtended<CertificationItem> Certifications { get; }
     public bool HasCertifications => _hasCertifications.Value;
 
     private CertificationItem _newCertification;

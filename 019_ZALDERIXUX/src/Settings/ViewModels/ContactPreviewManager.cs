@@ -1,3 +1,5 @@
+using System;
+using ReactiveUI;
 using ZALDERIX.Domain.Models.Settings.Invoices;
 
 

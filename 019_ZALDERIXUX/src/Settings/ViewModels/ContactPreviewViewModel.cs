@@ -1,3 +1,4 @@
+using System;
 using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Settings;
 

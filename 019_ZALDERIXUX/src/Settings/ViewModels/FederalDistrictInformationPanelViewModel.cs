@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ReactiveUI;
+using ZALDERIX.Domain;
 using System.Collections.ObjectModel;
 using ZALDERIX.Data;
 using ZALDERIX.Data.PersistenceStores;
@@ -40,7 +45,7 @@ public sealed class FederalDistrictInformationPanelViewModel : SettingsPanelView
     {
         FederalDistrictInformation model = _federalDistrictInformationPersistenceStore.Read();
         
-        FederalDistrict fd = AsNullable(model.DutyDistrict);
+        FederalDistrict fd = model.DutyDistrict.AsNullable();
         SelectedDutyDistrict = fd is not null ? DutyDistricts.First(d => d.Code == fd.Code) : DutyDistrictViewItem.Empty;
         DutyStation = model.DutyStation;
         TourOfDuty = model.TourOfDuty;

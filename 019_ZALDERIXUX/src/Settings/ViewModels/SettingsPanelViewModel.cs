@@ -9,6 +9,10 @@ namespace ZALDERIX.UX.Settings.ViewModels
             this.PanelCaption = title;
         }
 
+        public SettingsPanelViewModel(string title) : this(null, title)
+        {
+        }
+
         public abstract void Load();
         public abstract void Save();
     }

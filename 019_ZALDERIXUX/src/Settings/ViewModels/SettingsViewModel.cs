@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using ReactiveUI;
 using ZALDERIX.Data;
+using ZALDERIX.Data.PersistenceStores;
 
 namespace ZALDERIX.UX.Settings.ViewModels
 {
@@ -65,30 +66,33 @@ namespace ZALDERIX.UX.Settings.ViewModels
 
 			this.InformationPanels = new SettingsPanelViewModel[]
 			{
-				new PersonalInformationPanelViewModel(dataContext.RoamingContext.PersonalContact, dataContext.RoamingContext.TaxIdentifiers, _personalContactPreview),
-				new BusinessInformationPanelViewModel(dataContext.RoamingContext.BusinessContact, dataContext.RoamingContext.TaxIdentifiers, _businessContactPreview),
-				new CertificationsPanelViewModel(dataContext.RoamingContext.CertificationCollection),
-				new FederalDistrictInformationPanelViewModel(dataContext.RoamingContext.FederalDistrictInformation)
+				new PersonalInformationPanelViewModel(AsWriteable(dataContext.RoamingContext.PersonalContact), AsWriteable(dataContext.RoamingContext.TaxIdentifiers), _personalContactPreview),
+				new BusinessInformationPanelViewModel(AsWriteable(dataContext.RoamingContext.BusinessContact), AsWriteable(dataContext.RoamingContext.TaxIdentifiers), _businessContactPreview),
+				new CertificationsPanelViewModel(AsWriteable(dataContext.RoamingContext.CertificationCollection)),
+				new FederalDistrictInformationPanelViewModel(AsWriteable(dataContext.RoamingContext.FederalDistrictInformation))
 			};		
 		
 			this.InvoicePanels = new SettingsPanelViewModel[] 
 			{ 
-				new AO44InvoicePanelViewModel(dataContext.RoamingContext.AO44InvoiceOptions, new ContactPreviewManager(_personalContactPreview, _businessContactPreview)), 
-				new CJA24VoucherPanelViewModel(dataContext.RoamingContext.CJA24VoucherOptions, new ContactPreviewManager(_personalContactPreview, _businessContactPreview)),
-				new SF1034VoucherPanelViewModel(dataContext.RoamingContext.SF1034VoucherOptions, new ContactPreviewManager(_personalContactPreview, _businessContactPreview)),
-				new PrivateInvoicePanelViewModel(dataContext.RoamingContext.PrivateInvoiceOptions, new ContactPreviewManager(_personalContactPreview, _businessContactPreview))
+				new AO44InvoicePanelViewModel(AsWriteable(dataContext.RoamingContext.AO44InvoiceOptions), new ContactPreviewManager(_personalContactPreview, _businessContactPreview)), 
+				new CJA24VoucherPanelViewModel(AsWriteable(dataContext.RoamingContext.CJA24VoucherOptions), new ContactPreviewManager(_personalContactPreview, _businessContactPreview)),
+				new SF1034VoucherPanelViewModel(AsWriteable(dataContext.RoamingContext.SF1034VoucherOptions), new ContactPreviewManager(_personalContactPreview, _businessContactPreview)),
+				new PrivateInvoicePanelViewModel(AsWriteable(dataContext.RoamingContext.PrivateInvoiceOptions), new ContactPreviewManager(_personalContactPreview, _businessContactPreview))
 			};
 
-			this.AttendancePanels = new AttendancePanelViewModel[] { new AttendancePanelViewModel(dataContext.LocalContext.TimeAttendance, dataContext.RoamingContext.TimeAttendance, messenger, dataContext.DbContext) };
+			this.AttendancePanels = new AttendancePanelViewModel[] { new AttendancePanelViewModel(dataContext.LocalContext.TimeAttendance, AsWriteable(dataContext.RoamingContext.TimeAttendance), messenger, dataContext.DbContext) };
 
 			this.UtilityPanels = new SettingsPanelViewModel[] 
 			{
 				new BackupRestorePanelViewModel(dataContext.LocalContext.BackupRestore, messenger),
-				new PrintingSavingPanelViewModel(dataContext.LocalContext.PrintingSaving),
+				new PrintingSavingPanelViewModel(AsWriteable(dataContext.LocalContext.PrintingSaving)),
 			};
 
 			this.SelectedPanel = InformationPanels.FirstOrDefault();
 		}
+
+		// The contexts hand their stores out read-only; each store is writable, and these panels write theirs.
+		private static IPersistenceStore<T> AsWriteable<T>(IReadOnlyPersistenceStore<T> store) => (IPersistenceStore<T>)store;
 
 		public void SelectBackupRestorePanel()
 		{

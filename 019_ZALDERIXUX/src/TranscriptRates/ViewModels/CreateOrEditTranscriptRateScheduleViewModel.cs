@@ -7,10 +7,8 @@ using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
 using ReactiveUI;
 using ZALDERIX.Data;
-using ZALDERIX.Data.HearingEvents;
 using ZALDERIX.Data.Tables.TranscriptRate;
 using ZALDERIX.Domain;
-using ZALDERIX.UX.TranscriptRates.ViewModels.Editors;
 
 namespace ZALDERIX.UX.TranscriptRates.ViewModels
 {
@@ -124,7 +122,7 @@ namespace ZALDERIX.UX.TranscriptRates.ViewModels
 			Starts = dbTranscriptRate.StartDateUtc?.LocalDateTime;
 			Ends = dbTranscriptRate.EndDateUtc?.LocalDateTime;
 
-			RateSchedule.Load(dbTranscriptRate.TryReadFederal1() ?? new Federal1(), includeDefaultIfMissing: false);
+			RateSchedule.Load(dbTranscriptRate.TryReadFederal1() ?? new Federal1(), isReadOnly: false);
 		}
 
 		void WriteBack(TranscriptRate dbTranscriptRate)

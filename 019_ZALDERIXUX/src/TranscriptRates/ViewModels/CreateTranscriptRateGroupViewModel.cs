@@ -5,7 +5,6 @@ using System.Reactive.Subjects;
 using System.Windows.Input;
 using ReactiveUI;
 using ZALDERIX.Data;
-using ZALDERIX.Data.HearingEvents;
 using ZALDERIX.Data.Tables.TranscriptRate;
 using ZALDERIX.Domain;
 

@@ -1,5 +1,6 @@
 using DynamicData;
 using DynamicData.Binding;
+using DynamicData.Kernel;
 using Microsoft.EntityFrameworkCore;
 using ReactiveUI;
 using System;

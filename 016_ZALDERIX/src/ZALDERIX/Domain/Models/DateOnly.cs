@@ -32,6 +32,8 @@ namespace ZALDERIX.Domain.Models
 
         public static explicit operator DateOnly(DateTime dateTime) => new DateOnly(dateTime);
 
+        public static explicit operator DateTime(DateOnly date) => date._date;
+
         public bool Equals(DateOnly other) => _date == other._date;
 
         public override bool Equals(object obj) => obj is DateOnly other && Equals(other);

@@ -36,9 +36,9 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
             private set => this.RaiseAndSetIfChanged(ref _isEditingExisting, value);
         }
 
-        public ReactiveCommand SaveCommand { get; }
+        public ReactiveCommand<Unit, Unit> SaveCommand { get; }
 
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
         public delegate void OnSave(HearingTypeItemViewModel old, HearingTypeItemViewModel next);
 
@@ -70,7 +70,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
 
             alreadyExists.Subscribe(c => AlreadyExists = !c);
 
-            this.WhenAnyValue(vm => vm.OriginalName, n => n != null)
+            this.WhenAnyValue(vm => vm.OriginalName, selector: n => n != null)
                 .Subscribe(e => IsEditingExisting = e);
 
             var valid = hasName.CombineLatest(alreadyExists, (a, b) => a && b);

@@ -1,5 +1,6 @@
 using System;
 using System.Reactive.Linq;
+using System.Reactive;
 using DynamicData;
 using ReactiveUI;
 using ZALDERIX.Domain.Models.Attendance;
@@ -37,9 +38,9 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
             private set => this.RaiseAndSetIfChanged(ref _isEditingExisting, value);
         }
 
-        public ReactiveCommand SaveCommand { get; }
+        public ReactiveCommand<Unit, Unit> SaveCommand { get; }
 
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
         public delegate void OnSave(JudgeItemViewModel old, JudgeItemViewModel next);
 
@@ -79,7 +80,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
 
             alreadyExists.Select(c => !c).Subscribe(c => AlreadyExists = c);
 
-            this.WhenAnyValue(vm => vm.OriginalInitials, init => init != null)
+            this.WhenAnyValue(vm => vm.OriginalInitials, selector: init => init != null)
                 .Subscribe(e => IsEditingExisting = e);
 
             var valid = hasInitials.CombineLatest(alreadyExists, (a, b) => a && b);

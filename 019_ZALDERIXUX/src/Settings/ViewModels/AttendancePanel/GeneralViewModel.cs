@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using ZALDERIX.Data.PersistenceStores;
-using ZALDERIX.Domain.Models.Reactive;
 using ZALDERIX.Domain.Models.Settings;
 using ZALDERIX.Services.Repository;
 using ZALDERIX.Services.Repository.Commands;

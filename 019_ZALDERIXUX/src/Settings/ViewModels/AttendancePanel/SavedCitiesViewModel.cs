@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Reactive;
 using DynamicData;
 using DynamicData.Binding;
 using Microsoft.EntityFrameworkCore;
@@ -75,7 +76,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                 })
                 .DisposeWith(this);
 
-            var isMessageSelected = this.WhenAnyValue(vm => vm.Selected, s => s != null);
+            var isMessageSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
 
             AddCommand = ReactiveCommand.Create(() =>
                 {
@@ -144,9 +145,9 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
             set => this.RaiseAndSetIfChanged(ref _selected, value);
         }
 
-        public ReactiveCommand AddCommand { get; }
-        public ReactiveCommand EditCommand { get; }
-        public ReactiveCommand DeleteCommand { get; }
+        public ReactiveCommand<Unit, Unit> AddCommand { get; }
+        public ReactiveCommand<Unit, Unit> EditCommand { get; }
+        public ReactiveCommand<Unit, Unit> DeleteCommand { get; }
 
         private void OpenEditor(EditCityViewModel vm, bool editSelection)
         {

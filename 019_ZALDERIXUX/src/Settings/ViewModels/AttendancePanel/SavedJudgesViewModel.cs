@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Reactive;
 using DynamicData;
 using Microsoft.EntityFrameworkCore;
 using ReactiveUI;
@@ -77,7 +78,7 @@ public sealed class SavedJudgesViewModel : UXViewModel
 
 
         var itemSelected = this
-            .WhenAnyValue(vm => vm.Selected, s => s is not null);
+            .WhenAnyValue(vm => vm.Selected, selector: s => s is not null);
 
         AddCommand = ReactiveCommand.Create(() =>
         {
@@ -134,9 +135,9 @@ public sealed class SavedJudgesViewModel : UXViewModel
     public ReadOnlyObservableCollection<JudgeItemViewModel> Judges => _judges;
     public JudgeItemViewModel Selected { get => _selected!; set => this.RaiseAndSetIfChanged(ref _selected, value); }
 
-    public ReactiveCommand AddCommand { get; }
-    public ReactiveCommand EditCommand { get; }
-    public ReactiveCommand DeleteCommand { get; }
+    public ReactiveCommand<Unit, Unit> AddCommand { get; }
+    public ReactiveCommand<Unit, Unit> EditCommand { get; }
+    public ReactiveCommand<Unit, Unit> DeleteCommand { get; }
     private void OpenEditor(EditJudgeViewModel vm, bool editSelection)
     {
         vm.Load(editSelection ? Selected : null);

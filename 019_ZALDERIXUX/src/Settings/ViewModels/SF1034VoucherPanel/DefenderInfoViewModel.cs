@@ -13,6 +13,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.SF1034VoucherPanel
 		private readonly PropertyFacade<string> _perTitle;
 		private readonly PropertyFacade<string> _psName;
 		private readonly PropertyFacade<string> _psTitle;
+		private readonly PropertyFacade<string> _accountingClassificationCode;
 
 		public string Approver
 		{
@@ -62,6 +63,12 @@ namespace ZALDERIX.UX.Settings.ViewModels.SF1034VoucherPanel
 			set => _psTitle.Value = value;
 		}
 
+		public string AccountingClassificationCode
+		{
+			get => _accountingClassificationCode.Value;
+			set => _accountingClassificationCode.Value = value;
+		}
+
 		public DefenderInfoViewModel() : base(null)
 		{
 			_approver = this.PropFacade((DefenderInfoViewModel vm) => vm.Approver);
@@ -72,6 +79,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.SF1034VoucherPanel
 			_perTitle = this.PropFacade((DefenderInfoViewModel vm) => vm.PerTitle);
 			_psName = this.PropFacade((DefenderInfoViewModel vm) => vm.PsName);
 			_psTitle = this.PropFacade((DefenderInfoViewModel vm) => vm.PsTitle);
+			_accountingClassificationCode = this.PropFacade((DefenderInfoViewModel vm) => vm.AccountingClassificationCode);
 		}
 
 		public void Load(SF1034DefenderPayeeInfo payeeInfo)
@@ -89,6 +97,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.SF1034VoucherPanel
 			payeeInfo.PerTitle.ToProperty(this, _perTitle);
 			payeeInfo.PsName.ToProperty(this, _psName);
 			payeeInfo.PsTitle.ToProperty(this, _psTitle);
+			payeeInfo.AccountingClassificationCode.ToProperty(this, _accountingClassificationCode);
 		}
 	}
 }

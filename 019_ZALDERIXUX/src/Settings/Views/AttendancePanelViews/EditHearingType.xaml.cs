@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ZALDERIX.UX.Controls;
-using ZALDERIX.UX.Settings.ViewModels.Attendance.Typeahead;
 
 namespace ZALDERIX.UX.Settings.Views.AttendancePanelViews
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ZALDERIX.UX.Controls;
-using ZALDERIX.UX.Settings.ViewModels.Judge;
-using ZALDERIX.UX.Settings.ViewModels.Judge.Typeahead;
 
 namespace ZALDERIX.UX.Settings.Views.AttendancePanelViews
 {

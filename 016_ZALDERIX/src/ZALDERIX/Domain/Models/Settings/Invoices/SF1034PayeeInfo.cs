@@ -27,18 +27,22 @@ namespace ZALDERIX.Domain.Models.Settings.Invoices
         }
     }
 
-    /// <summary>As <see cref="SF1034AttorneyPayeeInfo"/>, for a voucher paid to a defender's office, with its accounting classification code.</summary>
+    /// <summary>As <see cref="SF1034AttorneyPayeeInfo"/>, for a voucher paid to a defender's office, with its accounting classification code, and the PS name and title.</summary>
     public sealed class SF1034DefenderPayeeInfo : SF1034AttorneyPayeeInfo
     {
         public IValueObservable<string> AccountingClassificationCode { get; }
+        public IValueObservable<string> PsName { get; }
+        public IValueObservable<string> PsTitle { get; }
 
         public SF1034DefenderPayeeInfo()
             : this(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty) { }
 
-        public SF1034DefenderPayeeInfo(string approver, string approverTitle, string certifyingOfficer, string certifyingOfficerTitle, string perName, string perTitle, string accountingClassificationCode)
+        public SF1034DefenderPayeeInfo(string approver, string approverTitle, string certifyingOfficer, string certifyingOfficerTitle, string perName, string perTitle, string accountingClassificationCode, string psName = "", string psTitle = "")
             : base(approver, approverTitle, certifyingOfficer, certifyingOfficerTitle, perName, perTitle)
         {
             AccountingClassificationCode = ObservableProperty(accountingClassificationCode, Coercers.TrimString);
+            PsName = ObservableProperty(psName, Coercers.TrimString);
+            PsTitle = ObservableProperty(psTitle, Coercers.TrimString);
         }
     }
 }
