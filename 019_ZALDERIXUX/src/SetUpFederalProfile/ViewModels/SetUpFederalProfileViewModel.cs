@@ -70,6 +70,8 @@ namespace ZALDERIX.UX.SetUpFederalProfile.ViewModels
                 using (var dataContext = dataContextBuilder.GetInstance())
                 {
                     dataContext.RoamingContext.RoamingStore.Set(RoamingOptions.FederalDistrictInformation.DutyDistrict, SelectedDutyDistrict!.FederalDistrict);
+                    dataContext.RoamingContext.RoamingStore.Set(RoamingOptions.FederalDistrictInformation.DutyStation, DutyStation?.Trim() ?? string.Empty);
+                    dataContext.RoamingContext.RoamingStore.Set(RoamingOptions.FederalDistrictInformation.TourOfDuty, TourOfDuty);
                 }
                 DialogBoxBehavior.CommitResponseAndClose(true);
             }, dutyDistrictRequirementMet);

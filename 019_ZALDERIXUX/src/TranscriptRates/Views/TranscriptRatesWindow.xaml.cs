@@ -13,20 +13,20 @@ public partial class TranscriptRatesWindow {
 
       this.AttachViewModel<TranscriptRatesViewModel>(
          vm => vm.Initialize(
-            createGroupAsync: createVm => {
+            onCreateTranscriptRateGroup: createVm => {
                new CreateTranscriptGroupWindow
                   { DataContext = createVm }
                   .ShowDialog(this);
                return createVm.CreatedId;
             },
-            confirmDeleteGroup: groupName => MessageBox.Show(
+            onConfirmDeleteTranscriptRateGroup: groupName => MessageBox.Show(
                owner: this,
                text: $"Are you sure you want to delete group '{groupName}'?\n\nThis cannot be undone.",
                caption: this.Title,
                buttons: MessageBoxButtons.YesNo,
                icon: MessageBoxIcon.Warning,
                defaultButton: MessageBoxDefaultButton.Button2
-            ) == DialogResult.Yes
+            ) == System.Windows.Forms.DialogResult.Yes
          )
       );
    }
