@@ -16,7 +16,6 @@ using ZALDERIX.Services.Repository.Commands;
 
 namespace ZALDERIX.UX.Settings.ViewModels
 {
-    // The settings type; the namespace ZALDERIX.UX.BackupRestore would otherwise hide it.
     using BackupRestore = ZALDERIX.Domain.Models.Settings.BackupRestore;
 
     public class BackupRestorePanelViewModel
