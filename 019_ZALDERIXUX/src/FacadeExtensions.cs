@@ -1,6 +1,7 @@
 /*
  * The extensions the view models build their facades with: PropFacade/ReadOnlyPropFacade create
- * a facade for a property named by an expression, ToProperty attaches a source to a facade,
+ * a facade for a property named by an expression (inferring the view model's type from the
+ * receiver), ToProperty attaches a source to a facade,
  * ConvertOneWay/ConvertTwoWay put a facade converter between a model value and the screen,
  * TrackChanges/TrackViewModelChanges join change tracking, DisposeWith ties a disposable to a
  * view model or a recycling group, ReadOnlyFacade wraps a fixed value.
@@ -20,13 +21,13 @@ namespace ZALDERIX.UX
         public static PropertyFacade<T> PropFacade<T, TViewModel>(this TViewModel viewModel, Expression<Func<TViewModel, T>> property)
             where TViewModel : UXViewModel
         {
-            return new PropertyFacade<T>(viewModel, GetPropertyName(property));
+            return viewModel.PropFacade<T, TViewModel>(property);
         }
 
         public static ReadOnlyPropertyFacade<T> ReadOnlyPropFacade<T, TViewModel>(this TViewModel viewModel, Expression<Func<TViewModel, T>> property)
             where TViewModel : UXViewModel
         {
-            return new ReadOnlyPropertyFacade<T>(viewModel, GetPropertyName(property));
+            return viewModel.ReadOnlyPropFacade<T, TViewModel>(property);
         }
 
         /// <summary>
@@ -117,16 +118,6 @@ namespace ZALDERIX.UX
         public static IReadOnlyValueObservable<T> ReadOnlyFacade<T>(this T value)
         {
             return ReactiveDomainModel.ReadOnlyFacade(value);
-        }
-
-        private static string GetPropertyName<TViewModel, T>(Expression<Func<TViewModel, T>> property)
-        {
-            if (property?.Body is MemberExpression member)
-            {
-                return member.Member.Name;
-            }
-
-            throw new ArgumentException("The expression must name a property of the view model.", nameof(property));
         }
 
         private sealed class DelegateFacadeConverter<TSource, TFacade> : TwoWayFacadeConverter<TSource, TFacade>

@@ -5,6 +5,7 @@
  */
 using System;
 using System.Diagnostics;
+using System.Linq.Expressions;
 using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using ReactiveUI;
@@ -39,6 +40,23 @@ namespace ZALDERIX.UX
             return Parent is null ? Task.FromResult(false) : Parent.RequestCloseAsync(child);
         }
 
+        /// <summary>
+        /// A writable facade for the property the expression names, e.g.
+        /// PropFacade&lt;int, PagesViewModel&gt;(vm =&gt; vm.Ordinary). Without type arguments,
+        /// this.PropFacade(vm =&gt; vm.X) infers them (FacadeExtensions).
+        /// </summary>
+        public PropertyFacade<T> PropFacade<T, TViewModel>(Expression<Func<TViewModel, T>> property)
+            where TViewModel : UXViewModel
+        {
+            return new PropertyFacade<T>(this, GetPropertyName(property));
+        }
+
+        public ReadOnlyPropertyFacade<T> ReadOnlyPropFacade<T, TViewModel>(Expression<Func<TViewModel, T>> property)
+            where TViewModel : UXViewModel
+        {
+            return new ReadOnlyPropertyFacade<T>(this, GetPropertyName(property));
+        }
+
         public static void OpenEmail(string address)
         {
             OpenUrl("mailto:" + address);
@@ -65,6 +83,16 @@ namespace ZALDERIX.UX
         public static void LaunchActivationKeyUrl()
         {
             OpenUrl(Properties.Resources.ActivationKeyUrl);
+        }
+
+        private static string GetPropertyName<TViewModel, T>(Expression<Func<TViewModel, T>> property)
+        {
+            if (property?.Body is MemberExpression member)
+            {
+                return member.Member.Name;
+            }
+
+            throw new ArgumentException("The expression must name a property of the view model.", nameof(property));
         }
     }
 }

@@ -40,16 +40,16 @@ namespace ZALDERIX.UX.Edit.Address.ViewModels
 
         public AddressViewModel() : base(parent: null)
         {
-            _address1 = PropFacade(vm => vm.Address1).TrackChanges(ChangeTracker);
-            _address2 = PropFacade(vm => vm.Address2).TrackChanges(ChangeTracker);
+            _address1 = this.PropFacade(vm => vm.Address1).TrackChanges(ChangeTracker);
+            _address2 = this.PropFacade(vm => vm.Address2).TrackChanges(ChangeTracker);
 
-            _city = PropFacade(vm => vm.City).TrackChanges(ChangeTracker);
-            _state = PropFacade(vm => vm.State).TrackChanges(ChangeTracker);
-            _zip = PropFacade(vm => vm.Zip).TrackChanges(ChangeTracker);
+            _city = this.PropFacade(vm => vm.City).TrackChanges(ChangeTracker);
+            _state = this.PropFacade(vm => vm.State).TrackChanges(ChangeTracker);
+            _zip = this.PropFacade(vm => vm.Zip).TrackChanges(ChangeTracker);
 
             _phone = new PropertyFacade<PhoneNumber>(this, nameof(Phone)).TrackChanges(ChangeTracker);
             _fax = new PropertyFacade<PhoneNumber>(this, nameof(Fax)).TrackChanges(ChangeTracker);
-            _email = PropFacade(vm => vm.Email).TrackChanges(ChangeTracker);
+            _email = this.PropFacade(vm => vm.Email).TrackChanges(ChangeTracker);
 
             CreateNew();
 
