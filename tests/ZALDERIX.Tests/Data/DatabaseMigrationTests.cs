@@ -27,7 +27,10 @@ namespace ZALDERIX.Tests.Data
             using var context = folder.Start().GetInstance();
             var db = context.DbContext;
 
-            db.Firms.Add(new Firm { Name = "Acme" });
+            var added = new Firm { Name = "Acme" };
+            db.Firms.Add(added);
+            db.SaveChanges();
+            added.City = "Atlanta";
             db.SaveChanges();
             db.Database.ExecuteSqlRaw("UPDATE \"Firms\" SET \"ModificationTimestamp\" = '2000-01-01 00:00:00', \"Name\" = 'Acme Inc.'");
             db.ChangeTracker.Clear();
