@@ -66,7 +66,7 @@ namespace ZALDERIX.ReportGen
                 }
 
                 LeaveReportViewModel leaveReportViewModel = new LeaveReportViewModel(new LedgerHeaderViewModel(Services.GetName(), StartDate, EndDate, page, GetTotalPages(leaveEntries.Count(), ItemsPerPage)), leaveItems, lastRunningTotal);
-                lastRunningTotal = leaveReportViewModel.RunningTotal;
+                lastRunningTotal = leaveReportViewModel.GrandTotal;
                 await AddPage<LeaveReport>(leaveReportViewModel, ct).ConfigureAwait(true);
                 page++;
                 index += ItemsPerPage;

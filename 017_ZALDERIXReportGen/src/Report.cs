@@ -54,6 +54,14 @@ public abstract class Report : IPrint, IExportPdf
 
    private UIElement GetWatermark()
    {
+      // The watermark ships in this assembly; the application's resources take it in on first use.
+      if (Application.Current.TryFindResource("reportWatermark") == null)
+      {
+         Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary
+         {
+            Source = new Uri("/ZALDERIX.ReportGen;component/src/Themes/ReportWatermark.xaml", UriKind.Relative)
+         });
+      }
       var grid = (UIElement)Application.Current.FindResource("reportWatermark");
       grid.Opacity = 0.25;
       return grid;
@@ -354,7 +362,7 @@ public abstract class Report : IPrint, IExportPdf
    {
       switch (fileSaveAction)
       {
-         case FileSaveAction.Open:
+         case FileSaveAction.OpenFile:
             OpenFile(dialog);
             break;
          case FileSaveAction.OpenFolder:

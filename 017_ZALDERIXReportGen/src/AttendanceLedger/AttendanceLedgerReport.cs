@@ -102,7 +102,7 @@ namespace ZALDERIX.ReportGen.AttendanceLedger
                 bool success;
                 using (var package = new OfficeOpenXml.ExcelPackage())
                 {
-                    XlsxUtils.CreateWorksheet(package, $"Extended Attendance Information {this.Report.Header.StartDate:MM-dd-yyyy} to {this.Report.Header.EndDate:MM-dd-yyyy}", viewModel);
+                    XlsxUtils.CreateWorksheet(package, $"Attendance Ledger {this.Report.Header.StartDate:MM-dd-yyyy} to {this.Report.Header.EndDate:MM-dd-yyyy}", viewModel);
                     // The package is disposed when the using block ends, whether or not the save
                     // succeeded; only the returned flag carries the outcome out.
                     success = TrySaveFile(() =>

@@ -21,7 +21,7 @@ namespace ZALDERIX.ReportGen.ExtendedAttendanceInformationLedger
         AttendanceHearingLedgerReport Report { get; }
 
         public ExtendedAttendanceInformationLedgerReport(ReportServices services, AttendanceHearingLedgerReport report)
-            : base(services, reportName: $"Extended Attendance Information {report.Header.StartDate:MM-dd-yyyy} to {report.Header.EndDate:MM-dd-yyyy}")
+            : base(services, name: $"Extended Attendance Information {report.Header.StartDate:MM-dd-yyyy} to {report.Header.EndDate:MM-dd-yyyy}")
         {
             Report = report;
         }

@@ -23,7 +23,7 @@ namespace ZALDERIX.ReportGen.GrossReceiptsLedger
         Domain.GrossReceiptsLedgerReport Report { get; }
 
         public GrossReceiptsLedgerReport(ReportServices services, Domain.GrossReceiptsLedgerReport report)
-            : base(services, reportName: $"Gross Receipts Ledger {report.Header.StartDate:MM-dd-yyyy} to {report.Header.EndDate:MM-dd-yyyy}")
+            : base(services, name: $"Gross Receipts Ledger {report.Header.StartDate:MM-dd-yyyy} to {report.Header.EndDate:MM-dd-yyyy}")
         {
             Report = report;
         }

@@ -46,7 +46,7 @@ namespace ZALDERIX.ReportGen.TranscriptCollectionsLedger
                         Report.Header.StartDate,
                         Report.Header.EndDate,
                         pageNumber: pageNumber,
-                        pageCount: pages.Count
+                        totalPages: pages.Count
                     ),
                     ordersOrDeliveries: Report.Header.OrdersOrDeliveries,
                     page: page

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ZALDERIX.ReportGen.ViewModels;
 namespace ZALDERIX.ReportGen.AccountsReceivable.Views
 {
     /// <summary>

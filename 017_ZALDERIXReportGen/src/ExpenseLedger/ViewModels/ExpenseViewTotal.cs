@@ -12,7 +12,9 @@ namespace ZALDERIX.ReportGen.ExpenseLedger.ViewModels
         public decimal Scopers { get; private set; }
         public decimal OtherClerical { get; private set; }
         public decimal EmployerContributions { get; private set; }
-        public decimal Travel { get; private set; }
+        public decimal TravelForPrivate { get; private set; }
+        public decimal TravelBySubstitutes { get; private set; }
+        public decimal RentOfficeSpaceUtilities { get; private set; }
         public decimal CopyRent { get; private set; }
         public decimal CatRent { get; private set; }
         public decimal OtherRent { get; private set; }
@@ -34,7 +36,9 @@ namespace ZALDERIX.ReportGen.ExpenseLedger.ViewModels
             this.Scopers = (decimal)accumulable.Scopists;
             this.OtherClerical = (decimal)accumulable.OtherClerical;
             this.EmployerContributions = (decimal)accumulable.EmployerContributions;
-            this.Travel = (decimal)accumulable.TravelBySubstitutes;
+            this.TravelForPrivate = (decimal)accumulable.TravelForPrivate;
+            this.TravelBySubstitutes = (decimal)accumulable.TravelBySubstitutes;
+            this.RentOfficeSpaceUtilities = (decimal)accumulable.RentOfficeSpaceUtilities;
             this.CopyRent = (decimal)accumulable.RentCopyEquipment;
             this.CatRent = (decimal)accumulable.RentCatEquipment;
             this.OtherRent = (decimal)accumulable.RentOther;

@@ -12,15 +12,15 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
         public decimal Rate { get; }
         public decimal Amount { get; }
 
-        public DepreciationItemViewModel(string description, DateTime dateAcquired, decimal cost, decimal previousDepreciation, string method, decimal rate, decimal amount)
+        public DepreciationItemViewModel(string description, DateTime dateAcquired, decimal costOrOtherBasis, decimal previousDepreciation, string methodOfComputation, decimal lifeOrRate, decimal depreciationForThisYear)
         {
             Description = description ?? throw new ArgumentNullException(nameof(description));
             DateAcquired = dateAcquired;
-            Cost = cost;
+            Cost = costOrOtherBasis;
             PreviousDepreciation = previousDepreciation;
-            Method = method ?? throw new ArgumentNullException(nameof(method));
-            Rate = rate;
-            Amount = amount;
+            Method = methodOfComputation ?? throw new ArgumentNullException(nameof(methodOfComputation));
+            Rate = lifeOrRate;
+            Amount = depreciationForThisYear;
         }
     }
 }

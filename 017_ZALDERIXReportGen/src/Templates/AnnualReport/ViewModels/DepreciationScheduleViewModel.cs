@@ -13,9 +13,9 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
         public decimal TotalPreviousDepreciation => Depreciations.Aggregate(decimal.Zero, (x, y) => x + y.PreviousDepreciation);
         public decimal TotalAmount => Depreciations.Aggregate(decimal.Zero, (x, y) => x + y.Amount);
 
-        public DepreciationScheduleViewModel(IEnumerable<DepreciationItemViewModel> depreciations, DateTime date)
+        public DepreciationScheduleViewModel(IEnumerable<DepreciationItemViewModel> itemViewModels, DateTime date)
         {
-            Depreciations = depreciations ?? throw new ArgumentNullException(nameof(depreciations));
+            Depreciations = itemViewModels ?? throw new ArgumentNullException(nameof(itemViewModels));
             Date = date;
         }
     }

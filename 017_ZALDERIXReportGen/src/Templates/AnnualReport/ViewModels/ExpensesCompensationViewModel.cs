@@ -14,15 +14,15 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public StatementField Total => StatementField.Sum(AbsenceSubstitute, HelpSubstitute, NoteReaders, Transcribers, Typists, Scopists, Other);
 
-        public ExpensesCompensationViewModel(StatementField absenceSubstitute, StatementField helpSubstitute, StatementField noteReaders, StatementField transcribers, StatementField typists, StatementField scopists, StatementField other)
+        public ExpensesCompensationViewModel(StatementField toSubForAbsence, StatementField toSubForAssistance, StatementField toNoteReaders, StatementField toTranscribers, StatementField toTypists, StatementField toScopists, StatementField toOther)
         {
-            AbsenceSubstitute = absenceSubstitute ?? throw new ArgumentNullException(nameof(absenceSubstitute));
-            HelpSubstitute = helpSubstitute ?? throw new ArgumentNullException(nameof(helpSubstitute));
-            NoteReaders = noteReaders ?? throw new ArgumentNullException(nameof(noteReaders));
-            Transcribers = transcribers ?? throw new ArgumentNullException(nameof(transcribers));
-            Typists = typists ?? throw new ArgumentNullException(nameof(typists));
-            Scopists = scopists ?? throw new ArgumentNullException(nameof(scopists));
-            Other = other ?? throw new ArgumentNullException(nameof(other));
+            AbsenceSubstitute = toSubForAbsence ?? throw new ArgumentNullException(nameof(toSubForAbsence));
+            HelpSubstitute = toSubForAssistance ?? throw new ArgumentNullException(nameof(toSubForAssistance));
+            NoteReaders = toNoteReaders ?? throw new ArgumentNullException(nameof(toNoteReaders));
+            Transcribers = toTranscribers ?? throw new ArgumentNullException(nameof(toTranscribers));
+            Typists = toTypists ?? throw new ArgumentNullException(nameof(toTypists));
+            Scopists = toScopists ?? throw new ArgumentNullException(nameof(toScopists));
+            Other = toOther ?? throw new ArgumentNullException(nameof(toOther));
         }
     }
 }

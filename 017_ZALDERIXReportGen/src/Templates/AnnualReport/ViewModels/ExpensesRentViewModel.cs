@@ -11,12 +11,12 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public StatementField Total => StatementField.Sum(OfficeSpace, CopyEquipment, CatEquipment, Other);
 
-        public ExpensesRentViewModel(StatementField officeSpace, StatementField copyEquipment, StatementField catEquipment, StatementField other)
+        public ExpensesRentViewModel(StatementField forOfficeSpace, StatementField forCopyEquipment, StatementField forCatEquipment, StatementField forOther)
         {
-            OfficeSpace = officeSpace ?? throw new ArgumentNullException(nameof(officeSpace));
-            CopyEquipment = copyEquipment ?? throw new ArgumentNullException(nameof(copyEquipment));
-            CatEquipment = catEquipment ?? throw new ArgumentNullException(nameof(catEquipment));
-            Other = other ?? throw new ArgumentNullException(nameof(other));
+            OfficeSpace = forOfficeSpace ?? throw new ArgumentNullException(nameof(forOfficeSpace));
+            CopyEquipment = forCopyEquipment ?? throw new ArgumentNullException(nameof(forCopyEquipment));
+            CatEquipment = forCatEquipment ?? throw new ArgumentNullException(nameof(forCatEquipment));
+            Other = forOther ?? throw new ArgumentNullException(nameof(forOther));
         }
     }
 }

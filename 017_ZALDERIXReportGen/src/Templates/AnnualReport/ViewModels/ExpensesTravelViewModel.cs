@@ -9,10 +9,10 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public StatementField Total => StatementField.Sum(PrivateActivities, SubstituteReporters);
 
-        public ExpensesTravelViewModel(StatementField privateActivities, StatementField substituteReporters)
+        public ExpensesTravelViewModel(StatementField incidentToPrivateOrOfficial, StatementField bySubstituteAndOther)
         {
-            PrivateActivities = privateActivities ?? throw new ArgumentNullException(nameof(privateActivities));
-            SubstituteReporters = substituteReporters ?? throw new ArgumentNullException(nameof(substituteReporters));
+            PrivateActivities = incidentToPrivateOrOfficial ?? throw new ArgumentNullException(nameof(incidentToPrivateOrOfficial));
+            SubstituteReporters = bySubstituteAndOther ?? throw new ArgumentNullException(nameof(bySubstituteAndOther));
         }
     }
 }

@@ -27,17 +27,17 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
                 Depreciation
             );
 
-        public ExpensesViewModel(ExpensesCompensationViewModel expensesCompensationViewModel, StatementField contributions, ExpensesTravelViewModel expensesTravelViewModel, ExpensesRentViewModel expensesRentViewModel, StatementField equipmentRepairs, ExpensesCommunicationViewModel expensesCommunicationViewModel, StatementField suppliesMaterials, StatementField other, StatementField depreciation)
+        public ExpensesViewModel(ExpensesCompensationViewModel expensesCompensationViewModel, StatementField employersContributions, ExpensesTravelViewModel travel, ExpensesRentViewModel rent, StatementField equipmentRepairsAndMaintenance, ExpensesCommunicationViewModel communication, StatementField suppliesAndMaterials, StatementField otherExpenses, StatementField depreciationOfEquipment)
         {
             ExpensesCompensationViewModel = expensesCompensationViewModel ?? throw new ArgumentNullException(nameof(expensesCompensationViewModel));
-            Contributions = contributions ?? throw new ArgumentNullException(nameof(contributions));
-            ExpensesTravelViewModel = expensesTravelViewModel ?? throw new ArgumentNullException(nameof(expensesTravelViewModel));
-            ExpensesRentViewModel = expensesRentViewModel ?? throw new ArgumentNullException(nameof(expensesRentViewModel));
-            EquipmentRepairs = equipmentRepairs ?? throw new ArgumentNullException(nameof(equipmentRepairs));
-            ExpensesCommunicationViewModel = expensesCommunicationViewModel ?? throw new ArgumentNullException(nameof(expensesCommunicationViewModel));
-            SuppliesMaterials = suppliesMaterials ?? throw new ArgumentNullException(nameof(suppliesMaterials));
-            Other = other ?? throw new ArgumentNullException(nameof(other));
-            Depreciation = depreciation ?? throw new ArgumentNullException(nameof(depreciation));
+            Contributions = employersContributions ?? throw new ArgumentNullException(nameof(employersContributions));
+            ExpensesTravelViewModel = travel ?? throw new ArgumentNullException(nameof(travel));
+            ExpensesRentViewModel = rent ?? throw new ArgumentNullException(nameof(rent));
+            EquipmentRepairs = equipmentRepairsAndMaintenance ?? throw new ArgumentNullException(nameof(equipmentRepairsAndMaintenance));
+            ExpensesCommunicationViewModel = communication ?? throw new ArgumentNullException(nameof(communication));
+            SuppliesMaterials = suppliesAndMaterials ?? throw new ArgumentNullException(nameof(suppliesAndMaterials));
+            Other = otherExpenses ?? throw new ArgumentNullException(nameof(otherExpenses));
+            Depreciation = depreciationOfEquipment ?? throw new ArgumentNullException(nameof(depreciationOfEquipment));
         }
     }
 }

@@ -10,11 +10,11 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public StatementField Total => StatementField.Sum(Receipts, AttendanceFees, OtherPrivateIncome);
 
-        public GrossIncomeViewModel(StatementField receipts, StatementField attendanceFees, StatementField otherPrivateIncome)
+        public GrossIncomeViewModel(StatementField receiptsForTranscripts, StatementField attendanceFees, StatementField salaryDividendsTrustFundsAndOtherPrivate)
         {
-            Receipts = receipts ?? throw new ArgumentNullException(nameof(receipts));
+            Receipts = receiptsForTranscripts ?? throw new ArgumentNullException(nameof(receiptsForTranscripts));
             AttendanceFees = attendanceFees ?? throw new ArgumentNullException(nameof(attendanceFees));
-            OtherPrivateIncome = otherPrivateIncome ?? throw new ArgumentNullException(nameof(otherPrivateIncome));
+            OtherPrivateIncome = salaryDividendsTrustFundsAndOtherPrivate ?? throw new ArgumentNullException(nameof(salaryDividendsTrustFundsAndOtherPrivate));
         }
     }
 }

@@ -14,10 +14,10 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public IEnumerable<ExpenseItemViewModel> ExpenseItems { get; }
 
-        public MasterViewModel(StatementViewModel statementViewModel, IEnumerable<ExpenseItemViewModel> expenseItems, DepreciationScheduleViewModel depreciationScheduleViewModel)
+        public MasterViewModel(StatementViewModel statementViewModel, IEnumerable<ExpenseItemViewModel> expenses, DepreciationScheduleViewModel depreciationScheduleViewModel)
         {
             StatementViewModel = statementViewModel ?? throw new ArgumentNullException(nameof(statementViewModel));
-            ExpenseItems = expenseItems;
+            ExpenseItems = expenses;
             DepreciationScheduleViewModel = depreciationScheduleViewModel ?? throw new ArgumentNullException(nameof(depreciationScheduleViewModel));
         }
 

@@ -12,13 +12,13 @@ namespace ZALDERIX.ReportGen.Templates.AnnualReport.ViewModels
 
         public int Year { get; }
 
-        public StatementHeaderViewModel(string name, string employeeId, string district, string dutyStation, int year)
+        public StatementHeaderViewModel(string nameOfReporter, string employeeId, string district, string officialDutyStation, int calendarYear)
         {
-            Name = name;
+            Name = nameOfReporter;
             EmployeeId = employeeId;
             District = district;
-            DutyStation = dutyStation;
-            Year = year;
+            DutyStation = officialDutyStation;
+            Year = calendarYear;
         }
     }
 }

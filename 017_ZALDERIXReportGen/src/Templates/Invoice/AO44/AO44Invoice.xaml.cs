@@ -1,8 +1,5 @@
 #region References
 
-using ZALDERIX.Domain.Enums ;
-using ZALDERIX.Domain.Interfaces ;
-using ZALDERIX.Domain.Model ;
 using ZALDERIX.Documents.Reports.AccountsReceivable.Revision201804.Domain ;
 
 using System.Windows;

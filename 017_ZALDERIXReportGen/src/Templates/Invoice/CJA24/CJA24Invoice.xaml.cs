@@ -1,11 +1,8 @@
 #region References
 
-using ZALDERIX.Domain.Model ;
-using ZALDERIX.Domain.Enums ;
 
 using System.Windows;
 using System.Windows.Controls;
-using ZALDERIX.Domain.Interfaces;
 
 #endregion
 namespace ZALDERIX.ReportGen.Templates.Invoice.CJA24

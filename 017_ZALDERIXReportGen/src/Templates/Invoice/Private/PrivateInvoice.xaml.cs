@@ -1,7 +1,5 @@
 #region References
 
-using ZALDERIX.Domain.Model ;
-using ZALDERIX.Domain.Enums ;
 
 using System.Windows;
 using System.Windows.Controls;

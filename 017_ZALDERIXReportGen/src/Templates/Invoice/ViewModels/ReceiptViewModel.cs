@@ -10,15 +10,15 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.ViewModels
     {
         public Data.Tables.Invoice.Invoice InvoiceDataModel { get; }
 
-        public ReceiptViewModel(ZALDERIX.Data.Tables.Invoice.Invoice invoiceDataModel, Display display, FederalDistrictInformation federalDistrictInformation)
+        public ReceiptViewModel(ZALDERIX.Data.Tables.Invoice.Invoice invoice, Display personalDisplayPreferences, FederalDistrictInformation federalDistrictInformation)
         {
-            if (display == null) throw new ArgumentNullException(nameof(display));
+            if (personalDisplayPreferences == null) throw new ArgumentNullException(nameof(personalDisplayPreferences));
             if (federalDistrictInformation == null) throw new ArgumentNullException(nameof(federalDistrictInformation));
 
-            InvoiceDataModel = invoiceDataModel ?? throw new ArgumentNullException(nameof(invoiceDataModel));
+            InvoiceDataModel = invoice ?? throw new ArgumentNullException(nameof(invoice));
             var client = InvoiceDataModel.Client?.ToDomainModel();
 
-            UserName = display.DisplayName.Value;
+            UserName = personalDisplayPreferences.DisplayName.Value;
             DistrictName = federalDistrictInformation.DutyDistrict.AsNullable()?.FormalName?.ToUpperInvariant();
             ClientName = client?.Name.ToString();
             FirmName = client?.FirmName;

@@ -4,7 +4,6 @@ using ZALDERIX.Domain;
 using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Settings;
-using ZALDERIX.Documents.Core.Csharp;
 using ZALDERIX.ReportGen.Templates.ViewModels;
 
 namespace ZALDERIX.ReportGen.Templates.Invoice.AO44.ViewModels

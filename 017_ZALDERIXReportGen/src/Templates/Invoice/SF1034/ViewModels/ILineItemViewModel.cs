@@ -3,6 +3,15 @@ using ZALDERIX.Domain.Models.Invoice;
 
 namespace ZALDERIX.ReportGen.Templates.Invoice.SF1034.ViewModels
 {
+    /// <summary>
+    /// One printed line of the voucher's articles: what it is and what it costs.
+    /// </summary>
+    public interface ILineItemViewModel
+    {
+        string Description { get; }
+        decimal Amount { get; }
+    }
+
     public sealed class PageLineItemViewModel : ILineItemViewModel
     {
         public string Description { get; }

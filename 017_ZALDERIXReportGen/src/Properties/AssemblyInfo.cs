@@ -1,0 +1,4 @@
+// Tells WPF that the default styles of this assembly's controls (LedgerHeader) live in its Themes/Generic.xaml.
+using System.Windows;
+
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
