@@ -88,7 +88,7 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.AO44.ViewModels
             ReporterAddress = reporterAddress ?? throw new ArgumentNullException(nameof(reporterAddress));
         }
 
-        public AO44InvoiceViewModel(AO44Invoice invoice, IContact<Display> contact, FederalDistrictInformation federalDistrictInformation, string taxId, string signature, DateTime? signatureDate, bool omitPhone, bool omitEmail, bool omitTaxId, bool showAllRates)
+        public AO44InvoiceViewModel(ZALDERIX.Domain.Models.Invoice.AO44Invoice invoice, IContact<Display> contact, FederalDistrictInformation federalDistrictInformation, string taxId, string signature, DateTime? signatureDate, bool omitPhone, bool omitEmail, bool omitTaxId, bool showAllRates)
         {
             if (invoice is null)
             {

@@ -163,10 +163,10 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.CJA24.ViewModels
                 case SignatureDateKind.Today:
                     SignatureDate = DateTime.Today;
                     break;
-                case SignatureDateKind.EntryDate:
+                case SignatureDateKind.Entry:
                     SignatureDate = voucher.Header.EntryDate.Value;
                     break;
-                case SignatureDateKind.DeliveryDate:
+                case SignatureDateKind.Delivery:
                     SignatureDate = voucher.Header.DeliveryDate.Value;
                     break;
                 case SignatureDateKind.None:
@@ -259,11 +259,11 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.CJA24.ViewModels
         private static AddressBoxViewModel GetAddressBoxViewModel(CJA24VoucherOptions options, TaxIdentifiers taxIdentifiers, ContactDisplayBase contact, bool omitPhone, bool omitEmail, bool omitTaxId)
         {
             var taxId =
-                options.TaxIdKind.Value == CJA24TaxIdKind.AoEmployeeId
+                options.TaxIdKind.Value == CJA24TaxIdKind.AOEmployeeId
                     ? taxIdentifiers.AOEmployeeId.Value
-                    : options.TaxIdKind.Value == CJA24TaxIdKind.SocialSecurityNumber
+                    : options.TaxIdKind.Value == CJA24TaxIdKind.SSN
                         ? taxIdentifiers.SSN.Value
-                        : options.TaxIdKind.Value == CJA24TaxIdKind.EmployerIdNumber
+                        : options.TaxIdKind.Value == CJA24TaxIdKind.EIN
                             ? taxIdentifiers.EIN.Value
                             : string.Empty;
 
@@ -298,13 +298,13 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.CJA24.ViewModels
         {
             switch (kind)
             {
-                case CJA24ClientStatus.Panel:
+                case CJA24ClientStatus.PanelAttorney:
                     return CJA24ProvidedType.Panel;
-                case CJA24ClientStatus.Retained:
+                case CJA24ClientStatus.RetainedAttorney:
                     return CJA24ProvidedType.Retained;
                 case CJA24ClientStatus.ProSe:
                     return CJA24ProvidedType.ProSe;
-                case CJA24ClientStatus.LegalOrg:
+                case CJA24ClientStatus.LegalOrganization:
                     return CJA24ProvidedType.LegalOrg;
                 default:
                     throw new EnumCaseNotImplementedException(kind);

@@ -34,7 +34,7 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.Private.ViewModels
         public decimal PaymentAmount { get; }
         public decimal TotalDue { get; }
 
-        public PrivateInvoiceViewModel(PrivateInvoice invoice, ContactDisplayBase contact, string taxId, bool omitPhone, bool omitEmail, bool omitTaxId)
+        public PrivateInvoiceViewModel(ZALDERIX.Domain.Models.Invoice.Private.PrivateInvoice invoice, ContactDisplayBase contact, string taxId, bool omitPhone, bool omitEmail, bool omitTaxId)
         {
             if (invoice == null)
                 throw new ArgumentNullException(nameof(invoice));

@@ -32,8 +32,8 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.SF1034.ViewModels
         public string PerName { get; }
         public string PerTitle { get; }
 
-        public SF1034VoucherViewModel(SF1034Voucher voucher, IContact<Display> contact, string ein,
-            SF1034PayeeInfo payeeInfo, FederalDistrictInformation federalDistrictInformation)
+        public SF1034VoucherViewModel(ZALDERIX.Domain.Models.Invoice.SF1034Voucher voucher, IContact<Display> contact, string ein,
+            SF1034AttorneyPayeeInfo payeeInfo, FederalDistrictInformation federalDistrictInformation)
         {
             if (voucher == null) throw new ArgumentNullException(nameof(voucher));
             if (contact == null) throw new ArgumentNullException(nameof(contact));
