@@ -13,6 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using ZALDERIX.Data;
+using ZALDERIX.Data.Tables;
 using ZALDERIX.Data.Tables.Invoice;
 using ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Domain;
 using ZALDERIX.Domain;
@@ -54,7 +55,7 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
             {
                 var ctx = context.DbContext;
 
-                // For BothPrivateAndOfficial the two loaders are awaited one after the other on
+                // For OfficialAndPrivate the two loaders are awaited one after the other on
                 // the same context, because EF Core does not allow overlapping operations on one
                 // context. Official items come before private ones until the sort below reorders
                 // them.
@@ -63,20 +64,20 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
                         ? await GetOfficialItems(options, ctx, ct).ConfigureAwait(false)
                         : options.OfficialOrPrivate == OfficialOrPrivate.Private
                             ? await GetPrivateItems(options, ctx, ct).ConfigureAwait(false)
-                            : options.OfficialOrPrivate == OfficialOrPrivate.BothPrivateAndOfficial
+                            : options.OfficialOrPrivate == OfficialOrPrivate.OfficialAndPrivate
                                 ? (await GetOfficialItems(options, ctx, ct).ConfigureAwait(false)).Concat(
                                     await GetPrivateItems(options, ctx, ct).ConfigureAwait(false))
                                 : throw new EnumCaseNotImplementedException(options.OfficialOrPrivate);
 
-                // EntryDate mode orders by payment date, then deposit date, then invoice number;
-                // it does not order by the entry date itself. FirmName and Name share one ordering
+                // PaymentDate mode orders by payment date, then deposit date, then invoice number.
+                // FirmName and ClientName share one ordering
                 // because BilledTo already holds the firm name or the person's name, as chosen in
                 // the loaders.
                 var items =
-                    options.SortBy == SortBy.EntryDate
+                    options.SortBy == SortBy.PaymentDate
                         ? allItems.OrderBy(i => i.PaymentDate).ThenBy(i => i.DepositDate)
                             .ThenBy(i => i.InvoiceNumber)
-                        : options.SortBy == SortBy.FirmName || options.SortBy == SortBy.Name
+                        : options.SortBy == SortBy.FirmName || options.SortBy == SortBy.ClientName
                             ? allItems.OrderBy(i => i.BilledTo).ThenBy(i => i.PaymentDate)
                                 .ThenBy(i => i.DepositDate)
                                 .ThenBy(i => i.InvoiceNumber)
@@ -172,11 +173,11 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
 
                         var caseHeader = i.GetCaseHeader();
 
-                        // The field chosen here is the key the FirmName or Name sort orders by.
-                        // EntryDate mode shows the name.
+                        // The field chosen here is the key the FirmName or ClientName sort orders
+                        // by. PaymentDate mode shows the name.
                         var billedTo =
-                            options.SortBy == SortBy.EntryDate ||
-                            options.SortBy == SortBy.Name
+                            options.SortBy == SortBy.PaymentDate ||
+                            options.SortBy == SortBy.ClientName
                                 ? i.InvoiceClient.Name
                                 : options.SortBy == SortBy.FirmName
                                     ? i.InvoiceClient.FirmName
@@ -247,8 +248,8 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
                     // Unlike the official path, a missing name or firm name becomes an empty
                     // string here.
                     var billedTo =
-                        options.SortBy == SortBy.EntryDate ||
-                        options.SortBy == SortBy.Name
+                        options.SortBy == SortBy.PaymentDate ||
+                        options.SortBy == SortBy.ClientName
                             ? i.InvoiceClient.Name ?? string.Empty
                             : options.SortBy == SortBy.FirmName
                                 ? i.InvoiceClient.FirmName ?? string.Empty

@@ -69,9 +69,9 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
                     "End date cannot begin before the start date.");
             }
 
-            // Any value other than OnlyOfficial counts as allowing private invoices. So a district
-            // filter is accepted only together with OnlyOfficial, and null is always accepted.
-            if (officialOrPrivate != OfficialOrPrivate.OnlyOfficial &&
+            // Any value other than Official counts as allowing private invoices. So a district
+            // filter is accepted only together with Official, and null is always accepted.
+            if (officialOrPrivate != OfficialOrPrivate.Official &&
                 federalDutyDistrictOptions != null)
             {
                 // The parameter name is set so ParamName points at the district options.

@@ -31,7 +31,7 @@ namespace ZALDERIX.ReportGen.AccountsReceivable.ViewModels
             // as an integer cast to the enum, throws EnumCaseNotImplementedException.
             OfficialOrPrivateText = officialOrPrivate switch
             {
-                OfficialOrPrivate.OfficialOrPrivate => "OFFICIAL AND PRIVATE",
+                OfficialOrPrivate.OfficialAndPrivate => "OFFICIAL AND PRIVATE",
                 OfficialOrPrivate.Official => "OFFICIAL",
                 OfficialOrPrivate.Private => "PRIVATE",
                 _ => throw new EnumCaseNotImplementedException(officialOrPrivate)

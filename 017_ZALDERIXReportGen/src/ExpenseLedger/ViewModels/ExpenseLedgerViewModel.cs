@@ -25,13 +25,13 @@ namespace ZALDERIX.ReportGen.ExpenseLedger.ViewModels
             {
                 switch (this.OfficialOrPrivate)
                 {
-                    case ReportOfficialOrPrivate.O:
+                    case ReportOfficialOrPrivate.Official:
                         return "OFFICIAL";
 
-                    case ReportOfficialOrPrivate.P:
+                    case ReportOfficialOrPrivate.Private:
                         return "PRIVATE";
 
-                    case ReportOfficialOrPrivate.O_P:
+                    case ReportOfficialOrPrivate.Both:
                         return "OFFICIAL AND PRIVATE";
 
                     default:

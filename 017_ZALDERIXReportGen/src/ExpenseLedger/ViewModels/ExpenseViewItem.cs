@@ -13,11 +13,11 @@ namespace ZALDERIX.ReportGen.ExpenseLedger.ViewModels
             this.CheckNumber = item.CheckNumber;
             switch (item.OfficialOrPrivate)
             {
-                case ItemOfficialOrPrivate.O:
+                case ItemOfficialOrPrivate.Official:
                     this.OfficialOrPrivate = "O";
                     break;
 
-                case ItemOfficialOrPrivate.P:
+                case ItemOfficialOrPrivate.Private:
                     this.OfficialOrPrivate = "P";
                     break;
 

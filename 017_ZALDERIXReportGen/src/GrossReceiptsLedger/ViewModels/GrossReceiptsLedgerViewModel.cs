@@ -28,7 +28,7 @@ namespace ZALDERIX.ReportGen.GrossReceiptsLedger.ViewModels
             {
                 OfficialOrPrivate.Private  => "PRIVATE",
                 OfficialOrPrivate.Official => "OFFICIAL",
-                OfficialOrPrivate.Both     => "OFFICIAL AND PRIVATE",
+                OfficialOrPrivate.OfficialAndPrivate => "OFFICIAL AND PRIVATE",
                 _                          => throw new EnumCaseNotImplementedException(officialOrPrivate)
             };
 

@@ -92,7 +92,7 @@ namespace ZALDERIX.UX.Print.ExpenseLedger.ViewModels
             var toDate = RangeSelectorViewModel.ToDate;
             var sortByParam = this.SortMode switch {
                 SortMode.Date => Query.SortBy.Date,
-                SortMode.Payee => Query.SortBy.Payee,
+                SortMode.Payee => Query.SortBy.PayeeName,
                 _ => throw new EnumCaseNotImplementedException(this.SortMode)
             };
             var officialOrPrivateParam = this.ExpenseType switch {

@@ -131,7 +131,7 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
 
             var sortBy = SortMode switch
             {
-                SortMode.PaidDate => SortBy.PaidDate,
+                SortMode.PaidDate => SortBy.PaymentDate,
                 SortMode.ClientName => SortBy.ClientName,
                 SortMode.FirmName => SortBy.FirmName,
                 _ => throw new EnumCaseNotImplementedException(SortMode)
@@ -156,7 +156,7 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
                 toDate,
                 sortBy,
                 officialOrPrivate,
-                dutyDistrictOptions: dutyDistrictOptions);
+                federalDutyDistrictOptions: dutyDistrictOptions);
         }
 
         protected override async Task RenderInternal(CancellationToken ct)
