@@ -63,29 +63,29 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
 
                 ExpenseStatement expenseStatement =
                     new ExpenseStatement(
-                        new StatementItem((decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Advertising).Official,
+                        new StatementItem((decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10a).Official,
                             decimal.Zero),
                         new StatementItem((decimal) CreateStatementItem(dbExpensesReadOnly,
-                            ExpenseCategoryEnum.CalculatingMachineExpenses).Official, decimal.Zero),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.CourtFees),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Delivery),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.DuesAndFees),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.ExaminationExpenses),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.IntroductoryRelatedExpenses),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Healthcare),
+                            ExpenseCategoryEnum.Expense10b).Official, decimal.Zero),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10c),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10d),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10e),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10f),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense10g),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense11),
                         new StatementItem(decimal.Zero,
-                            (decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Stamps).Private),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.SuppliesAndDuplicating),
+                            (decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense12a).Private),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense12b),
                         new StatementItem(decimal.Zero,
-                            (decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TelephoneEMail).Private),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TravelBona),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TravelTdy),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TravelConveyance),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TravelOilLubeAndTire),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.TravelOther),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Miscellaneous),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Rent),
-                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Utilities),
+                            (decimal) CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense13a).Private),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense13b),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense13c),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense13d),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense14),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense15a),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense15b),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense15c),
+                        CreateStatementItem(dbExpensesReadOnly, ExpenseCategoryEnum.Expense16),
                         itemizedExpenseSchedule,
                         depreciationSchedule);
 
@@ -165,7 +165,7 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
 
         private IEnumerable<ItemizedExpenseScheduleItem> GetItemizedExpenseScheduleItems(IEnumerable<Expense> dbExpenses)
         {
-            return dbExpenses.Where(e => e.Payee.ExpenseCategory == ExpenseCategoryEnum.OverheadOrSalary)
+            return dbExpenses.Where(e => e.Payee.ExpenseCategory == ExpenseCategoryEnum.Expense17)
                 .Select(e => new ItemizedExpenseScheduleItem(
                     (DateOnly) e.ExpenseDate,
                     e.Itemize?.Trim() ?? string.Empty,

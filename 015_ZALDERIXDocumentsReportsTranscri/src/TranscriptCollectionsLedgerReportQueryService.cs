@@ -17,6 +17,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using ZALDERIX.Data;
+using ZALDERIX.Data.Tables;
 using ZALDERIX.Data.Tables.Invoice;
 using ZALDERIX.Domain;
 using ZALDERIX.Domain.Models;
@@ -161,7 +162,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                     var datePaid = i.PaidDate ?? (i as AO44Invoice)?.DepositDate;
                     // The payment is the sum of every cash event in the payment scheme, but it is
                     // reported only when a paid date exists.
-                    var totalPayment = Money.FromDecimal(ipc.PaymentScheme.GetCashEvents().Sum());
+                    var paymentAmount = Money.FromDecimal(ipc.PaymentScheme.GetCashEvents().Sum());
                     var caseHeader = i.GetCaseHeader();
                     var ppAO44 = ((i as AO44Invoice)?.GetPricingScheme() as AO44PricingScheme)?.PagePrices;
                     var psCJA24 = (i as CJA24Invoice)?.GetPricingScheme() as CJA24PricingScheme;
@@ -172,17 +173,17 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                     IDictionary<CopyKind, int> criminalCopies = i?.CriminalCivil == CriminalCivilEnum.Criminal ? GetCopies(ppAO44, ppSF1034, psCJA24, i) : null;
                     IDictionary<CopyKind, int> civilCopies = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopies(ppAO44, ppSF1034, psCJA24, i) : null;
 
-                    var ordererName = i.InvoiceClient.Name?.Trim() ?? string.Empty;
-                    var caseTitle = caseHeader.Title.Value.FriendlyName.Value?.Trim() ?? string.Empty;
+                    var clientName = i.InvoiceClient.Name?.Trim() ?? string.Empty;
+                    var caseCaption = caseHeader.Title.Value.FriendlyName.Value?.Trim() ?? string.Empty;
                     var caseNumber = caseHeader.CaseNumber.Value?.Trim() ?? string.Empty;
                     var isAppeal = i.IsAnAppeal;
                     // These two flags can only be true for AO44 invoices; every other type reports
                     // false regardless of ApplicableType.
-                    var applicableTypeIsCloseRelative = i is AO44Invoice && i.ApplicableType == ApplicableTypeEnum.CloseRelative;
-                    var applicableTypeIsNotSpecified = i is AO44Invoice && i.ApplicableType == ApplicableTypeEnum.NotSpecified;
-                    var orderDate = i.OrderDate;
-                    var deliveryDate = i.DeliveryDate;
-                    var invoiceNo = i.InvoiceNo;
+                    var isArraignmentPleaOrSentencing = i is AO44Invoice && i.ApplicableType == ApplicableTypeEnum.Arraignment;
+                    var isProvidedToJudicialOfficer = i is AO44Invoice && i.ApplicableType == ApplicableTypeEnum.Judicial;
+                    var dateOrdered = i.OrderDate;
+                    var dateDelivered = i.DeliveryDate;
+                    var invoiceNumber = i.InvoiceNo;
                     // Each speed column is filled only on the matching criminal or civil side; the
                     // opposite side gets 0.
                     var criminal30Day = i?.CriminalCivil == CriminalCivilEnum.Criminal ? GetCopyCount(DeliveryCategory.Category30Day, ppAO44, ppSF1034, psCJA24, i) : 0;
@@ -191,73 +192,73 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                     var criminal3Day = i?.CriminalCivil == CriminalCivilEnum.Criminal ? GetCopyCount(DeliveryCategory.Category3Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var criminalNextDay = i?.CriminalCivil == CriminalCivilEnum.Criminal ? GetCopyCount(DeliveryCategory.CategoryNextDay, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var criminal2Hour = i?.CriminalCivil == CriminalCivilEnum.Criminal ? GetCopyCount(DeliveryCategory.Category2Hour, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    // Realtime pages go to one defender column: Attorney to federal,
-                    // PrivateCounsel to private, CourtAppointed to court appointed. A CJA24
-                    // invoice always lands in the private column, whatever its AttorneyDefender.
-                    var criminalRealtimeFederalDefender = i?.CriminalCivil == CriminalCivilEnum.Criminal && i.AttorneyDefender == AttorneyDefenderEnum.Attorney &&
+                    // Realtime pages go to one party column: Attorney to US attorney, Defender to
+                    // CJA/public defender, None to other. A CJA24 invoice always lands in the
+                    // CJA/public defender column, whatever its AttorneyDefender.
+                    var criminalRealtimeUSAttorney = i?.CriminalCivil == CriminalCivilEnum.Criminal && i.AttorneyDefender == AttorneyDefenderEnum.Attorney &&
                                                           !(i is CJA24Invoice) ? GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    var criminalRealtimePrivateDefender = i?.CriminalCivil == CriminalCivilEnum.Criminal &&
-                                                          (i.AttorneyDefender == AttorneyDefenderEnum.PrivateCounsel || i is CJA24Invoice) ?
+                    var criminalRealtimeCJAPublicDefender = i?.CriminalCivil == CriminalCivilEnum.Criminal &&
+                                                          (i.AttorneyDefender == AttorneyDefenderEnum.Defender || i is CJA24Invoice) ?
                                                               GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    var criminalRealtimeCourtAppointed = i?.CriminalCivil == CriminalCivilEnum.Criminal && i.AttorneyDefender == AttorneyDefenderEnum.CourtAppointed &&
+                    var criminalRealtimeOther = i?.CriminalCivil == CriminalCivilEnum.Criminal && i.AttorneyDefender == AttorneyDefenderEnum.None &&
                                                          !(i is CJA24Invoice) ? GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
                     // This adds up the copy counts held in the dictionary. For example, {Ordinary:
                     // 2, Daily: 1} gives 3.
-                    var criminalTotalPages = criminalCopies?.Values.Sum() ?? 0;
+                    var criminalCopy = criminalCopies?.Values.Sum() ?? 0;
                     // A null dictionary or an empty one gives null, a single entry gives its kind,
                     // and more than one gives SeveralCopies.
-                    CopyKind? criminalNcData = GetNcCopyKindOrNullIfNoCopiesExist(criminalCopies);
+                    CopyKind? criminalCopyKind = GetNcCopyKindOrNullIfNoCopiesExist(criminalCopies);
                     var civil30Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category30Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil14Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category14Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil7Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category7Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil3Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category3Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civilNextDay = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.CategoryNextDay, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil2Hour = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category2Hour, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    var civilRealtimeFederalDefender = i?.CriminalCivil == CriminalCivilEnum.Civil && i.AttorneyDefender == AttorneyDefenderEnum.Attorney &&
+                    var civilRealtimeUSAttorney = i?.CriminalCivil == CriminalCivilEnum.Civil && i.AttorneyDefender == AttorneyDefenderEnum.Attorney &&
                                                        !(i is CJA24Invoice) ? GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    var civilRealtimePrivateDefender = i?.CriminalCivil == CriminalCivilEnum.Civil &&
-                                                       (i.AttorneyDefender == AttorneyDefenderEnum.PrivateCounsel || i is CJA24Invoice) ?
+                    var civilRealtimeCJAPublicDefender = i?.CriminalCivil == CriminalCivilEnum.Civil &&
+                                                       (i.AttorneyDefender == AttorneyDefenderEnum.Defender || i is CJA24Invoice) ?
                                                            GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    var civilRealtimeCourtAppointed = i?.CriminalCivil == CriminalCivilEnum.Civil && i.AttorneyDefender == AttorneyDefenderEnum.CourtAppointed &&
+                    var civilRealtimeOther = i?.CriminalCivil == CriminalCivilEnum.Civil && i.AttorneyDefender == AttorneyDefenderEnum.None &&
                                                       !(i is CJA24Invoice) ? GetCopyCount(DeliveryCategory.CategoryRealtime, ppAO44, ppSF1034, psCJA24, i) : 0;
-                    // This is the civil counterpart of criminalTotalPages and likewise sums copy
+                    // This is the civil counterpart of criminalCopy and likewise sums copy
                     // counts from the dictionary.
-                    var civilTotalPages = civilCopies?.Values.Sum() ?? 0;
-                    CopyKind? civilNcData = GetNcCopyKindOrNullIfNoCopiesExist(civilCopies);
+                    var civilCopy = civilCopies?.Values.Sum() ?? 0;
+                    CopyKind? civilCopyKind = GetNcCopyKindOrNullIfNoCopiesExist(civilCopies);
                     return new Item(
-                        ordererName,
-                        caseTitle,
+                        clientName,
+                        caseCaption,
                         caseNumber,
                         isAppeal,
-                        applicableTypeIsCloseRelative,
-                        applicableTypeIsNotSpecified,
-                        orderDate,
-                        deliveryDate,
-                        invoiceNo,
+                        isArraignmentPleaOrSentencing,
+                        isProvidedToJudicialOfficer,
+                        dateOrdered,
+                        dateDelivered,
+                        invoiceNumber,
                         criminal30Day,
                         criminal14Day,
                         criminal7Day,
                         criminal3Day,
                         criminalNextDay,
                         criminal2Hour,
-                        criminalRealtimeFederalDefender,
-                        criminalRealtimePrivateDefender,
-                        criminalRealtimeCourtAppointed,
-                        criminalTotalPages,
-                        criminalNcData,
+                        criminalRealtimeUSAttorney,
+                        criminalRealtimeCJAPublicDefender,
+                        criminalRealtimeOther,
+                        criminalCopy,
+                        criminalCopyKind,
                         civil30Day,
                         civil14Day,
                         civil7Day,
                         civil3Day,
                         civilNextDay,
                         civil2Hour,
-                        civilRealtimeFederalDefender,
-                        civilRealtimePrivateDefender,
-                        civilRealtimeCourtAppointed,
-                        civilTotalPages,
-                        civilNcData,
+                        civilRealtimeUSAttorney,
+                        civilRealtimeCJAPublicDefender,
+                        civilRealtimeOther,
+                        civilCopy,
+                        civilCopyKind,
                         datePaid,
-                        datePaid.HasValue ? totalPayment : (Money?)null
+                        datePaid.HasValue ? paymentAmount : (Money?)null
                     );
                 });
 
@@ -308,9 +309,9 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
             if (i is CJA24Invoice cja24 && cja24.DeliveryType == deliveryType)
             {
                 var pagePrices = psCJA24.PagePrices;
-                // For ESOJC the count comes from the page prices' Count rather than from the
+                // For Realtime the count comes from the page prices' Count rather than from the
                 // original page quantity.
-                if (deliveryType == DeliveryTypeEnum.ESOJC)
+                if (deliveryType == DeliveryTypeEnum.Realtime)
                 {
                     return pagePrices.Count.Value;
                 }
@@ -324,7 +325,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
         /// <summary>
         /// The coalescing chain tries AO44 page prices, then SF1034, then CJA24, and falls back to
         /// 0. Since only one source is non-null per invoice, the invoice's own type decides. For
-        /// example, a CJA24 invoice with DeliveryType Week gives its pages for Category7Day and 0
+        /// example, a CJA24 invoice with DeliveryType Expedited gives its pages for Category7Day and 0
         /// for every other speed.
         /// </summary>
         private static int GetCopyCount(DeliveryCategory deliveryCategory, StandardPagePriceGroup ppAO44, StandardPagePriceGroup ppSF1034, CJA24PricingScheme psCJA24, Invoice i)
@@ -338,29 +339,29 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                 case DeliveryCategory.Category14Day:
                     return ppAO44?.Day14PagePrices?.OriginalPagePrice?.Quantity?.Value ??
                            ppSF1034?.Day14PagePrices?.OriginalPagePrice?.Quantity?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.TwoWeek, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Day14, psCJA24, i) ?? 0;
                 case DeliveryCategory.Category7Day:
                     return ppAO44?.ExpeditedPagePrices?.OriginalPagePrice?.Quantity?.Value ??
                            ppSF1034?.ExpeditedPagePrices?.OriginalPagePrice?.Quantity?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.Week, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Expedited, psCJA24, i) ?? 0;
                 case DeliveryCategory.Category3Day:
                     return ppAO44?.Day3PagePrices?.OriginalPagePrice?.Quantity?.Value ??
                            ppSF1034?.Day3PagePrices?.OriginalPagePrice?.Quantity?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.ThreeDay, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Day3, psCJA24, i) ?? 0;
                 case DeliveryCategory.CategoryNextDay:
                     return ppAO44?.DailyPagePrices?.OriginalPagePrice?.Quantity?.Value ??
                            ppSF1034?.DailyPagePrices?.OriginalPagePrice?.Quantity?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.Day, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Daily, psCJA24, i) ?? 0;
                 case DeliveryCategory.Category2Hour:
                     return ppAO44?.HourlyPagePrices?.OriginalPagePrice?.Quantity?.Value ??
                            ppSF1034?.HourlyPagePrices?.OriginalPagePrice?.Quantity?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.Hour, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Hourly, psCJA24, i) ?? 0;
                 // Realtime reads Count instead of the original page quantity, and for CJA24 it
-                // maps to DeliveryTypeEnum.ESOJC.
+                // maps to DeliveryTypeEnum.Realtime.
                 case DeliveryCategory.CategoryRealtime:
                     return ppAO44?.RealtimePagePrices?.Count?.Value ??
                            ppSF1034?.RealtimePagePrices?.Count?.Value ??
-                           GetCJA24Pages(DeliveryTypeEnum.ESOJC, psCJA24, i) ?? 0;
+                           GetCJA24Pages(DeliveryTypeEnum.Realtime, psCJA24, i) ?? 0;
                 default:
                     throw new EnumCaseNotImplementedException(deliveryCategory);
             }
@@ -400,11 +401,11 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
             else if (i is CJA24Invoice)
             {
                 AddCopyKindIfCopiesExist(CopyKind.Ordinary, GetCJA24Copies(DeliveryTypeEnum.Ordinary, psCJA24, i), dict);
-                AddCopyKindIfCopiesExist(CopyKind.Day14, GetCJA24Copies(DeliveryTypeEnum.TwoWeek, psCJA24, i), dict);
-                AddCopyKindIfCopiesExist(CopyKind.Expedited, GetCJA24Copies(DeliveryTypeEnum.Week, psCJA24, i), dict);
-                AddCopyKindIfCopiesExist(CopyKind.Day3, GetCJA24Copies(DeliveryTypeEnum.ThreeDay, psCJA24, i), dict);
-                AddCopyKindIfCopiesExist(CopyKind.Daily, GetCJA24Copies(DeliveryTypeEnum.Day, psCJA24, i), dict);
-                AddCopyKindIfCopiesExist(CopyKind.Hourly, GetCJA24Copies(DeliveryTypeEnum.Hour, psCJA24, i), dict);
+                AddCopyKindIfCopiesExist(CopyKind.Day14, GetCJA24Copies(DeliveryTypeEnum.Day14, psCJA24, i), dict);
+                AddCopyKindIfCopiesExist(CopyKind.Expedited, GetCJA24Copies(DeliveryTypeEnum.Expedited, psCJA24, i), dict);
+                AddCopyKindIfCopiesExist(CopyKind.Day3, GetCJA24Copies(DeliveryTypeEnum.Day3, psCJA24, i), dict);
+                AddCopyKindIfCopiesExist(CopyKind.Daily, GetCJA24Copies(DeliveryTypeEnum.Daily, psCJA24, i), dict);
+                AddCopyKindIfCopiesExist(CopyKind.Hourly, GetCJA24Copies(DeliveryTypeEnum.Hourly, psCJA24, i), dict);
             }
             else
             {
@@ -430,8 +431,8 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
             CJA24PricingScheme psCJA24,
             Invoice i)
         {
-            // ESOJC is excluded, so realtime CJA24 orders never add a copy kind.
-            if (i is CJA24Invoice cja24 && cja24.DeliveryType == deliveryType && deliveryType != DeliveryTypeEnum.ESOJC)
+            // Realtime is excluded, so realtime CJA24 orders never add a copy kind.
+            if (i is CJA24Invoice cja24 && cja24.DeliveryType == deliveryType && deliveryType != DeliveryTypeEnum.Realtime)
             {
                 var copies = psCJA24.PagePrices.NumberOfCopies.Value;
                 return copies == 0 ? null : (int?)copies;
@@ -459,8 +460,8 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
 
         /// <summary>
         /// Each category selects one page price group or CJA24 delivery type in GetCopyCount: 30Day
-        /// is Ordinary, 14Day is TwoWeek, 7Day is Week, 3Day is ThreeDay, NextDay is Day, 2Hour is
-        /// Hour, and Realtime is ESOJC.
+        /// is Ordinary, 14Day is Day14, 7Day is Expedited, 3Day is Day3, NextDay is Daily, 2Hour is
+        /// Hourly, and Realtime is Realtime.
         /// </summary>
         private enum DeliveryCategory
         {

@@ -142,9 +142,9 @@ namespace ZALDERIX.UX.Print.AnnualReport.ViewModels
             // starts do not change this run.
             var o = new QueryOptions(
                 year: RangeSelectorViewModel.Year,
-                additionalPrivateTranscript: _additionalPrivateTranscriptValueObservable.Value,
-                additionalAttendanceFees: _additionalAttendanceFeesValueObservable.Value,
-                privateSalaryDividendsTrustFundsAndOther: _privateSalaryDividendsTrustFundsAndOtherValueObservable.Value);
+                additionalPrivateReceiptsForTranscripts: _additionalPrivateTranscriptValueObservable.Value,
+                additionalPrivateAttendanceFees: _additionalAttendanceFeesValueObservable.Value,
+                additionalPrivateSalaryDividendsTrustFundsAndOther: _privateSalaryDividendsTrustFundsAndOtherValueObservable.Value);
 
             // The continuation after this await may not resume on the calling context because of
             // ConfigureAwait(false).
