@@ -157,7 +157,7 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain
             DepreciationSchedule = depreciationSchedule ?? throw new ArgumentNullException(nameof(depreciationSchedule));
             // As with the itemized schedule, the assignment comes first because the next line
             // reads from it.
-            DepreciationOfEquipment = new StatementItem(DepreciationSchedule.TotalDepreciationForThisYear, 0m);
+            DepreciationOfEquipment = new StatementItem((decimal)DepreciationSchedule.TotalDepreciationForThisYear, 0m);
 
             // This has to run last. The + operator reads left.Official, so an unassigned (null)
             // OtherExpenses or DepreciationOfEquipment would throw here. Worked example: if every
