@@ -20,6 +20,8 @@ namespace ZALDERIX.Domain.Models.Invoice
         public TLineItem SecondCopyPagePrice { get; }
 
         public IReadOnlyValueObservable<int> Count { get; }
+        /// <summary>The copy pages: first and additional copies, without the original.</summary>
+        public IReadOnlyValueObservable<int> NumberOfCopies { get; }
         public override IReadOnlyValueObservable<Money> UnitPrice { get; }
         public override IObservableList<ILineItem> LineItems { get; }
         public override IReadOnlyValueObservable<bool> IsEmpty { get; }
@@ -38,6 +40,7 @@ namespace ZALDERIX.Domain.Models.Invoice
             ILineItem[] items = { OriginalPagePrice, FirstCopyPagePrice, SecondCopyPagePrice };
             LineItems = new SourceList<ILineItem>().With(items).AsObservableList();
             Count = Observable.CombineLatest(items.Select(i => i.Quantity)).Select(q => q.Sum()).ToCached();
+            NumberOfCopies = FirstCopyPagePrice.Quantity.CombineLatest(SecondCopyPagePrice.Quantity, (first, second) => first + second).ToCached();
             UnitPrice = Observable.CombineLatest(items.Select(i => i.Total)).Select(t => t.Sum()).ToCached();
             IsEmpty = Observable.CombineLatest(items.Select(i => i.IsEmpty)).Select(e => e.All(isEmpty => isEmpty)).ToCached();
         }
