@@ -14,6 +14,7 @@ using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Settings;
 using Private = ZALDERIX.Domain.Models.Invoice.Private;
+using Header = ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain.Header;
 
 namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
 {
@@ -89,7 +90,7 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
                         itemizedExpenseSchedule,
                         depreciationSchedule);
 
-                Contact<PersonalDisplay> personalContact = builder.RoamingContext.PersonalContact.Read();
+                IContact<PersonalDisplay> personalContact = builder.RoamingContext.PersonalContact.Read();
                 FederalDistrictInformation dutyInfo = builder.RoamingContext.FederalDistrictInformation.Read();
                 TaxIdentifiers taxIdentifiers = builder.RoamingContext.TaxIdentifiers.Read();
 
