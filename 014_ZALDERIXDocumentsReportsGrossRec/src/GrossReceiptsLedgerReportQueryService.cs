@@ -21,6 +21,8 @@ using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Invoice.Private;
 using ZALDERIX.Domain.Models.Settings;
+using AO44Invoice = ZALDERIX.Data.Tables.Invoice.AO44Invoice;
+using Header = ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Domain.Header;
 
 namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
 {

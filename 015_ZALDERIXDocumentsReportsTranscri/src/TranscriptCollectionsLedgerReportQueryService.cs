@@ -24,6 +24,8 @@ using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Settings;
 using ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Domain;
+using AO44Invoice = ZALDERIX.Data.Tables.Invoice.AO44Invoice;
+using Header = ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Domain.Header;
 
 namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
 {

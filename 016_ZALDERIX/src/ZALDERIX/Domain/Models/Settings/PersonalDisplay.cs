@@ -7,7 +7,8 @@ namespace ZALDERIX.Domain.Models.Settings
     /// <summary>The reporter's name as displayed: the licensed name, a suffix, optionally in capitals.</summary>
     public sealed class PersonalDisplay : Display
     {
-        public Name Name { get; }
+        /// <summary>The licensed name; read-only, as it comes from the activation key.</summary>
+        public IReadOnlyValueObservable<Name> Name { get; }
 
         public IValueObservable<bool> AllCaps { get; }
 
@@ -21,12 +22,12 @@ namespace ZALDERIX.Domain.Models.Settings
         public PersonalDisplay(Name name, bool allCaps, string suffix, string title)
             : base(title)
         {
-            Name = name ?? new Name(string.Empty);
+            Name = ReadOnlyFacade(name ?? new Name(string.Empty));
             AllCaps = ObservableProperty(allCaps);
             Suffix = ObservableProperty(suffix, Coercers.TrimString);
             DisplayName = AllCaps.CombineLatest(Suffix, (caps, suffix) =>
                 {
-                    var text = string.IsNullOrEmpty(suffix) ? Name.FormattedName : Name.FormattedName + ", " + suffix;
+                    var text = string.IsNullOrEmpty(suffix) ? Name.Value.FormattedName : Name.Value.FormattedName + ", " + suffix;
                     return caps ? text.ToUpperInvariant() : text;
                 })
                 .ToCached();
