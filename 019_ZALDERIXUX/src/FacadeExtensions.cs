@@ -1,10 +1,10 @@
 /*
  * The extensions the view models build their facades with: PropFacade/ReadOnlyPropFacade create
- * a facade for a property named by an expression (inferring the view model's type from the
- * receiver), ToProperty attaches a source to a facade,
- * ConvertOneWay/ConvertTwoWay put a facade converter between a model value and the screen,
- * TrackChanges/TrackViewModelChanges join change tracking, DisposeWith ties a disposable to a
- * view model or a recycling group, ReadOnlyFacade wraps a fixed value.
+ * a facade for a property named by an expression (the view model's type taken from the receiver),
+ * ToProperty attaches a source to a facade, ConvertOneWay/ConvertTwoWay put a facade converter
+ * between a model value and the screen, TrackChanges/TrackViewModelChanges join change tracking,
+ * DisposeWith ties a disposable to a view model or a recycling group, ReadOnlyFacade wraps a
+ * fixed value.
  */
 using System;
 using System.Linq.Expressions;
