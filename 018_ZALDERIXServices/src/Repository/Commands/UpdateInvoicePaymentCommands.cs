@@ -48,9 +48,9 @@ namespace ZALDERIX.Services.Repository.Commands
         /// </exception>
         public UpdateInvoicePaymentCommandBase(int invoiceId, DateTime? date, Money amount)
         {
-            if ((decimal)Amount != decimal.Zero)
+            if ((decimal)amount != decimal.Zero)
             {
-                if (!Date.HasValue)
+                if (!date.HasValue)
                     throw new ArgumentException("Date must not be null when a non-zero amount is given.", nameof(date));
             }
 

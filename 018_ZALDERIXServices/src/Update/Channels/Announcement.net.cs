@@ -6,6 +6,7 @@
 using System;
 using System.Linq;
 using System.Text.Json.Serialization;
+using ZALDERIX.Domain.Announcers;
 
 namespace ZALDERIX.Services.Update.Channels
 {

@@ -87,7 +87,8 @@ public sealed record ApplicableSystemSpecPolicyV1 : ApplicableSystemSpecPolicy
             return true;
         }
         // Rules are tried in order and the first match wins: with an exact 10.0 rule and a 6.1 to
-        // 6.3 range, version 6.2 fails the first rule and passes the second.
+        // 6.3 range, version 6.2 fails the first rule and passes the second. A failed rule that
+        // does not ask to continue, such as one of an unknown type, ends the search.
         foreach (var versionPolicy in Versions)
         {
             if (versionPolicy.Matches(version, context))
@@ -95,7 +96,8 @@ public sealed record ApplicableSystemSpecPolicyV1 : ApplicableSystemSpecPolicy
                 context.Logger.LogDebug("ApplicableSystemSpecPolicyV1 matched at least one version policy for version {version}.", version);
                 return true;
             }
-            versionPolicy.ContinueProcessingIfMatchFailed();
+            if (!versionPolicy.ContinueProcessingIfMatchFailed())
+                break;
         }
         context.Logger.LogDebug("ApplicableSystemSpecPolicyV1 failed to match any policy for version {version}.", version);
         return false;
