@@ -51,7 +51,7 @@ namespace ZALDERIX.Services.Repository
         private readonly Dictionary<Type, HandlerGroup> _handlers
             = new Dictionary<Type, HandlerGroup>();
 
-        private HandlerGroup GetHandlerGroup(Type commandType) => _handlers[commandType];
+        private HandlerGroup GetHandlerGroup(Type commandType) => GetHandlerGroupOrThrow(commandType);
         private HandlerGroup GetHandlerGroupOrThrow(Type commandType)
         {
             if (_handlers.TryGetValue(commandType, out var handler))

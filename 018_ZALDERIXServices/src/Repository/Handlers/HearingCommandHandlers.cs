@@ -63,7 +63,7 @@ namespace ZALDERIX.Services.Repository.Handlers
 		public override async Task Execute(AddHearingTimeSpanCommand command, DbContextHandlerOptions options, System.Threading.CancellationToken ct)
 		{
 			var dbHearingTimeSpan =
-				HearingTimeSpan.FromDomainModel(command.HearingTimeSpan, dbHearingTimeSpan: null); // WARNING: UpdateHearingCommandHandler also adds a new HearingTimeSpan if one is not already there. If ones from both handlers get tracked, this will soon fail.
+				HearingTimeSpan.FromDomainModel(command.HearingTimeSpan, existingEntity: null); // WARNING: UpdateHearingCommandHandler also adds a new HearingTimeSpan if one is not already there. If ones from both handlers get tracked, this will soon fail.
 			dbHearingTimeSpan.Hearing =
 				new Hearing
 				{

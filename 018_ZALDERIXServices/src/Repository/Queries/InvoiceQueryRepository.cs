@@ -13,6 +13,9 @@ using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Invoice.Private;
 using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.Services.Repository.Queries;
+// Both the data and the domain namespaces name these two; this repository hands out the domain models.
+using AO44Invoice = ZALDERIX.Domain.Models.Invoice.AO44Invoice;
+using PrivateInvoice = ZALDERIX.Domain.Models.Invoice.Private.PrivateInvoice;
 
 namespace ZALDERIX.Services.Repository.Queries
 {
