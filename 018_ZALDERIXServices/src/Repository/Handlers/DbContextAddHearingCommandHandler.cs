@@ -21,7 +21,12 @@ namespace ZALDERIX.Services.Repository.Handlers
             Hearing dbHearing = Hearing.FromDomainModel(
                 command.Hearing);
 
-            dbHearing.Day = new Day
+            // The day command pushed before this one tracks the day; a second instance of it would
+            // not be tracked, so that one is used, as the update handler does.
+            dbHearing.Day = options.Context.ChangeTracker.Entries<Day>()
+                .Select(e => e.Entity)
+                .SingleOrDefault(d => d.EntryDate == command.Hearing.Day!.Id.Value!.Value)
+                ?? new Day
             {
                 EntryDate = command.Hearing.Day!.Id.Value!.Value
             };

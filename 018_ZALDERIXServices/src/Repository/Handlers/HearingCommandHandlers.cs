@@ -64,11 +64,12 @@ namespace ZALDERIX.Services.Repository.Handlers
 		{
 			var dbHearingTimeSpan =
 				HearingTimeSpan.FromDomainModel(command.HearingTimeSpan, existingEntity: null); // WARNING: UpdateHearingCommandHandler also adds a new HearingTimeSpan if one is not already there. If ones from both handlers get tracked, this will soon fail.
+			// Attached, so the existing hearing is referred to rather than inserted again.
 			dbHearingTimeSpan.Hearing =
-				new Hearing
+				options.Context.Attach(new Hearing
 				{
 					Id = command.HearingTimeSpan.Hearing.Id.Value.Value
-				};
+				}).Entity;
 			options.Context.HearingTimeSpans.Add(dbHearingTimeSpan);
 			await options.Context.SaveChangesAsync(ct).ConfigureAwait(false);
 			command.HearingTimeSpan.Id.Value = dbHearingTimeSpan.Id;
@@ -89,7 +90,7 @@ namespace ZALDERIX.Services.Repository.Handlers
 			var dbHearing = options.Context.ChangeTracker.Entries<Hearing>()
 				.Select(e => e.Entity)
 				.SingleOrDefault(h => h.Id == command.HearingTimeSpan.Hearing.Id.Value.Value);
-			dbHearingTimeSpan.Hearing = dbHearing ?? new Hearing { Id = command.HearingTimeSpan.Hearing.Id.Value.Value };
+			dbHearingTimeSpan.Hearing = dbHearing ?? options.Context.Attach(new Hearing { Id = command.HearingTimeSpan.Hearing.Id.Value.Value }).Entity;
 
 			await options.Context.SaveChangesAsync(ct).ConfigureAwait(false);
 		}
