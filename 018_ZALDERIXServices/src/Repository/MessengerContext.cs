@@ -24,6 +24,13 @@ namespace ZALDERIX.Services.Repository
             params T[] commands)
             where T : class, IRepositoryCommand
             => Push(ct, (IEnumerable<T>)commands);
+        // The forms the view models call without a cancellation token.
+        public Task Push<T>(params T[] cmds)
+            where T : class, IRepositoryCommand
+            => Push(CancellationToken.None, cmds);
+        public Task Push<T>(IEnumerable<T> cmds)
+            where T : class, IRepositoryCommand
+            => Push(CancellationToken.None, cmds);
 
         public MessengerContext(string name, IRepositoryMessenger messenger)
         {
