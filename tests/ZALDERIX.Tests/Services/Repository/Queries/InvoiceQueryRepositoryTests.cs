@@ -1,7 +1,10 @@
 using System;
 using System.Threading.Tasks;
 using DynamicData.Kernel;
+using ZALDERIX.Data;
+using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain.Models.Invoice;
+using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.Services.Repository.Commands;
 using ZALDERIX.Services.Repository.Queries;
 using static ZALDERIX.Services.Repository.Queries.InvoiceNumberProviderNewYearOptions;
@@ -17,6 +20,25 @@ namespace ZALDERIX.Tests.Services.Repository.Queries
             invoice.Header.OrderDate.Value = orderDate;
             await host.Push(new AddAO44InvoiceCommand(invoice));
             return invoice;
+        }
+
+        [Fact]
+        public async Task NewInvoicesTakeTheSavedDefaults()
+        {
+            using var host = new RepositoryHost();
+            using (var context = host.Builder.GetInstance())
+            {
+                var roaming = context.RoamingContext;
+                ((IPersistenceStore<AO44InvoiceOptions>)roaming.AO44InvoiceOptions).Write(new AO44InvoiceOptions(AddressKind.Personal, new SignatureOptions(), "", AO44TaxIdKind.None, CaseKind.Civil, false, 0.05m, TaxRoundingMethod.Nearest));
+                ((IPersistenceStore<PrivateInvoiceOptions>)roaming.PrivateInvoiceOptions).Write(new PrivateInvoiceOptions(AddressKind.Personal, "", 0.07m));
+                roaming.RoamingStore.Set(RoamingOptions.FederalDistrictInformation.DutyDistrict, FederalDistricts.GeorgiaNorthern);
+            }
+
+            var ao44 = (await host.Queries.CreateNewAO44(InvoiceCommandTests.FirstNumber(1))).Value;
+            var privateInvoice = (await host.Queries.CreateNewPrivate(InvoiceCommandTests.FirstNumber(1))).Value;
+
+            Assert.Equal((CaseKind.Civil, 0.05m, "GAND"), (ao44.Info.CaseKind.Value, ao44.PricingPayment.PricingScheme.SalesTaxRate.Value, ao44.Info.DutyDistrictCode.Value));
+            Assert.Equal(0.07m, privateInvoice.PricingPayment.PricingScheme.SalesTaxRate.Value);
         }
 
         [Theory]
