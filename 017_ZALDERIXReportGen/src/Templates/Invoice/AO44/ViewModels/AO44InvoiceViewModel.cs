@@ -4,7 +4,6 @@ using ZALDERIX.Domain;
 using ZALDERIX.Domain.Models;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.Domain.Models.Settings;
-using ZALDERIX.Documents.Core.Csharp;
 using ZALDERIX.ReportGen.Templates.ViewModels;
 
 namespace ZALDERIX.ReportGen.Templates.Invoice.AO44.ViewModels
@@ -89,7 +88,7 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.AO44.ViewModels
             ReporterAddress = reporterAddress ?? throw new ArgumentNullException(nameof(reporterAddress));
         }
 
-        public AO44InvoiceViewModel(AO44Invoice invoice, IContact<Display> contact, FederalDistrictInformation federalDistrictInformation, string taxId, string signature, DateTime? signatureDate, bool omitPhone, bool omitEmail, bool omitTaxId, bool showAllRates)
+        public AO44InvoiceViewModel(ZALDERIX.Domain.Models.Invoice.AO44Invoice invoice, IContact<Display> contact, FederalDistrictInformation federalDistrictInformation, string taxId, string signature, DateTime? signatureDate, bool omitPhone, bool omitEmail, bool omitTaxId, bool showAllRates)
         {
             if (invoice is null)
             {
