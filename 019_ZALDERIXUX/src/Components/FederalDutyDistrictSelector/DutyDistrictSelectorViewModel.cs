@@ -59,8 +59,8 @@ public sealed class DutyDistrictSelectorViewModel : UXViewModel, IHasCloseViewBe
         set => this.RaiseAndSetIfChanged(ref _districtSearchText, value);
     }
 
-    public ReactiveCommand OkayCommand { get; }
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> OkayCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
     public DutyDistrictSelectorViewModel()
     {

@@ -21,6 +21,8 @@ using ZALDERIX.Services.Repository.Commands;
 using ZALDERIX.UX.Browse.Invoices.ViewModels.Filter;
 using ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions;
 using ZALDERIX.UX.Browse.Invoices.ViewModels.PrintServices;
+using AO44Invoice = ZALDERIX.Domain.Models.Invoice.AO44Invoice;
+using PrivateInvoice = ZALDERIX.Domain.Models.Invoice.Private.PrivateInvoice;
 
 namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 {
@@ -427,10 +429,10 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 
         private ItemActionViewModel BuildItemAction(Func<IInvoice> getInvoice)
         {
-            InvoiceKind kind = getInvoice().Header.InvoiceKind;
+            Domain.Models.Invoice.InvoiceKind kind = getInvoice().Header.InvoiceKind;
             return kind switch
             {
-                InvoiceKind.AO44 =>
+                Domain.Models.Invoice.InvoiceKind.AO44 =>
                     new AO44ItemActionViewModel(
                             () => (AO44Invoice)getInvoice(),
                             this.EditorHostLocator,
@@ -439,7 +441,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
                             this.MessengerContext,
                             this.QueryConfirmDelete ?? throw new InvalidOperationException(Ex_QueryConfirmDeleteNotInitialized)
                         ),
-                InvoiceKind.CJA24 =>
+                Domain.Models.Invoice.InvoiceKind.CJA24 =>
                     new CJA24ItemActionViewModel(
                         () => (CJA24Voucher)getInvoice(),
                             this.EditorHostLocator,
@@ -448,7 +450,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
                             this.MessengerContext,
                             this.QueryConfirmDelete ?? throw new InvalidOperationException(Ex_QueryConfirmDeleteNotInitialized)
                         ),
-                InvoiceKind.SF1034 =>
+                Domain.Models.Invoice.InvoiceKind.SF1034 =>
                     new SF1034ItemActionViewModel(
                         () => (SF1034Voucher)getInvoice(),
                             this.EditorHostLocator,
@@ -457,7 +459,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
                             this.MessengerContext,
                             this.QueryConfirmDelete ?? throw new InvalidOperationException(Ex_QueryConfirmDeleteNotInitialized)
                         ),
-                InvoiceKind.Private =>
+                Domain.Models.Invoice.InvoiceKind.Private =>
                     new PrivateInvoiceItemActionViewModel(
                         () => (PrivateInvoice)getInvoice(),
                             this.EditorHostLocator,

@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using ReactiveUI;
 using ZALDERIX.Domain.Models.Invoice;
@@ -8,11 +9,11 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
     {
         public CommandItemKey Key { get; }
 
-        public ReactiveCommand InnerCommand { get; }
+        public ReactiveCommand<Unit, Unit> InnerCommand { get; }
 
         public CommandItem(
             CommandItemKey key,
-            ReactiveCommand innerCommand)
+            ReactiveCommand<Unit, Unit> innerCommand)
         {
             Key = key;
 

@@ -53,15 +53,15 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
             set => _client.Value = value;
         }
 
-        public ReactiveCommand LoadDefaultsCommand { get; }
+        public ReactiveCommand<Unit, Unit> LoadDefaultsCommand { get; }
 
-        public ReactiveCommand SetAllCommand { get; }
+        public ReactiveCommand<Unit, Unit> SetAllCommand { get; }
 
-        public ReactiveCommand ClearAllCommand { get; }
+        public ReactiveCommand<Unit, Unit> ClearAllCommand { get; }
 
-        public ReactiveCommand DuplicateCommand { get; }
+        public ReactiveCommand<Unit, Unit> DuplicateCommand { get; }
 
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
         public CloseViewBehavior CloseViewBehavior { get; } = new CloseViewBehavior();
 

@@ -13,7 +13,6 @@ using ZALDERIX.UX.Editors.Clients.ViewModels;
 using ZALDERIX.UX.Editors.Core;
 using ZALDERIX.UX.Editors.Core.Models;
 using ZALDERIX.UX.FacadeConverters;
-using ZALDERIX.UX.Services;
 
 namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 {

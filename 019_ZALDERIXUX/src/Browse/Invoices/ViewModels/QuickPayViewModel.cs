@@ -1,3 +1,4 @@
+using System.Reactive;
 using ReactiveUI;
 using System;
 using System.Reactive.Linq;
@@ -59,8 +60,8 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 
     // COMMANDS
 
-    public ReactiveCommand PayCommand { get; }
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> PayCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
     // METHODS
     

@@ -1,3 +1,4 @@
+using System.Reactive;
 using ReactiveUI;
 using System;
 using System.Reactive.Linq;
@@ -21,10 +22,10 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 
     // COMMANDS
 
-    public ReactiveCommand AddAO44InvoiceCommand { get; }
-    public ReactiveCommand AddCJA24VoucherCommand { get; }
-    public ReactiveCommand AddSF1034VoucherCommand { get; }
-    public ReactiveCommand AddPrivateInvoiceCommand { get; }
+    public ReactiveCommand<Unit, Unit> AddAO44InvoiceCommand { get; }
+    public ReactiveCommand<Unit, Unit> AddCJA24VoucherCommand { get; }
+    public ReactiveCommand<Unit, Unit> AddSF1034VoucherCommand { get; }
+    public ReactiveCommand<Unit, Unit> AddPrivateInvoiceCommand { get; }
 
     // READ-ONLY PROPERTIES
 

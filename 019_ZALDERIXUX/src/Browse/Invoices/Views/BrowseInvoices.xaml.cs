@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DynamicData.Kernel;
 using ZALDERIX.Data;
-using ZALDERIX.Data.PersistenceStores.LocalOptions;
+using static ZALDERIX.Data.PersistenceStores.LocalOptions;
 using ZALDERIX.UX.Browse.Invoices.ViewModels;
 using Xceed.Wpf.DataGrid;
 using System.ComponentModel;
@@ -66,18 +66,18 @@ namespace ZALDERIX.UX.Browse.Invoices.Views
             var fieldName = sortColumn switch
             {
                 InvoiceListOptions.Column.Number => "Number",
-                InvoiceListOptions.Column.Kind => "InvoiceKind",
+                InvoiceListOptions.Column.Type => "InvoiceKind",
                 InvoiceListOptions.Column.EntryDate => "EntryDate",
                 InvoiceListOptions.Column.OrderDate => "OrderDate",
                 InvoiceListOptions.Column.DeliveryDate => "DeliveryDate",
                 InvoiceListOptions.Column.CaseNumber => "CaseNumber",
-                InvoiceListOptions.Column.Pages => "Pages",
-                InvoiceListOptions.Column.Amount => "Amount",
+                InvoiceListOptions.Column.PageCount => "Pages",
+                InvoiceListOptions.Column.AmountTotal => "Amount",
                 InvoiceListOptions.Column.AmountPaid => "AmountPaid",
                 InvoiceListOptions.Column.AmountDue => "AmountDue",
-                InvoiceListOptions.Column.Name => "Name",
-                InvoiceListOptions.Column.FirmName => "FirmName",
-                InvoiceListOptions.Column.CityState => "CityState",
+                InvoiceListOptions.Column.BilledToName => "Name",
+                InvoiceListOptions.Column.BilledToFirm => "FirmName",
+                InvoiceListOptions.Column.BilledToLocation => "CityState",
                 InvoiceListOptions.Column.Plaintiff => "Plaintiff",
                 InvoiceListOptions.Column.Defendant => "Defendant",
                 _ => (string)null,
@@ -108,18 +108,18 @@ namespace ZALDERIX.UX.Browse.Invoices.Views
             var sortColumn = args.Column.FieldName switch
             {
                 "Number" => InvoiceListOptions.Column.Number,
-                "InvoiceKind" => InvoiceListOptions.Column.Kind,
+                "InvoiceKind" => InvoiceListOptions.Column.Type,
                 "EntryDate" => InvoiceListOptions.Column.EntryDate,
                 "OrderDate" => InvoiceListOptions.Column.OrderDate,
                 "DeliveryDate" => InvoiceListOptions.Column.DeliveryDate,
                 "CaseNumber" => InvoiceListOptions.Column.CaseNumber,
-                "Pages" => InvoiceListOptions.Column.Pages,
-                "Amount" => InvoiceListOptions.Column.Amount,
+                "Pages" => InvoiceListOptions.Column.PageCount,
+                "Amount" => InvoiceListOptions.Column.AmountTotal,
                 "AmountPaid" => InvoiceListOptions.Column.AmountPaid,
                 "AmountDue" => InvoiceListOptions.Column.AmountDue,
-                "Name" => InvoiceListOptions.Column.Name,
-                "FirmName" => InvoiceListOptions.Column.FirmName,
-                "CityState" => InvoiceListOptions.Column.CityState,
+                "Name" => InvoiceListOptions.Column.BilledToName,
+                "FirmName" => InvoiceListOptions.Column.BilledToFirm,
+                "CityState" => InvoiceListOptions.Column.BilledToLocation,
                 "Plaintiff" => InvoiceListOptions.Column.Plaintiff,
                 "Defendant" => InvoiceListOptions.Column.Defendant,
                 _ => (InvoiceListOptions.Column?)null,

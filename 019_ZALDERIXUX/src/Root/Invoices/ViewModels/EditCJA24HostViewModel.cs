@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using DynamicData.Kernel;
+using ReactiveUI;
 using ZALDERIX.Data;
 using ZALDERIX.Domain;
 using ZALDERIX.Domain.Models.Invoice;

@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Linq;
 using ReactiveUI;
 using ZALDERIX.Data;
 using ZALDERIX.Services.Repository;
@@ -26,7 +27,7 @@ public sealed class InvoicesRootViewModel : UXViewModel, IEditorHostBuilder, IDi
 
         MessengerContext = new MessengerContext("InvoiceRoot", repositoryMessenger);
 
-        var isReady = this.WhenAnyValue(vm => vm.CurrentEditorHost, (h) => h is not null);
+        var isReady = this.WhenAnyValue(vm => vm.CurrentEditorHost).Select(h => h is not null);
 
         BrowseInvoicesViewModel = new BrowseInvoicesViewModel(dataContextBuilder, this, isReady, MessengerContext).DisposeWith(this);
     }

@@ -18,7 +18,7 @@ public partial class InvoicesRoot : UserControl
         this.AttachViewModel<InvoicesRootViewModel>(vm =>
         {
             vm.SetInvoiceNumberProvider(new InvoiceNumberProviderOptions(
-                previousYearsNumberRequested: previous =>
+                getNewYearOptions: previous =>
                 {
                     InvoiceNumberProviderNewYearOptions? opt = null;
 
@@ -27,7 +27,7 @@ public partial class InvoicesRoot : UserControl
 
                     return Task.FromResult(opt is null ? Optional.None<InvoiceNumberProviderNewYearOptions>() : Optional.Some(opt));
                 },
-                seedRequested: () =>
+                getSeedOptions: () =>
                 {
                     InvoiceNumberProviderSeedOptions? opt = null;
 

@@ -15,7 +15,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
 
         private int _count;
         public override int Count { get => _count; set => this.RaiseAndSetIfChanged(ref _count, value); }
-        public override FilterType FilterType => FilterType.Count;
+        public override FilterType FilterType => FilterType.MostRecent;
 
         private readonly Subject<Unit> _rangeChangedSubject;
         public override IObservable<Unit> RangeChanged => _rangeChangedSubject;

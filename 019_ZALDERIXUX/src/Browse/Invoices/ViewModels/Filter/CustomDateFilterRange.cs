@@ -17,7 +17,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
         private DateTime _selectedEnd;
         public DateTime SelectedEnd { get => _selectedEnd; set => this.RaiseAndSetIfChanged(ref _selectedEnd, value); }
 
-        public override FilterType FilterType => FilterType.DateRange;
+        public override FilterType FilterType => FilterType.CustomDate;
 
         public CustomDateFilterRange()
             : base()

@@ -18,12 +18,12 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
 {
     public sealed class AO44ItemActionViewModel : ItemActionViewModel
     {
-        public override ReactiveCommand EditCommand { get; }
-        public override ReactiveCommand DeleteCommand { get; }
-        public override ReactiveCommand QuickPayCommand { get; }
-        public override ReactiveCommand PrintDocumentCommand { get; }
-        public ReactiveCommand PrintAttorneyReceipt { get; }
-        public ReactiveCommand PrintClerkReceipt { get; }
+        public override ReactiveCommand<Unit, Unit> EditCommand { get; }
+        public override ReactiveCommand<Unit, Unit> DeleteCommand { get; }
+        public override ReactiveCommand<Unit, Unit> QuickPayCommand { get; }
+        public override ReactiveCommand<Unit, Unit> PrintDocumentCommand { get; }
+        public ReactiveCommand<Unit, Unit> PrintAttorneyReceipt { get; }
+        public ReactiveCommand<Unit, Unit> PrintClerkReceipt { get; }
 
         public CopyInvoiceOptionsViewModel CopyInvoiceOptionsViewModel { get; }
         public QuickPayViewModel QuickPayViewModel { get; }
@@ -64,16 +64,16 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
             {
                 if (QueryConfirmDelete(getInvoice().Header.InvoiceNumber.Value))
                 {
-                    await MessengerContext.Push(new RemoveAO44InvoiceCommand(getInvoice().Id.Value));
+                    await MessengerContext.Push(default(System.Threading.CancellationToken), new RemoveAO44InvoiceCommand(getInvoice().Id.Value));
                 }
             });
 
             QuickPayViewModel = new QuickPayViewModel(
                 async self =>
                 {
-                    await MessengerContext.Push(
+                    await MessengerContext.Push(default(System.Threading.CancellationToken),
                         new UpdateAO44InvoicePaymentCommand(
-                            DataContextId: getInvoice().Id.Value,
+                            invoiceId: getInvoice().Id.Value,
                             self.CheckNumber,
                             self.Date,
                             self.Amount

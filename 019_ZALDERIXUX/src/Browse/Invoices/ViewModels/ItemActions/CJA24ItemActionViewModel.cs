@@ -17,10 +17,10 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
 {
     public sealed class CJA24ItemActionViewModel : ItemActionViewModel
     {
-        public override ReactiveCommand EditCommand { get; }
-        public override ReactiveCommand DeleteCommand { get; }
-        public override ReactiveCommand QuickPayCommand { get; }
-        public override ReactiveCommand PrintDocumentCommand { get; }
+        public override ReactiveCommand<Unit, Unit> EditCommand { get; }
+        public override ReactiveCommand<Unit, Unit> DeleteCommand { get; }
+        public override ReactiveCommand<Unit, Unit> QuickPayCommand { get; }
+        public override ReactiveCommand<Unit, Unit> PrintDocumentCommand { get; }
 
         public CopyInvoiceOptionsViewModel CopyInvoiceOptionsViewModel { get; }
         public QuickPayViewModel QuickPayViewModel { get; }
@@ -47,16 +47,16 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
             {
                 if (QueryConfirmDelete(getVoucher().Header.InvoiceNumber.Value))
                 {
-                    await MessengerContext.Push(new RemoveCJA24VoucherCommand(getVoucher().Id.Value));
+                    await MessengerContext.Push(default(System.Threading.CancellationToken), new RemoveCJA24VoucherCommand(getVoucher().Id.Value));
                 }
             });
 
             QuickPayViewModel = new QuickPayViewModel(
                 async self =>
                 {
-                    await MessengerContext.Push(
+                    await MessengerContext.Push(default(System.Threading.CancellationToken),
                         new UpdateCJA24VoucherPaymentCommand(
-                            DataContextId: getVoucher().Id.Value,
+                            invoiceId: getVoucher().Id.Value,
                             self.Date,
                             self.Amount
                         ));

@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;
@@ -12,12 +13,12 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
 {
   public abstract class ItemActionViewModel : UXViewModel
   {
-    public static readonly ReactiveCommand UnimplementedCommand = ReactiveCommand.Create(execute: () => { }, canExecute: Observable.Return(false));
+    public static readonly ReactiveCommand<Unit, Unit> UnimplementedCommand = ReactiveCommand.Create(execute: () => { }, canExecute: Observable.Return(false));
 
-    public abstract ReactiveCommand EditCommand { get; }
-    public abstract ReactiveCommand DeleteCommand { get; }
-    public abstract ReactiveCommand QuickPayCommand { get; }
-    public abstract ReactiveCommand PrintDocumentCommand { get; }
+    public abstract ReactiveCommand<Unit, Unit> EditCommand { get; }
+    public abstract ReactiveCommand<Unit, Unit> DeleteCommand { get; }
+    public abstract ReactiveCommand<Unit, Unit> QuickPayCommand { get; }
+    public abstract ReactiveCommand<Unit, Unit> PrintDocumentCommand { get; }
 
     protected MessengerContext MessengerContext { get; }
     protected Func<int, bool> QueryConfirmDelete { get; }

@@ -17,10 +17,10 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
 {
     public sealed class PrivateInvoiceItemActionViewModel : ItemActionViewModel
     {
-        public override ReactiveCommand EditCommand { get; }
-        public override ReactiveCommand DeleteCommand { get; }
-        public override ReactiveCommand QuickPayCommand { get; }
-        public override ReactiveCommand PrintDocumentCommand { get; }
+        public override ReactiveCommand<Unit, Unit> EditCommand { get; }
+        public override ReactiveCommand<Unit, Unit> DeleteCommand { get; }
+        public override ReactiveCommand<Unit, Unit> QuickPayCommand { get; }
+        public override ReactiveCommand<Unit, Unit> PrintDocumentCommand { get; }
 
         public CopyInvoiceOptionsViewModel CopyInvoiceOptionsViewModel { get; }
         public QuickPayViewModel QuickPayViewModel { get; }
@@ -52,14 +52,14 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
             {
                 if (QueryConfirmDelete(getInvoice().Header.InvoiceNumber.Value))
                 {
-                    await MessengerContext.Push(new RemovePrivateInvoiceCommand(getInvoice().Id.Value));
+                    await MessengerContext.Push(default(System.Threading.CancellationToken), new RemovePrivateInvoiceCommand(getInvoice().Id.Value));
                 }
             });
 
             QuickPayViewModel = new QuickPayViewModel(
-                self => MessengerContext.Push(
+                self => MessengerContext.Push(default(System.Threading.CancellationToken),
                     new UpdatePrivateInvoicePaymentCommand(
-                        DataContextId: getInvoice().Id.Value,
+                        invoiceId: getInvoice().Id.Value,
                         self.CheckNumber,
                         self.Date,
                         self.Amount

@@ -10,6 +10,7 @@ using ZALDERIX.UX.Edit.Invoices.Common.FacadeConverters;
 using ZALDERIX.UX.Edit.Invoices.Common.RateSelector;
 using ZALDERIX.UX.Edit.Invoices.Common.ViewModels;
 using ZALDERIX.UX.FacadeConverters;
+using CaseKind = ZALDERIX.Domain.Models.Invoice.CaseKind;
 
 namespace ZALDERIX.UX.Edit.Invoices.AO44.ViewModels
 {

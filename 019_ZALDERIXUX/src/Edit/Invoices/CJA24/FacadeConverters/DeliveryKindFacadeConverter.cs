@@ -21,7 +21,7 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.FacadeConverters
                 DeliveryKindAuthorization.Day3 => CJA24DeliveryKind.Day3,
                 DeliveryKindAuthorization.Daily => CJA24DeliveryKind.Daily,
                 DeliveryKindAuthorization.Hourly => CJA24DeliveryKind.Hourly,
-                DeliveryKindAuthorization.RealtimeUnedited => CJA24DeliveryKind.RealtimeUnedited,
+                DeliveryKindAuthorization.RealtimeUnedited => CJA24DeliveryKind.Realtime,
                 _ => throw new ArgumentOutOfRangeException(nameof(facadeValue))
             };
 
@@ -35,7 +35,7 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.FacadeConverters
                 CJA24DeliveryKind.Day3 => DeliveryKindAuthorization.Day3,
                 CJA24DeliveryKind.Daily => DeliveryKindAuthorization.Daily,
                 CJA24DeliveryKind.Hourly => DeliveryKindAuthorization.Hourly,
-                CJA24DeliveryKind.RealtimeUnedited => DeliveryKindAuthorization.RealtimeUnedited,
+                CJA24DeliveryKind.Realtime => DeliveryKindAuthorization.RealtimeUnedited,
                 _ => throw new ArgumentOutOfRangeException(nameof(sourceValue))
             };
     }

@@ -146,11 +146,11 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.ViewModels
             {
                 return rateGroup.Expedited;
             }
-            if (deliveryKind == CJA24DeliveryKind.Daily14)
+            if (deliveryKind == CJA24DeliveryKind.Day14)
             {
                 return rateGroup.Day14;
             }
-            if (deliveryKind == CJA24DeliveryKind.Daily3)
+            if (deliveryKind == CJA24DeliveryKind.Day3)
             {
                 return rateGroup.Day3;
             }

@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using System.Threading.Tasks;
 
@@ -43,8 +44,8 @@ namespace ZALDERIX.UX.Edit.Invoices.Common.ViewModels
         public string Fax => _fax.Value;
         public string Email => _email.Value;
 
-        public ReactiveCommand SelectClient { get; }
-        public ReactiveCommand OpenEmailLink { get; }
+        public ReactiveCommand<Unit, Unit> SelectClient { get; }
+        public ReactiveCommand<Unit, Unit> OpenEmailLink { get; }
         #endregion
 
         public ClientViewModel(DataContextBuilder dataContextBuilder)

@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using System.Reactive.Subjects;
 
@@ -19,7 +20,7 @@ namespace ZALDERIX.UX.Edit.Invoices.Common.ViewModels
             set => _description.Value = value;
         }
 
-        public ReactiveCommand InsertDefaultDescriptionCommand { get; }
+        public ReactiveCommand<Unit, string> InsertDefaultDescriptionCommand { get; }
         #endregion
 
         public DescriptionViewModel(Func<string> getDefaultDescription) : base(null)

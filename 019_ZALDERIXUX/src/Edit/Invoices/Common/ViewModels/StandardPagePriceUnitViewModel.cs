@@ -1,3 +1,4 @@
+using System;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using ZALDERIX.Domain.Models;

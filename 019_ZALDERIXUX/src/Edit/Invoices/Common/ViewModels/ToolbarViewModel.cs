@@ -6,6 +6,6 @@ namespace ZALDERIX.UX.Edit.Invoices.Common.ViewModels;
 
 public sealed class ToolbarViewModel : UXViewModel
 {
-    public required ReactiveCommand SaveAndCloseCommand { get; init; }
-    public required ReactiveCommand CancelCommand { get; init; }
+    public required ReactiveCommand<Unit, Unit> SaveAndCloseCommand { get; init; }
+    public required ReactiveCommand<Unit, Unit> CancelCommand { get; init; }
 }

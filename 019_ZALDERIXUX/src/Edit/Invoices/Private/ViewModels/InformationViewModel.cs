@@ -39,7 +39,7 @@ namespace ZALDERIX.UX.Edit.Invoices.Private.ViewModels
 			if (header == null) throw new ArgumentNullException(nameof(header));
 			if (info == null) throw new ArgumentNullException(nameof(info));
 
-			Header.Load(header);
+			Header.Load(header, null);
 			Client.Load(info.Client);
 			CaseHeader.Load(info.CaseHeader);
 			Description.Load(info.Description);

@@ -10,6 +10,7 @@ using ZALDERIX.Domain.Models.Invoice.Private;
 using ZALDERIX.Domain.Models.TranscriptRate;
 using ZALDERIX.UX.Edit.Invoices.Common.ViewModels;
 using ZALDERIX.UX.FacadeConverters;
+using CaseKind = ZALDERIX.Domain.Models.Invoice.CaseKind;
 
 namespace ZALDERIX.UX.Edit.Invoices.SF1034.ViewModels
 {

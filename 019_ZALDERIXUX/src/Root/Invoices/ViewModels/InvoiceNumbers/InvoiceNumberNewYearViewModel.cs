@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using ReactiveUI;
 using ZALDERIX.Domain;
@@ -34,8 +35,8 @@ public sealed class InvoiceNumberNewYearViewModel : UXViewModel, ICloseView
         set => this.RaiseAndSetIfChanged(ref _incrementOptions, value);
     }
 
-    public ReactiveCommand SaveCommand { get; }
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> SaveCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
     Action ICloseView.CloseView { get; set; } = default!;
 }
 

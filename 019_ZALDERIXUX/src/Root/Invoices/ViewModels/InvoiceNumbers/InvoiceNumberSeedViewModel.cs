@@ -1,3 +1,4 @@
+using System.Reactive;
 using System;
 using System.Reactive.Linq;
 using ReactiveUI;
@@ -68,7 +69,7 @@ public sealed class InvoiceNumberSeedViewModel : UXViewModel, ICloseView
     }
 
 
-    public ReactiveCommand SaveCommand { get; }
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> SaveCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
     Action ICloseView.CloseView { get; set; } = default!;
 }
