@@ -5,7 +5,10 @@
  * copy and fires a refilter signal, so the predicate runs again. OK is enabled only while
  * something is selected, and Cancel always answers with no district.
  */
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;

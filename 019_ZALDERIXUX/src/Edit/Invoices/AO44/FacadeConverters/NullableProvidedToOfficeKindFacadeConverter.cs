@@ -12,7 +12,7 @@ namespace ZALDERIX.UX.Edit.Invoices.AO44.FacadeConverters
 		{
 			null => null,
 			Common.ViewModels.ProvidedToOfficeKind.Attorney => ProvidedToOfficeKind.Attorney,
-			Common.ViewModels.ProvidedToOfficeKind.PublicDefender => ProvidedToOfficeKind.PublicDefender,
+			Common.ViewModels.ProvidedToOfficeKind.PublicDefender => ProvidedToOfficeKind.Defender,
 			_ => throw new ArgumentOutOfRangeException(nameof(facadeValue))
 		};
 
@@ -20,7 +20,7 @@ namespace ZALDERIX.UX.Edit.Invoices.AO44.FacadeConverters
 		{
 			null => null,
 			ProvidedToOfficeKind.Attorney => Common.ViewModels.ProvidedToOfficeKind.Attorney,
-			ProvidedToOfficeKind.PublicDefender => Common.ViewModels.ProvidedToOfficeKind.PublicDefender,
+			ProvidedToOfficeKind.Defender => Common.ViewModels.ProvidedToOfficeKind.PublicDefender,
 			_ => throw new ArgumentOutOfRangeException(nameof(sourceValue))
 		};
 	}

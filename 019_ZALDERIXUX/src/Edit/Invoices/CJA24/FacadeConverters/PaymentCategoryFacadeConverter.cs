@@ -19,7 +19,7 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.FacadeConverters
                 PaymentCategory.Felony => CJA24PaymentCategory.Felony,
                 PaymentCategory.Misdemeanor => CJA24PaymentCategory.Misdemeanor,
                 PaymentCategory.Other => CJA24PaymentCategory.Other,
-                PaymentCategory.PettyOffense => CJA24PaymentCategory.Petty,
+                PaymentCategory.PettyOffense => CJA24PaymentCategory.PettyOffense,
                 _ => throw new ArgumentOutOfRangeException(nameof(facadeValue))
             };
 
@@ -31,7 +31,7 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.FacadeConverters
                 CJA24PaymentCategory.Felony => PaymentCategory.Felony,
                 CJA24PaymentCategory.Misdemeanor => PaymentCategory.Misdemeanor,
                 CJA24PaymentCategory.Other => PaymentCategory.Other,
-                CJA24PaymentCategory.Petty => PaymentCategory.PettyOffense,
+                CJA24PaymentCategory.PettyOffense => PaymentCategory.PettyOffense,
                 _ => throw new ArgumentOutOfRangeException(nameof(sourceValue))
             };
     }

@@ -15,14 +15,14 @@ public sealed class ProvidedToOfficeKindFacadeConverter :
     public override Domain.Models.Invoice.ProvidedToOfficeKind FacadeToSource(ViewModels.ProvidedToOfficeKind facadeValue) => facadeValue switch
     {
         ViewModels.ProvidedToOfficeKind.Attorney => Domain.Models.Invoice.ProvidedToOfficeKind.Attorney,
-        ViewModels.ProvidedToOfficeKind.PublicDefender => Domain.Models.Invoice.ProvidedToOfficeKind.PublicDefender,
+        ViewModels.ProvidedToOfficeKind.PublicDefender => Domain.Models.Invoice.ProvidedToOfficeKind.Defender,
         _ => throw new NotImplementedException(),
     };
 
     public override ViewModels.ProvidedToOfficeKind SourceToFacade(Domain.Models.Invoice.ProvidedToOfficeKind sourceValue) => sourceValue switch
     {
         Domain.Models.Invoice.ProvidedToOfficeKind.Attorney => ViewModels.ProvidedToOfficeKind.Attorney,
-        Domain.Models.Invoice.ProvidedToOfficeKind.PublicDefender => ViewModels.ProvidedToOfficeKind.PublicDefender,
+        Domain.Models.Invoice.ProvidedToOfficeKind.Defender => ViewModels.ProvidedToOfficeKind.PublicDefender,
         _ => throw new NotImplementedException(),
     };
 }

@@ -45,7 +45,7 @@ namespace ZALDERIX.UX.Edit.Invoices.SF1034.ViewModels {
          AppealInfo = new Edit.Invoices.Common.ViewModels.AppealInfoViewModel().TrackViewModelChanges(this);
          Description = new UX.Edit.Invoices.Common.ViewModels.DescriptionViewModel(() => {
             using(var context = dataContextBuilder.GetInstance()) {
-               return ((InvoiceOptions)context.RoamingContext.SF1034VoucherOptions.Read()).Description.Value;
+               return context.RoamingContext.SF1034VoucherOptions.Read().Description.Value;
             }
          }).TrackViewModelChanges(this);
 
