@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using ReactiveUI;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
@@ -10,6 +11,7 @@ using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using ZALDERIX.Data;
 using ZALDERIX.Domain.Models;
+using static ZALDERIX.Data.Tables.FirmQueryExtensions;
 using ZALDERIX.UX.Edit;
 using ZALDERIX.UX.Edit.Firms.ViewModels;
 
@@ -28,7 +30,7 @@ public sealed class BrowseFirmsViewModel : UXViewModel
 
     public BrowserMode BrowserMode { get => this.SelectCallback is null ? BrowserMode.Browse : BrowserMode.Select; }
 
-    public ReactiveCommand PerformSelectionDefaultAction { get; }
+    public ReactiveCommand<Unit, Unit> PerformSelectionDefaultAction { get; }
 
     #endregion
 
@@ -36,8 +38,8 @@ public sealed class BrowseFirmsViewModel : UXViewModel
 
     private Action<Firm> SelectCallback { get; }
 
-    public ReactiveList<FirmItemViewModel> Firms { get; }
-    private IReactiveDerivedList<FirmItemViewModel> SortedFirms { get; }
+    public ObservableCollection<FirmItemViewModel> Firms { get; }
+    private IEnumerable<FirmItemViewModel> SortedFirms => this.Firms.OrderBy(f => f, Comparer<FirmItemViewModel>.Create((f1, f2) => string.Compare(f1.Name, f2.Name)));
 
     private FirmItemViewModel _selectedItem;
     public FirmItemViewModel SelectedItem { get => this._selectedItem; set => this.RaiseAndSetIfChanged(ref this._selectedItem, value); }
@@ -69,11 +71,6 @@ public sealed class BrowseFirmsViewModel : UXViewModel
         this.SelectCallback = selectCallback;
 
         this.Firms = new();
-        this.SortedFirms = this.Firms.CreateDerivedCollection(
-            x => x,
-            default, 
-            (f1, f2) => string.Compare(f1.Name, f2.Name)
-        );
 
         this.WhenAnyValue(vm => vm.FirmLookup)
             .Do(lookup => this.Find(lookup))

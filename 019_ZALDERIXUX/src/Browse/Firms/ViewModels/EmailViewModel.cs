@@ -9,7 +9,7 @@ public class EmailViewModel : UXViewModel, IComparable<EmailViewModel>, ICompara
     private string _email;
     public string Email { get => this._email; internal set => this.RaiseAndSetIfChanged(ref this._email, value); }
 
-    public ReactiveCommand OpenEmailCommand { get; }
+    public ReactiveCommand<Unit, Unit> OpenEmailCommand { get; }
 
     public EmailViewModel() : base(null)
     {

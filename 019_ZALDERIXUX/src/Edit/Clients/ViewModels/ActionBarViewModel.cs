@@ -8,10 +8,10 @@ using ZALDERIX.Domain.Models;
 
 namespace ZALDERIX.UX.Edit.Clients.ViewModels {
     public class ActionBarViewModel : UXViewModel<EditClientViewModel> {
-        public ReactiveCommand SaveCommand { get; }
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> SaveCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
-        public ActionBarViewModel(EditClientViewModel parent, ReactiveCommand saveCommand, ReactiveCommand cancelCommand) : base(parent) {
+        public ActionBarViewModel(EditClientViewModel parent, ReactiveCommand<Unit, Unit> saveCommand, ReactiveCommand<Unit, Unit> cancelCommand) : base(parent) {
             this.SaveCommand = saveCommand ?? throw new ArgumentNullException(nameof(saveCommand));
             this.CancelCommand = cancelCommand ?? throw new ArgumentNullException(nameof(cancelCommand));
         }

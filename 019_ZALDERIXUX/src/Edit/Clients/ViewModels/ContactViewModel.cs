@@ -5,7 +5,7 @@ using System.Reactive.Linq;
 using ReactiveUI;
 
 using ZALDERIX.Domain.Models;
-using ZALDERIX.Domain.Models.Client;
+using static ZALDERIX.Domain.Models.Client;
 using ZALDERIX.UX.Edit.Address.ViewModels;
 
 namespace ZALDERIX.UX.Edit.Clients.ViewModels {
@@ -74,7 +74,7 @@ namespace ZALDERIX.UX.Edit.Clients.ViewModels {
         }
 
         public void CreateNew() {
-            Load(new ContactInformation());
+            Load(new ContactInformation(default(PhoneNumber), default(PhoneNumber), null));
         }
 
         private void SetProperties(ContactInformation contact) {

@@ -30,8 +30,8 @@ namespace ZALDERIX.UX.Edit.Clients.ViewModels
 
         public ContactViewModel AssistantContactViewModel { get; }
 
-        public ReactiveCommand OpenFirmSelector { get; }
-        public ReactiveCommand DeselectFirm { get; }
+        public ReactiveCommand<Unit, Unit> OpenFirmSelector { get; }
+        public ReactiveCommand<Unit, Firm> DeselectFirm { get; }
 
         private Action<BrowseFirmsViewModel> OpenFirmSelectorCallback { get; set; }
         private Action CloseFirmSelectorCallback { get; set; }
@@ -65,8 +65,8 @@ namespace ZALDERIX.UX.Edit.Clients.ViewModels
             this.DataContextBuilder = dataContextBuilder ?? throw new ArgumentNullException(nameof(dataContextBuilder));
 
             FirmViewModel = new FirmViewModel(this);
-            PrivateContactViewModel = new ContactViewModel(this, detailName: false, detailPosition: true);
-            AssistantContactViewModel = new ContactViewModel(this, detailName: true, detailPosition: false);
+            PrivateContactViewModel = new ContactViewModel(this, usesName: false, usesFax: true);
+            AssistantContactViewModel = new ContactViewModel(this, usesName: true, usesFax: false);
 
             this.EditorMode = editorMode;
 
@@ -104,7 +104,7 @@ namespace ZALDERIX.UX.Edit.Clients.ViewModels
 
             IObservable<bool> showFirmDeleteButton = this.WhenAnyValue(
                 vm => vm.Firm,
-                f => f != null);
+                (Firm f) => f != null);
 
             OpenFirmSelector = ReactiveCommand.Create(
                 execute: () =>

@@ -27,7 +27,7 @@ namespace ZALDERIX.UX.Edit.Clients.ViewModels
         private string _email;
         public string Email { get => _email; private set => this.RaiseAndSetIfChanged(ref _email, value); }
 
-        public ReactiveCommand OpenEmailCommand { get; }
+        public ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit> OpenEmailCommand { get; }
 
         public FirmViewModel(EditClientViewModel parent) : base(parent)
         {

@@ -43,7 +43,7 @@ namespace ZALDERIX.UX.Edit.Clients.Views {
 
         private void SelectFirmButton_GotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) {
             if (this.DataContext is EditClientViewModel vm && vm.Firm == null) {
-                vm.OpenFirmSelector.Execute(null);
+                ((ICommand)vm.OpenFirmSelector).Execute(null);
             }
         }
 

@@ -8,10 +8,10 @@ using ZALDERIX.Domain.Models;
 
 namespace ZALDERIX.UX.Edit.Firms.ViewModels {
     public class ActionBarViewModel : UXViewModel<EditFirmViewModel> {
-        public ReactiveCommand SaveCommand { get; }
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> SaveCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
-        public ActionBarViewModel(EditFirmViewModel parent, ReactiveCommand saveCommand, ReactiveCommand cancelCommand) : base(parent) {
+        public ActionBarViewModel(EditFirmViewModel parent, ReactiveCommand<Unit, Unit> saveCommand, ReactiveCommand<Unit, Unit> cancelCommand) : base(parent) {
             this.SaveCommand = saveCommand ?? throw new ArgumentNullException(nameof(saveCommand));
             this.CancelCommand = cancelCommand ?? throw new ArgumentNullException(nameof(cancelCommand));
         }
