@@ -14,7 +14,6 @@ namespace ZALDERIX.UX.Root.Views
     using global::ZALDERIX.UX.Controls;
     using global::ZALDERIX.UX.FullScreenTimer.Private;
     using global::ZALDERIX.UX.FullScreenTimer.ViewModels;
-    using global::ZALDERIX.UX.Pages.Views;
     using global::ZALDERIX.UX.Root.ViewModels;
     using global::ZALDERIX.UX.Search.ViewModels;
     using global::ZALDERIX.UX.Search.Views;

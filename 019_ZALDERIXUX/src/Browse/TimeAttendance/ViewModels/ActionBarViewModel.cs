@@ -9,22 +9,22 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
     public sealed class ActionBarViewModel : UXViewModel
     {
         #region Properties
-        public ReactiveCommand EditCommand { get; }
-        public ReactiveCommand PreviousQuarterCommand { get; }
-        public ReactiveCommand NextQuarterCommand { get; }
-        public ReactiveCommand GoToTodayCommand { get; }
-        public ReactiveCommand GoToMostRecentCommand { get; }
+        public ReactiveCommand<Unit, Unit> EditCommand { get; }
+        public ReactiveCommand<Unit, DateOnly?> PreviousQuarterCommand { get; }
+        public ReactiveCommand<Unit, DateOnly?> NextQuarterCommand { get; }
+        public ReactiveCommand<Unit, Unit> GoToTodayCommand { get; }
+        public ReactiveCommand<Unit, Unit> GoToMostRecentCommand { get; }
         public DisplayOptionsViewModel DisplayOptionsViewModel { get; }
         #endregion Properties
 
         #region Initialize/Dispose
         public ActionBarViewModel
         (
-            ReactiveCommand editCommand,
-            ReactiveCommand previousQuarterCommand,
-            ReactiveCommand nextQuarterCommand,
-            ReactiveCommand goToTodayCommand,
-            ReactiveCommand goToMostRecentCommand,
+            ReactiveCommand<Unit, Unit> editCommand,
+            ReactiveCommand<Unit, DateOnly?> previousQuarterCommand,
+            ReactiveCommand<Unit, DateOnly?> nextQuarterCommand,
+            ReactiveCommand<Unit, Unit> goToTodayCommand,
+            ReactiveCommand<Unit, Unit> goToMostRecentCommand,
             DisplayOptionsViewModel displayOptionsViewModel
         )
         {

@@ -47,10 +47,10 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
             LoadDaysCommand.IsExecuting.ToProperty(this, vm => vm.IsLoading, out _isLoading, initialValue: false);
 
             ActionBarViewModel = new ActionBarViewModel(
-                addCommand: ReactiveCommand.Create(
+                editCommand: ReactiveCommand.Create(
                     execute: () => { ShowEdit(); },
                     canExecute: this.WhenAnyValue(vm => vm.SelectedDayItem).Select(x => x != null)),
-                goToPrev90DaysCommand: ReactiveCommand.Create(
+                previousQuarterCommand: ReactiveCommand.Create(
                     execute: () =>
                     {
                         var date = (DateOnly?)DateOnly.FromDateTime(CurrentQuarter.Previous.EndOfQuarter);
@@ -58,7 +58,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
                         return date;
                     },
                     canExecute: this.WhenAnyValue(vm => vm.IsLoading).Select(x => !x)),
-                goToNext90DaysCommand: ReactiveCommand.Create(
+                nextQuarterCommand: ReactiveCommand.Create(
                     execute: () =>
                     {
                         var date = (DateOnly?)DateOnly.FromDateTime(CurrentQuarter.Next.EndOfQuarter);
@@ -67,7 +67,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
                     },
                     canExecute: this.WhenAnyValue(vm => vm.IsLoading).Select(x => !x)),
                 goToTodayCommand: ReactiveCommand.Create(() => { GoToToday(); }),
-                goToLastCommand: ReactiveCommand.CreateFromTask(
+                goToMostRecentCommand: ReactiveCommand.CreateFromTask(
                     execute: async () =>
                     {
                         using var lease = DataContextBuilder.GetInstance();

@@ -109,7 +109,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
 
 		#region Commands 
 
-		ReactiveCommand SaveCommand { get; }
+		ReactiveCommand<Unit, Unit> SaveCommand { get; }
 
 
 		#endregion

@@ -8,7 +8,7 @@ using System.Windows.Input;
 using DynamicData.Kernel;
 using Xceed.Wpf.DataGrid;
 using ZALDERIX.Data;
-using ZALDERIX.Data.PersistenceStores.LocalOptions;
+using static ZALDERIX.Data.PersistenceStores.LocalOptions;
 using static ZALDERIX.Data.PersistenceStores.LocalOptions.TimeAttendance.List;
 using ZALDERIX.UX.Browse.TimeAttendance.ViewModels;
 
@@ -50,7 +50,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
                     };
                     var propertyName = columnToSort switch
                     {
-                        ZALDERIX.Data.PersistenceStores.LocalOptions.TimeAttendance.List.Column.Date => nameof(AttendanceListItemViewModel.Date),
+                        ZALDERIX.Data.PersistenceStores.LocalOptions.TimeAttendance.List.Column.Date => nameof(DayItemViewModel.Date),
                         _ => (string)null,
                     };
 
@@ -177,7 +177,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
 
             var column = args.Column.FieldName switch
             {
-                nameof(AttendanceListItemViewModel.Date) => (Column?)Column.Date,
+                nameof(DayItemViewModel.Date) => (Column?)Column.Date,
                 _ => null,
             };
 

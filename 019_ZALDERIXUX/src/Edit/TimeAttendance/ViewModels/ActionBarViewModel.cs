@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using ReactiveUI;
 
 namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
@@ -8,14 +9,14 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
     #region Constructors
     public ActionBarViewModel(
       EditTimeAttendanceViewModel parent,
-      ReactiveCommand saveAndReturnCommand,
-      ReactiveCommand cancelCommand,
-      ReactiveCommand previousDayCommand,
-      ReactiveCommand nextDayCommand,
-      ReactiveCommand goToCommand,
-      ReactiveCommand saveChangesCommand,
-      ReactiveCommand discardChangesCommand,
-      ReactiveCommand clearCommand) : base(parent)
+      ReactiveCommand<Unit, Unit> saveAndReturnCommand,
+      ReactiveCommand<Unit, Unit> cancelCommand,
+      ReactiveCommand<Unit, Unit> previousDayCommand,
+      ReactiveCommand<Unit, Unit> nextDayCommand,
+      ReactiveCommand<Unit, DateTime> goToCommand,
+      ReactiveCommand<Unit, Unit> saveChangesCommand,
+      ReactiveCommand<Unit, Unit> discardChangesCommand,
+      ReactiveCommand<Unit, Unit> clearCommand) : base(parent)
     {
       SaveAndReturnCommand = saveAndReturnCommand ?? throw new ArgumentNullException(nameof(saveAndReturnCommand));
       CancelCommand = cancelCommand ?? throw new ArgumentNullException(nameof(cancelCommand));
@@ -32,42 +33,42 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
     /// <summary>
     /// A reactive command that instructs the view model to save changes, and then return
     /// </summary>
-    public ReactiveCommand SaveAndReturnCommand { get; }
+    public ReactiveCommand<Unit, Unit> SaveAndReturnCommand { get; }
 
     /// <summary>
     /// A reactive command that instructs the view model to cancel changes without saving
     /// </summary>
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
     /// <summary>
     /// Reactive command for showing the previous day
     /// </summary>
-    public ReactiveCommand PreviousDayCommand { get; }
+    public ReactiveCommand<Unit, Unit> PreviousDayCommand { get; }
 
     /// <summary>
     /// Reactive command for showing the next day
     /// </summary>
-    public ReactiveCommand NextDayCommand { get; }
+    public ReactiveCommand<Unit, Unit> NextDayCommand { get; }
 
     /// <summary>
     /// Reactive command that shows the view of the specified date
     /// </summary>
-    public ReactiveCommand GoToCommand { get; }
+    public ReactiveCommand<Unit, DateTime> GoToCommand { get; }
 
     /// <summary>
     /// Reactive command that saves changes to the current viewmodel
     /// </summary>
-    public ReactiveCommand SaveChangesCommand { get; }
+    public ReactiveCommand<Unit, Unit> SaveChangesCommand { get; }
 
     /// <summary>
     /// Reactive command that discards changes to the current viewmodel.
     /// </summary>
-    public ReactiveCommand DiscardChangesCommand { get; }
+    public ReactiveCommand<Unit, Unit> DiscardChangesCommand { get; }
 
     /// <summary>
     /// Reactive command that removes all data associated with the current viewmodel.
     /// </summary>
-    public ReactiveCommand ClearCommand { get; }
+    public ReactiveCommand<Unit, Unit> ClearCommand { get; }
     #endregion // Public View
   }
 }

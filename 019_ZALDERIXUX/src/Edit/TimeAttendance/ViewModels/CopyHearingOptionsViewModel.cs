@@ -145,9 +145,9 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 		#region ViewModel-specific
 		private readonly RecyclingCompositeDisposable _viewDisposables = new RecyclingCompositeDisposable();
 
-		public ReactiveCommand CopyCommand { get; }
-		public ReactiveCommand CancelCommand { get; }
-		public ReactiveCommand ClearSelectionCommand { get; }
+		public ReactiveCommand<Unit, Unit> CopyCommand { get; }
+		public ReactiveCommand<Unit, Unit> CancelCommand { get; }
+		public ReactiveCommand<Unit, Unit> ClearSelectionCommand { get; }
 
 		public ObservableCollection<DateTime> SelectedDates { get; private set; }
 

@@ -166,45 +166,45 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 
             ActionBarViewModel = new ActionBarViewModel(
 
-                editor: this,
+                parent: this,
 
-                saveAndExitCetCommand: ReactiveCommand.Create(() => 
+                saveAndReturnCommand: ReactiveCommand.Create(() => 
                     {
                         Observable.Return(Unit.Default).InvokeCommand(saveChangesCommand);
-                        Host.CloseEditor(save: true);
+                        Host.CloseEditor(saveAndClose: true);
                         SelectedDateConnection?.Dispose();
                     }
                 ),
 
-                discardAndExitCetCommand: ReactiveCommand.Create(() => 
+                cancelCommand: ReactiveCommand.Create(() => 
                     {
                         DiscardChanges();
-                        Host.CloseEditor(save: false);
+                        Host.CloseEditor(saveAndClose: false);
                         SelectedDateConnection?.Dispose();
                     }
                 ),
 
-                goToPreviousDayCetCommand: ReactiveCommand.Create(() => 
+                previousDayCommand: ReactiveCommand.Create(() => 
                     {
                         Observable.Return(Unit.Default).InvokeCommand(saveChangesCommand);
                         SelectedDateSubject.OnNext(DateOnly.FromDateTime(Date.AddDays(-1)));
                     }
                 ),
 
-                goToNextDayCetCommand: ReactiveCommand.Create(() => 
+                nextDayCommand: ReactiveCommand.Create(() => 
                     {
                         Observable.Return(Unit.Default).InvokeCommand(saveChangesCommand);
                         SelectedDateSubject.OnNext(DateOnly.FromDateTime(Date.AddDays(1)));
                     }
                 ),
 
-                goToSelectedDay: ReactiveCommand.Create(() => GoToDayOptionsViewModel.SelectedDate = Date),
+                goToCommand: ReactiveCommand.Create(() => GoToDayOptionsViewModel.SelectedDate = Date),
 
-                goToDayCetCommand: saveChangesCommand,
+                saveChangesCommand: saveChangesCommand,
 
-                discardChangesCetCommand: ReactiveCommand.Create(() => DiscardChanges(), ChangeTracker.HasChanges),
+                discardChangesCommand: ReactiveCommand.Create(() => DiscardChanges(), ChangeTracker.HasChanges),
                 
-                clearDayCetCommand: ReactiveCommand.Create(() => Clear(), IsEmpty.Select(e => !e))
+                clearCommand: ReactiveCommand.Create(() => Clear(), IsEmpty.Select(e => !e))
             );
 
             AddHearingCommand = ReactiveCommand.Create(() =>
@@ -280,7 +280,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 
         private ReactiveCommand<DateOnly, Unit> LoadCommand { get; }
 
-        public ReactiveCommand AddHearingCommand { get; }
+        public ReactiveCommand<Unit, Unit> AddHearingCommand { get; }
 
         private bool AutocompleteEntriesAreLoaded { get; set; }
 
@@ -452,7 +452,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 
         private HearingViewModel CreateHearing(Domain.HearingSnapshot hearing)
         {
-            var svm = new HearingViewModel(deleteCommand: hvm => DeleteHearing(hvm), 
+            var svm = new HearingViewModel(onDelete: hvm => DeleteHearing(hvm), 
                 _cityAutocomplete, _hearingTypeAutocomplete, _judgeInitialsAutocomplete, MessengerContext,
                 SelectedDateTimeCache);
 

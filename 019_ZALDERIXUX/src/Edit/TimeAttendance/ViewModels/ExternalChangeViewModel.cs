@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using System.Reactive.Linq;
 using ReactiveUI;
 
@@ -8,9 +9,9 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
     {
         private bool _hasExternalChanges;
 
-        public ReactiveCommand RefreshCommand { get; }
+        public ReactiveCommand<Unit, Unit> RefreshCommand { get; }
 
-        public ReactiveCommand IgnoreCommand { get; }
+        public ReactiveCommand<Unit, bool> IgnoreCommand { get; }
 
         public bool HasExternalChanges
         {
@@ -18,7 +19,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
             set { this.RaiseAndSetIfChanged(ref _hasExternalChanges, value); }
         }
 
-        public ExternalChangeViewModel(ReactiveCommand refreshCommand, ReactiveCommand ignoreCommand)
+        public ExternalChangeViewModel(ReactiveCommand<Unit, Unit> refreshCommand, ReactiveCommand<Unit, bool> ignoreCommand)
         {
             RefreshCommand = refreshCommand ?? throw new ArgumentNullException(nameof(refreshCommand));
             IgnoreCommand = ignoreCommand ?? throw new ArgumentNullException(nameof(ignoreCommand));

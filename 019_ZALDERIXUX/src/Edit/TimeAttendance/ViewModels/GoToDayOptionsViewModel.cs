@@ -34,8 +34,8 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
                 );
         }
 
-        public ReactiveCommand GoToDayCommand { get; }
-        public ReactiveCommand CancelCommand { get; }
+        public ReactiveCommand<Unit, Unit> GoToDayCommand { get; }
+        public ReactiveCommand<Unit, Unit> CancelCommand { get; }
         public DateTime SelectedDate
         {
             get => _selectedDate.Value;

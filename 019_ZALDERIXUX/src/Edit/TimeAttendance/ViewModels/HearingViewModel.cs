@@ -248,13 +248,13 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
             set => _notes.Value = value;
         }
 
-        public ReactiveCommand CopyCommand { get; }
+        public ReactiveCommand<Unit, Unit> CopyCommand { get; }
 
-        public ReactiveCommand DeleteCommand { get; }
+        public ReactiveCommand<Unit, Unit> DeleteCommand { get; }
 
-        public ReactiveCommand EditCitiesCommand { get; }
+        public ReactiveCommand<Unit, Unit> EditCitiesCommand { get; }
 
-        public ReactiveCommand EditHearingTypesCommand { get; }
+        public ReactiveCommand<Unit, Unit> EditHearingTypesCommand { get; }
 
         public Hearing DomainModel { get; }
 

@@ -83,7 +83,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels {
 
         public IReadOnlyValueObservable<bool> IsEmpty { get; }
 
-        public ReactiveCommand EditJudgesCommand { get; }
+        public ReactiveCommand<Unit, Unit> EditJudgesCommand { get; }
         private Action OnEditJudges { get; set; }
 
         private readonly IValueObservable<bool> _isLoadCalled = new ValueObservable<bool>();
