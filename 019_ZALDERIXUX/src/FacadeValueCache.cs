@@ -10,8 +10,8 @@ namespace ZALDERIX.UX
 {
     public sealed class FacadeValueCache<T> : IDisposable
     {
-        private readonly IObserver<T> _sink;
-        private readonly IDisposable _subscription;
+        private IObserver<T> _sink;
+        private IDisposable _subscription;
 
         public T Value { get; private set; }
         public bool HasValue { get; private set; }
@@ -30,6 +30,31 @@ namespace ZALDERIX.UX
             });
         }
 
+        /// <summary>
+        /// A cache attached later (Attach) to the source whose latest value it keeps.
+        /// </summary>
+        public FacadeValueCache()
+        {
+        }
+
+        /// <summary>
+        /// Keeps the latest value of the given source from now on, in place of the former source.
+        /// </summary>
+        public void Attach(IObservable<T> source)
+        {
+            if (source is null) throw new ArgumentNullException(nameof(source));
+
+            _subscription?.Dispose();
+            _sink = source as IObserver<T>;
+            _subscription = source.Subscribe(value =>
+            {
+                Value = value;
+                HasValue = true;
+            });
+        }
+
+        public T GetValue() => Value;
+
         public void SetValue(T value)
         {
             if (_sink is null) throw new InvalidOperationException("The observed source is read-only.");
@@ -38,7 +63,7 @@ namespace ZALDERIX.UX
 
         public void Dispose()
         {
-            _subscription.Dispose();
+            _subscription?.Dispose();
         }
     }
 }

@@ -10,6 +10,7 @@ using Xceed.Wpf.DataGrid;
 using ZALDERIX.Data;
 using static ZALDERIX.Data.PersistenceStores.LocalOptions;
 using static ZALDERIX.Data.PersistenceStores.LocalOptions.TimeAttendance.List;
+using Column = ZALDERIX.Data.PersistenceStores.LocalOptions.TimeAttendance.List.Column;
 using ZALDERIX.UX.Browse.TimeAttendance.ViewModels;
 
 namespace ZALDERIX.UX.Browse.TimeAttendance.Views

@@ -80,6 +80,9 @@ namespace ZALDERIX.Domain.Models.Attendance
                                FTREvent.GetSnapshot(),
                                Notes.Value);
 
+        /// <summary>Empties the day's own values, keeping its date; its hearings are left to the caller.</summary>
+        public void Clear() => MapFromSnapshot(new DaySnapshot(Date.Value));
+
         /// <summary>Writes a snapshot's own values into this day; its hearings are left to the caller.</summary>
         public Day MapFromSnapshot(DaySnapshot daySnapshot)
         {
