@@ -2,16 +2,20 @@
  * The attachment of a property facade to its source: subscribes to the source, keeps the latest
  * value and reports each one to the facade. A write goes to the source when the source is also an
  * observer (a subject); the source's echo then updates the cached value. Disposing ends the
- * subscription.
+ * subscription. Observers of the cache itself (and its Publish) see the values of whichever
+ * source was attached last, as the invoice editors' order date and page count do.
  */
 using System;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
 
 namespace ZALDERIX.UX
 {
-    public sealed class FacadeValueCache<T> : IDisposable
+    public sealed class FacadeValueCache<T> : IDisposable, IObservable<T>
     {
         private IObserver<T> _sink;
         private IDisposable _subscription;
+        private readonly ReplaySubject<IObservable<T>> _attachedSources = new(1);
 
         public T Value { get; private set; }
         public bool HasValue { get; private set; }
@@ -45,6 +49,7 @@ namespace ZALDERIX.UX
             if (source is null) throw new ArgumentNullException(nameof(source));
 
             _subscription?.Dispose();
+            _attachedSources.OnNext(source);
             _sink = source as IObserver<T>;
             _subscription = source.Subscribe(value =>
             {
@@ -54,6 +59,14 @@ namespace ZALDERIX.UX
         }
 
         public T GetValue() => Value;
+
+        public IDisposable Subscribe(IObserver<T> observer) => _attachedSources.Switch().Subscribe(observer);
+
+        /// <summary>
+        /// The values of the attached source, replaying the latest to late subscribers once
+        /// connected.
+        /// </summary>
+        public IConnectableObservable<T> Publish() => this.Replay(1);
 
         public void SetValue(T value)
         {
