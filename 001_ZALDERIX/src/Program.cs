@@ -87,14 +87,14 @@ namespace ZALDERIX
 #if VELOPACK
             VelopackApp.Build()
                 .SetAutoApplyOnStartup(true)
-                .WithFirstRun((v) =>
+                .OnFirstRun((v) =>
                 {
                     var shortcuts = new Velopack.Windows.Shortcuts();
                     shortcuts.RemoveShortcutForThisExe(Velopack.Windows.ShortcutLocation.Desktop);
                     SetFileAssociations();
                 })
-                .WithAfterUpdateFastCallback(_ => SetFileAssociations())
-                .WithBeforeUninstallFastCallback(_ => RemoveFileAssociations())
+                .OnAfterUpdateFastCallback(_ => SetFileAssociations())
+                .OnBeforeUninstallFastCallback(_ => RemoveFileAssociations())
                 .Run();
 #endif
 

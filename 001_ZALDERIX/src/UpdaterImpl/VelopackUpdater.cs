@@ -58,8 +58,7 @@ namespace ZALDERIX.UpdaterImpl
                 {
                     AllowVersionDowngrade = false,
                     ExplicitChannel = channel
-                },
-                logger: VelopackLogger);
+                });
         }
 
         private async Task FetchReleases(UpdateManager updateManager, UpdateInfo updateInfo, Action<int> progress)
@@ -152,15 +151,15 @@ namespace ZALDERIX.UpdaterImpl
 
         public void RestartProcessNow(int exitCode = 0)
         {
-            // Hands the pending update to Velopack's UpdateExe.Apply with the Velopack logger,
-            // then ends this process with the given exit code.
+            // Hands the pending update to Velopack's UpdateExe.Apply, which waits for this process
+            // to exit, then ends this process with the given exit code.
             UpdateExe.Apply(
                 null,
                 null,
                 false,
+                (uint)Environment.ProcessId,
                 true,
-                null,
-                VelopackLogger
+                null
             );
 
             Environment.Exit(exitCode);

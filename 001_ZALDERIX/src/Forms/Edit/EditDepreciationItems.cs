@@ -27,7 +27,7 @@ namespace ZALDERIX.Forms.Edit
         /// <param name="depreciationItem">An object representing a single depreciation row item.</param>
         /// <param name="caption">The name of the class.</param>
         /// <param name="icon">A windows icon.</param>
-        public EditDepreciationItems(EditBase.EntryMode mode, ref Object depreciationItem, string caption, System.Drawing.Icon icon) :
+        public EditDepreciationItems(EntryMode mode, ref Object depreciationItem, string caption, System.Drawing.Icon icon) :
                                         base( mode, ref depreciationItem, caption, icon)
         {
             InitializeState();

@@ -60,7 +60,7 @@ namespace ZALDERIX.Forms.Edit
         {
             InitializeState();
 
-            if (mode == EntryMode.New)
+            if (mode == EntryMode.Add)
                 Payee = new Payee();
             else
                 Payee = (Payee) payee ?? new Payee();
