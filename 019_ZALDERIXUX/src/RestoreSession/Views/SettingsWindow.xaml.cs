@@ -12,6 +12,7 @@ namespace ZALDERIX.UX.RestoreSession.Views
         public SettingsWindow()
         {
             InitializeComponent();
+            this.AttachViewModel<ICloseView>(vm => vm.CloseView = Close);
         }
     }
 }
