@@ -100,6 +100,12 @@ namespace ZALDERIX.Forms
 
             menuStrip.Items.Add(new ToolStripMenuItem("&Firms", null, (s, a) => ShowFirms()));
             menuStrip.Items.Add(new ToolStripMenuItem("&Time && Attendance", null, (s, a) => ShowTimeAttendance()));
+            menuStrip.Items.Add(new ToolStripMenuItem("&Expenses", null,
+                (s, a) => ShowBrowseDialog(new BrowseExpenses(BrowseMode.Browse, DataContextBuilder))));
+            menuStrip.Items.Add(new ToolStripMenuItem("&Payees", null,
+                (s, a) => ShowBrowseDialog(new BrowsePayees(BrowseMode.Browse, DataContextBuilder))));
+            menuStrip.Items.Add(new ToolStripMenuItem("&Depreciation", null,
+                (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
             menuStrip.Items.Add(new ToolStripMenuItem("&Help", null,
