@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
@@ -42,6 +43,7 @@ namespace ZALDERIX.Data.LocalBackupRestore.Readers
 
 				DatabaseContext.Database.Migrate();
 			}
+			Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools(); // pooled connections must not hold the temporary file nor the datafile replaced next
 
 			try
 			{

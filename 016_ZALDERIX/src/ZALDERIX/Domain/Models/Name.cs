@@ -31,5 +31,7 @@ namespace ZALDERIX.Domain.Models
         }
 
         public override string ToString() => FormattedName;
+
+        public static implicit operator Name(string name) => new Name(name);
     }
 }
