@@ -3,6 +3,7 @@
  * should run. Subclass constructors must call both Set helpers, since the property helpers are
  * assigned only there and each value then stays constant.
  */
+using System.Threading.Tasks;
 using System.Reactive.Linq;
 using ReactiveUI;
 

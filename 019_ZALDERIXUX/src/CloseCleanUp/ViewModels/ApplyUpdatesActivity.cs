@@ -3,6 +3,8 @@
  * the error callback before Run. Any exception from applying is caught and reported through that
  * callback, so Run never faults.
  */
+using System;
+using System.Threading.Tasks;
 using ZALDERIX.Services.Update;
 
 namespace ZALDERIX.UX.CloseCleanUp.ViewModels;

@@ -3,6 +3,8 @@
  * RunActivities awaits each runnable step in turn. It publishes each step as CurrentActivity
  * first, so the window can attach error callbacks before the step runs.
  */
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Reactive;
 using ReactiveUI;
 using ZALDERIX.Data.LocalBackupRestore;
@@ -11,6 +13,8 @@ using ZALDERIX.Domain.Models.Settings;
 using ZALDERIX.Services.Update;
 
 namespace ZALDERIX.UX.CloseCleanUp.ViewModels;
+
+using BackupRestore = ZALDERIX.Domain.Models.Settings.BackupRestore;
 
 public sealed class CloseCleanUpViewModel : UXViewModel
 {

@@ -1,6 +1,7 @@
 /*
  * Always-runnable step that shows indeterminate progress and simply waits 250 milliseconds.
  */
+using System.Threading.Tasks;
 namespace ZALDERIX.UX.CloseCleanUp.ViewModels;
 
 public sealed class DefaultActivity : Activity

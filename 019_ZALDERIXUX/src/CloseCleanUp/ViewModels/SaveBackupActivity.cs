@@ -3,11 +3,15 @@
  * enabled and a folder is set. Initialize must supply the error callback before Run, because Run
  * calls it when saving throws an IOException.
  */
+using System;
+using System.Threading.Tasks;
 using ZALDERIX.Data.LocalBackupRestore;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain.Models.Settings;
 
 namespace ZALDERIX.UX.CloseCleanUp.ViewModels;
+
+using BackupRestore = ZALDERIX.Domain.Models.Settings.BackupRestore;
 
 public sealed class SaveBackupActivity : Activity
 {

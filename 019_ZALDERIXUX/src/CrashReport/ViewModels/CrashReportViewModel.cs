@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Reactive.Linq;
 
+using System.Reactive;
 using ReactiveUI;
 
 using ZALDERIX.Data;
@@ -12,10 +13,10 @@ namespace ZALDERIX.UX.CrashReport.ViewModels;
 
 public class CrashReportViewModel : UXViewModel
 {
-    public ReactiveCommand OpenEmailCommand { get; }
-    public ReactiveCommand CopyCommand { get; }
-    public ReactiveCommand CloseCommand { get; }
-    public ReactiveCommand RestartCommand { get; }
+    public ReactiveCommand<Unit, Unit> OpenEmailCommand { get; }
+    public ReactiveCommand<Unit, Unit> CopyCommand { get; }
+    public ReactiveCommand<Unit, Unit> CloseCommand { get; }
+    public ReactiveCommand<Unit, Unit> RestartCommand { get; }
 
     private string _comment;
     public string Comment { get => _comment; set => this.RaiseAndSetIfChanged(ref _comment, value); }

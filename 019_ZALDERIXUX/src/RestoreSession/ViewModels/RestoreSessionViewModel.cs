@@ -8,6 +8,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
+using System.Reactive;
 using ReactiveUI;
 using ZALDERIX.Data;
 using ZALDERIX.Data.LocalBackupRestore;
@@ -51,27 +52,27 @@ namespace ZALDERIX.UX.RestoreSession.ViewModels
         /// <summary>
         /// Loads the selected session from the list.
         /// </summary>
-        public ReactiveCommand LoadSelectedSessionCommand { get; }
+        public ReactiveCommand<Unit, Unit> LoadSelectedSessionCommand { get; }
 
         /// <summary>
         /// Loads the session locally without refreshing.
         /// </summary>
-        public ReactiveCommand UseLocallyCachedSessionCommand { get; }
+        public ReactiveCommand<Unit, Unit> UseLocallyCachedSessionCommand { get; }
 
         /// <summary>
         /// Allows the user to select a session file to view.
         /// </summary>
-        public ReactiveCommand LoadFromFileCommand { get; }
+        public ReactiveCommand<Unit, Unit> LoadFromFileCommand { get; }
 
         /// <summary>
         /// Opens the user preferences window.
         /// </summary>
-        public ReactiveCommand OpenSettingsCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenSettingsCommand { get; }
 
         /// <summary>
         /// Exits Stenaura without fetching a session.
         /// </summary>
-        public ReactiveCommand ExitStenauraCommand { get; }
+        public ReactiveCommand<Unit, Unit> ExitStenauraCommand { get; }
 
         public ReadOnlyObservableCollection<SessionItemViewModel> SessionItems
         {

@@ -33,7 +33,7 @@ namespace ZALDERIX.UX.RestoreSession.ViewModels
         /// <summary>
         /// Opens a directory view to the session, selecting it.
         /// </summary>
-        public ReactiveCommand ViewInExplorerCommand { get; }
+        public ReactiveCommand<Unit, Unit> ViewInExplorerCommand { get; }
 
         /// <summary>
         /// Session name, as it appears in the directory.

@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using ReactiveUI;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.ProductActivation;
@@ -7,13 +8,13 @@ namespace ZALDERIX.UX.ProductActivation.EvaluationNag.ViewModels
 {
     public sealed class EvaluationNagViewModel : UXViewModel, IHasCloseViewBehavior
     {
-        public ReactiveCommand SubscribeCommand { get; }
+        public ReactiveCommand<Unit, Unit> SubscribeCommand { get; }
         
-        public ReactiveCommand LoadKeyCommand { get; }
+        public ReactiveCommand<Unit, Unit> LoadKeyCommand { get; }
 
-        public ReactiveCommand ContinueCommand { get; }
+        public ReactiveCommand<Unit, Unit> ContinueCommand { get; }
 
-        public ReactiveCommand OpenSupportEmail { get; }
+        public ReactiveCommand<Unit, Unit> OpenSupportEmail { get; }
 
         public CloseViewBehavior CloseViewBehavior { get; } = new CloseViewBehavior();
 

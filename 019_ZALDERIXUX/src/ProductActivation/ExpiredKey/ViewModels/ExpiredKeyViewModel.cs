@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using ReactiveUI;
 using ZALDERIX.Data.PersistenceStores;
 using ZALDERIX.Domain.Models.UserProfile;
@@ -16,11 +17,11 @@ namespace ZALDERIX.UX.ProductActivation.ExpiredKey.ViewModels
         public string FirstName { get; private set; }
         public int ExpiredDaysAgo { get; private set; }
 
-        public ReactiveCommand NavigateToKeyDashboard { get; }
-        public ReactiveCommand OpenSupportEmail { get; }
-        public ReactiveCommand CloseCommand { get; }
+        public ReactiveCommand<Unit, Unit> NavigateToKeyDashboard { get; }
+        public ReactiveCommand<Unit, Unit> OpenSupportEmail { get; }
+        public ReactiveCommand<Unit, Unit> CloseCommand { get; }
 
-        public ReactiveCommand LoadExpiredKeyInfo { get; }
+        public ReactiveCommand<Unit, Unit> LoadExpiredKeyInfo { get; }
 
         public LoadActivationKeyResult? OutOfBandLoadKeyResult { get; }
 
