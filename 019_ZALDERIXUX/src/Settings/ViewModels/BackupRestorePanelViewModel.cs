@@ -15,6 +15,8 @@ using ZALDERIX.Services.Repository.Commands;
 
 namespace ZALDERIX.UX.Settings.ViewModels
 {
+    using BackupRestore = ZALDERIX.Domain.Models.Settings.BackupRestore;
+
     public class BackupRestorePanelViewModel
         : SettingsPanelViewModel
     {
@@ -41,8 +43,8 @@ namespace ZALDERIX.UX.Settings.ViewModels
             set => _enableAutoRestorePrompt.Value = value;
         }
 
-        public ReactiveCommand OpenPathSelectorCommand { get; }
-        public ReactiveCommand OpenPathCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenPathSelectorCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenPathCommand { get; }
         #endregion Properties
 
         #region Constructors and Destructor
