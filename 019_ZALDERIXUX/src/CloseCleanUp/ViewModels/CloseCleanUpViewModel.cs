@@ -3,7 +3,9 @@
  * RunActivities awaits each runnable step in turn. It publishes each step as CurrentActivity
  * first, so the window can attach error callbacks before the step runs.
  */
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Reactive;
 using ReactiveUI;

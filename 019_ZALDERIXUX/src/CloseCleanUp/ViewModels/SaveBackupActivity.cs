@@ -4,6 +4,7 @@
  * calls it when saving throws an IOException.
  */
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using ZALDERIX.Data.LocalBackupRestore;
 using ZALDERIX.Data.PersistenceStores;

@@ -5,6 +5,7 @@
  * CurrentActivity and gives backup and update activities an error callback that shows a modal
  * message box owned by this window.
  */
+using System;
 using System.ComponentModel;
 using System.Reactive.Linq;
 using System.Runtime.InteropServices;

@@ -177,7 +177,7 @@ namespace ZALDERIX.UX.RestoreSession.ViewModels
                 .Subscribe((_) => CheckForUpdates(new DownloadUpdateViewModel(Updater)));
 
             LoadSelectedSessionCommand = ReactiveCommand.CreateFromTask(LoadSelectedSessionCommandImpl,
-                this.WhenAnyValue(vm => vm.SelectedSession, i => i is { }));
+                this.WhenAnyValue(vm => vm.SelectedSession).Select(i => i is { }));
 
             UseLocallyCachedSessionCommand = ReactiveCommand.Create(InvokeRequestClose);
 

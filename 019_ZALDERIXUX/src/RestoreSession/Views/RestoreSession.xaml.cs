@@ -29,12 +29,12 @@ public partial class RestoreSession
                                                           {
                                                               vm.Initialize(
                                                                   fileIntent: new BackupRestoreFileIntentImpl(this),
-                                                                  handler: new RestoreMessageHandlerImpl(
+                                                                  restoreMessageHandler: new RestoreMessageHandlerImpl(
                                                                       this,
                                                                       Title),
-                                                                  errorVersionQueryCheckForUpdatesCallback:
+                                                                  errorVersionQueryCheckForUpdates:
                                                                   ErrorVersionQueryCheckForUpdates,
-                                                                  checkForUpdatesCallback:
+                                                                  checkForUpdates:
                                                                   CheckForUpdates);
 
                                                               vm.RequestOpenSettings.Subscribe(settingsVm =>
