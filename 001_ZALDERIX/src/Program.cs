@@ -31,6 +31,7 @@ using ZALDERIX.Data.Settings.Roaming.V1.UserInformation;
 using ZALDERIX.Data.Settings.Roaming.V2;
 using ZALDERIX.Domain.Models.Settings;
 using ZALDERIX.Domain.Models.UserProfile;
+using AuthorizationProfile = ZALDERIX.Domain.Models.UserProfile.AuthorizationProfile;
 using ZALDERIX.Forms;
 using ZALDERIX.ProductActivation;
 using ZALDERIX.Services.Repository;

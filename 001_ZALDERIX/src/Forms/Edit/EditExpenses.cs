@@ -109,8 +109,8 @@ namespace ZALDERIX.Forms.Edit
         private void PopulateFirmFields()
         {
             textBoxPayeeName.Text = Payee?.Name;
-            textBoxCategory.Text = ExpenseCategory.Name(Payee?.ExpenseCategory);
-            textBoxDescription.Text = ExpenseCategory.Description(Payee?.ExpenseCategory);
+            textBoxCategory.Text = Payee is null ? null : ExpenseCategory.Name(Payee.ExpenseCategory);
+            textBoxDescription.Text = Payee is null ? null : ExpenseCategory.Description(Payee.ExpenseCategory);
 
         }
 
