@@ -125,6 +125,12 @@ namespace ZALDERIX
                                 : (DateTime?)null)
                         : null;
 
+                    // A legacy installation that handed over to this MSIX package left the process to wait for.
+                    if (waitForProcessInfo is null && InstallationMigrationHelper.ReadWaitForProcessExit(sp) is { } wait)
+                    {
+                        waitForProcessInfo = new WaitForProcessInfo(wait.ProcessId, wait.ProcessModuleFileName!, wait.ProcessStartTime);
+                    }
+
                     if (!SingleInstanceCheck(sp, createdNew, waitForProcessInfo))
                     {
                         if (!string.IsNullOrWhiteSpace(opt.ActivationKeyPath))
