@@ -150,7 +150,7 @@ namespace ZALDERIX.UX.Settings.ViewModels
 
         public override void Save()
         {
-            _messengerContext.Push<UpdateBackupRestoreOptionsCommand>(default, new UpdateBackupRestoreOptionsCommand(Model))
+            _messengerContext.Push<UpdateBackupRestoreOptionsCommand>(System.Threading.CancellationToken.None, new UpdateBackupRestoreOptionsCommand(Model))
                 .GetAwaiter()
                 .GetResult();
         }
