@@ -15,10 +15,9 @@ namespace ZALDERIX.UX
     public static class UXViewExtensions
     {
         /// <summary>
-        /// Makes the WPF application object that the views' resources live in and merges the
-        /// shared resources. The crash report (GlobalExceptionHandler, which takes the version and
-        /// start time) is not in the build yet; when it comes in, it is set up here as ReactiveUI's
-        /// handler of unhandled errors.
+        /// Makes the WPF application object that the views' resources live in, merges the shared
+        /// resources, and makes the crash report (GlobalExceptionHandler, with the program's version
+        /// and start time) ReactiveUI's handler of unhandled errors.
         /// </summary>
         public static void InitializeApplicationInstance(Version programVersion, DateTimeOffset startTime)
         {
@@ -28,6 +27,8 @@ namespace ZALDERIX.UX
             {
                 Source = new Uri("pack://application:,,,/ZALDERIX.UX;component/Themes/Resources.xaml", UriKind.Absolute)
             });
+
+            ReactiveUI.RxApp.DefaultExceptionHandler = new GlobalExceptionHandler(programVersion, startTime);
         }
 
         /// <summary>
