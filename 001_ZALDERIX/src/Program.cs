@@ -31,6 +31,7 @@ using ZALDERIX.Data.Settings.Roaming.V1.UserInformation;
 using ZALDERIX.Data.Settings.Roaming.V2;
 using ZALDERIX.Domain.Models.Settings;
 using ZALDERIX.Domain.Models.UserProfile;
+using AuthorizationProfile = ZALDERIX.Domain.Models.UserProfile.AuthorizationProfile;
 using ZALDERIX.Forms;
 using ZALDERIX.ProductActivation;
 using ZALDERIX.Services.Repository;
@@ -87,14 +88,14 @@ namespace ZALDERIX
 #if VELOPACK
             VelopackApp.Build()
                 .SetAutoApplyOnStartup(true)
-                .WithFirstRun((v) =>
+                .OnFirstRun((v) =>
                 {
                     var shortcuts = new Velopack.Windows.Shortcuts();
                     shortcuts.RemoveShortcutForThisExe(Velopack.Windows.ShortcutLocation.Desktop);
                     SetFileAssociations();
                 })
-                .WithAfterUpdateFastCallback(_ => SetFileAssociations())
-                .WithBeforeUninstallFastCallback(_ => RemoveFileAssociations())
+                .OnAfterUpdateFastCallback(_ => SetFileAssociations())
+                .OnBeforeUninstallFastCallback(_ => RemoveFileAssociations())
                 .Run();
 #endif
 
@@ -123,6 +124,12 @@ namespace ZALDERIX
                                 ? new DateTime(ticks)
                                 : (DateTime?)null)
                         : null;
+
+                    // A legacy installation that handed over to this MSIX package left the process to wait for.
+                    if (waitForProcessInfo is null && InstallationMigrationHelper.ReadWaitForProcessExit(sp) is { } wait)
+                    {
+                        waitForProcessInfo = new WaitForProcessInfo(wait.ProcessId, wait.ProcessModuleFileName!, wait.ProcessStartTime);
+                    }
 
                     if (!SingleInstanceCheck(sp, createdNew, waitForProcessInfo))
                     {
