@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using System.Reflection;
 using ReactiveUI;
 using ZALDERIX.Domain.Models.UserProfile;
@@ -16,9 +17,9 @@ namespace ZALDERIX.UX.About.ViewModels
         public string DeliveryMethod { get; }
         public string Environment { get; }
 
-        public ReactiveCommand OpenSupportEmail { get; }
-        public ReactiveCommand OpenWebsite { get; }
-        public ReactiveCommand CloseCommand { get; }
+        public ReactiveCommand<Unit, Unit> OpenSupportEmail { get; }
+        public ReactiveCommand<Unit, Unit> OpenWebsite { get; }
+        public ReactiveCommand<Unit, Unit> CloseCommand { get; }
         public LicenseInfoViewModel LicenseInfoViewModel { get; }
 
         public CloseViewBehavior CloseViewBehavior { get; } = new CloseViewBehavior(false, null);

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ZALDERIX.Documentation;
-using ZALDERIX.Domain.Serialization;
 using ZALDERIX.UX.Behaviors;
 using ZALDERIX.UX.Controls;
 using ZALDERIX.UX.Documentation.ViewModels;

@@ -7,8 +7,6 @@ using System.Windows.Documents;
 
 using ZALDERIX.Documentation;
 using ZALDERIX.Documentation.Elements;
-using ZALDERIX.UX.Documentation.Services;
-using ZALDERIX.UX.Documentation.Synchronization;
 using ZALDERIX.UX.Documentation.ViewModels;
 
 namespace ZALDERIX.UX.Documentation.Views
@@ -107,14 +105,14 @@ namespace ZALDERIX.UX.Documentation.Views
             var node = newValue?.ArticleNode;
 
             self.BuilderStyleOptions ??= new FlowDocumentBuilderStyleOptions(
-                header1: (Style)self.FindResource("Header1"), header2: (Style)self.FindResource("Header2"),
-                header3: (Style)self.FindResource("Header3"), header4: (Style)self.FindResource("Header4"),
-                header5: (Style)self.FindResource("Header5"), header6: (Style)self.FindResource("Header6"),
-                subsection: (Style)self.FindResource("Subsection"), documentBase: (Style)self.FindResource("DocumentBase"),
-                codeSpan: (Style)self.FindResource("CodeSpan"), code: null, infoAlert: (Style)self.FindResource("AlertInfo"),
-                warningAlert: (Style)self.FindResource("AlertWarning"), dangerAlert: (Style)self.FindResource("AlertDanger"),
-                orderedList: (Style)self.FindResource("OrderedList1"), unorderedList: (Style)self.FindResource("UnorderedList1"),
-                breadcrumb: (Style)self.FindResource("Breadcrumb"), quote: (Style)self.FindResource("Quote"));
+                Header1Style: (Style)self.FindResource("Header1"), Header2Style: (Style)self.FindResource("Header2"),
+                Header3Style: (Style)self.FindResource("Header3"), Header4Style: (Style)self.FindResource("Header4"),
+                Header5Style: (Style)self.FindResource("Header5"), Header6Style: (Style)self.FindResource("Header6"),
+                SubsectionStyle: (Style)self.FindResource("Subsection"), BodyStyle: (Style)self.FindResource("DocumentBase"),
+                CodeStyle: (Style)self.FindResource("CodeSpan"), NavPathStyle: null, AlertInfoStyle: (Style)self.FindResource("AlertInfo"),
+                AlertWarningStyle: (Style)self.FindResource("AlertWarning"), AlertDangerStyle: (Style)self.FindResource("AlertDanger"),
+                OrderedListStyle: (Style)self.FindResource("OrderedList1"), UnorderedListStyle: (Style)self.FindResource("UnorderedList1"),
+                BreadcrumbStyle: (Style)self.FindResource("Breadcrumb"), QuoteStyle: (Style)self.FindResource("Quote"));
 
             if (newValue is null || self.FlowDocumentBuilderServiceOptions is null) return;
             if (node is null)

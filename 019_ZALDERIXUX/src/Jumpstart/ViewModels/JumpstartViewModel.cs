@@ -3,14 +3,15 @@
  * an action supplied by the caller.
  */
 using System;
+using System.Reactive;
 using ReactiveUI;
 
 namespace ZALDERIX.UX.Jumpstart.ViewModels
 {
     public sealed class JumpstartViewModel : UXViewModel
     {
-        public ReactiveCommand BlankSlateCommand { get; }
-        public ReactiveCommand RestoreBackupCommand { get; }
+        public ReactiveCommand<Unit, Unit> BlankSlateCommand { get; }
+        public ReactiveCommand<Unit, Unit> RestoreBackupCommand { get; }
 
         public JumpstartViewModel(
             Action blankSlateAction,
