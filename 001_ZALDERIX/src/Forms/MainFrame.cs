@@ -71,8 +71,16 @@ namespace ZALDERIX.Forms
                 (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
+            var toolsMenu = new ToolStripMenuItem("&Tools");
+            AddBackupItems(toolsMenu.DropDownItems);
+            if (toolsMenu.DropDownItems.Count > 0)
+            {
+                menuStrip.Items.Add(toolsMenu);
+            }
             AddHelpItems(helpMenu.DropDownItems);
             InitializeUpdates(statusStrip, helpMenu.DropDownItems);
+            AddAboutItems(helpMenu.DropDownItems);
+            InitializeJumpstart();
             if (helpMenu.DropDownItems.Count > 0)
             {
                 menuStrip.Items.Add(helpMenu);
@@ -102,6 +110,15 @@ namespace ZALDERIX.Forms
         partial void AddTimeAttendanceItems(ToolStripItemCollection items);
 
         partial void AddHelpItems(ToolStripItemCollection items);
+
+        /// <summary>Tools > Save Backup and Restore Backup.</summary>
+        partial void AddBackupItems(ToolStripItemCollection items);
+
+        /// <summary>Help > About, when the About window is in the build.</summary>
+        partial void AddAboutItems(ToolStripItemCollection items);
+
+        /// <summary>Offers a blank slate or a backup at a first start, when that window is in the build.</summary>
+        partial void InitializeJumpstart();
 
         /// <summary>Opens a key file and loads it; the result is shown to the user.</summary>
         private void LoadActivationKey()
