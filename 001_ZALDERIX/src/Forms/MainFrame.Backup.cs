@@ -46,11 +46,15 @@ namespace ZALDERIX.Forms
             }
         }
 
-        /// <summary>Restores a backup chosen by the user; true when it was restored.</summary>
-        private async Task<bool> RestoreBackup()
+        /// <summary>
+        /// Restores a backup chosen by the user, with dialogs owned by the given window (this one by
+        /// default); true when it was restored.
+        /// </summary>
+        private async Task<bool> RestoreBackup(IWin32Window owner = null)
         {
-            var messages = new RestoreMessageHandlerImpl(this, RestoreBackupCaption);
-            var filePath = new BackupRestoreFileIntentImpl(this).SelectLoadFile();
+            owner ??= this;
+            var messages = new RestoreMessageHandlerImpl(owner, RestoreBackupCaption);
+            var filePath = new BackupRestoreFileIntentImpl(owner).SelectLoadFile();
             if (filePath is null || !messages.ConfirmRestore())
             {
                 return false;
@@ -66,7 +70,7 @@ namespace ZALDERIX.Forms
             try
             {
                 await Task.Run(() => BackupRestoreContext.Restore(filePath));
-                MessageBox.Show(this, "The backup was restored.", RestoreBackupCaption,
+                MessageBox.Show(owner, "The backup was restored.", RestoreBackupCaption,
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }

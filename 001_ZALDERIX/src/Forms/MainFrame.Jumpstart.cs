@@ -27,7 +27,7 @@ namespace ZALDERIX.Forms
                 restoreBackupAction: async () =>
                 {
                     // The choice stays open until a backup is restored.
-                    if (await RestoreBackup())
+                    if (await RestoreBackup(window))
                     {
                         window.Close();
                     }
