@@ -61,6 +61,7 @@ namespace ZALDERIX.Forms
             InitializeHelp();
             InitializeTranscriptRates();
 
+            AddInvoicesItems(menuStrip.Items);
             AddFirmsItems(menuStrip.Items);
             AddTimeAttendanceItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Expenses", null,
@@ -104,6 +105,8 @@ namespace ZALDERIX.Forms
 
         /// <summary>Shows the update indicator and its Help items, when the announcement viewer is in the build.</summary>
         partial void InitializeUpdates(StatusStrip statusStrip, ToolStripItemCollection helpItems);
+
+        partial void AddInvoicesItems(ToolStripItemCollection items);
 
         partial void AddFirmsItems(ToolStripItemCollection items);
 

@@ -62,6 +62,18 @@ namespace ZALDERIX.Forms
         public override SuspendResult Suspend() => SuspendResult.Suspend;
     }
 
+    /// <summary>
+    /// Host for the invoice list and its editors.
+    /// </summary>
+    public sealed class InvoicesChildHost : MdiChildHost
+    {
+        public InvoicesChildHost(FrameworkElement content) : base(content, "Invoices")
+        {
+        }
+
+        public override SuspendResult Suspend() => SuspendResult.Suspend;
+    }
+
     public sealed class BrowseAttendanceChildHost : MdiChildHost
     {
         public BrowseAttendanceChildHost(FrameworkElement content) : base(content, "Time & Attendance")
