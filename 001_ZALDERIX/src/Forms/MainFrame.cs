@@ -69,6 +69,7 @@ namespace ZALDERIX.Forms
                 (s, a) => ShowBrowseDialog(new BrowsePayees(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Depreciation", null,
                 (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
+            AddToolsItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
             AddHelpItems(helpMenu.DropDownItems);
@@ -102,6 +103,8 @@ namespace ZALDERIX.Forms
         partial void AddTimeAttendanceItems(ToolStripItemCollection items);
 
         partial void AddHelpItems(ToolStripItemCollection items);
+
+        partial void AddToolsItems(ToolStripItemCollection items);
 
         /// <summary>Opens a key file and loads it; the result is shown to the user.</summary>
         private void LoadActivationKey()
