@@ -1,7 +1,7 @@
 /*
- * MainFrame's Tools menu: the settings window (also opened on its backup panel), the transcript
- * rates window and the federal profile, each as a dialog of MainFrame but the rates window, which
- * the service shows on its own.
+ * MainFrame's Tools > Settings, Backup Settings (the settings window opened on its backup panel),
+ * Transcript Rates and Federal Profile. The settings and federal profile windows are dialogs of
+ * MainFrame; the transcript rates window is shown by its service, once at a time.
  */
 using System.Windows.Forms;
 using ZALDERIX.UX;
@@ -15,11 +15,11 @@ namespace ZALDERIX.Forms
     {
         partial void AddToolsItems(ToolStripItemCollection items)
         {
-            items.Add(new ToolStripMenuItem("&Tools", null,
-                new ToolStripMenuItem("&Settings...", null, (s, a) => SettingsService.Instance.GetView().ShowDialog(this)),
-                new ToolStripMenuItem("&Backup Settings...", null, (s, a) => SettingsService.Instance.GetBackupRestoreView().ShowDialog(this)),
-                new ToolStripMenuItem("&Transcript Rates...", null, (s, a) => TranscriptRateSettingsService.Instance.Show()),
-                new ToolStripMenuItem("&Federal Profile...", null, (s, a) => SetUpFederalProfileService.Instance.UICreateWindow().Item2.ShowDialog(this))));
+            items.Add(new ToolStripMenuItem("S&ettings...", null, (s, a) => SettingsService.Instance.GetView().ShowDialog(this)));
+            items.Add(new ToolStripMenuItem("Backup Se&ttings...", null, (s, a) => SettingsService.Instance.GetBackupRestoreView().ShowDialog(this)));
+            items.Add(new ToolStripMenuItem("Transcript &Rates...", null, (s, a) => TranscriptRateSettingsService.Instance.Show()));
+            items.Add(new ToolStripMenuItem("&Federal Profile...", null, (s, a) => SetUpFederalProfileService.Instance.UICreateWindow().Item2.ShowDialog(this)));
+            items.Add(new ToolStripSeparator());
         }
     }
 }

@@ -69,11 +69,19 @@ namespace ZALDERIX.Forms
                 (s, a) => ShowBrowseDialog(new BrowsePayees(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Depreciation", null,
                 (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
-            AddToolsItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
+            var toolsMenu = new ToolStripMenuItem("&Tools");
+            AddToolsItems(toolsMenu.DropDownItems);
+            AddBackupItems(toolsMenu.DropDownItems);
+            if (toolsMenu.DropDownItems.Count > 0)
+            {
+                menuStrip.Items.Add(toolsMenu);
+            }
             AddHelpItems(helpMenu.DropDownItems);
             InitializeUpdates(statusStrip, helpMenu.DropDownItems);
+            AddAboutItems(helpMenu.DropDownItems);
+            InitializeJumpstart();
             if (helpMenu.DropDownItems.Count > 0)
             {
                 menuStrip.Items.Add(helpMenu);
@@ -104,7 +112,17 @@ namespace ZALDERIX.Forms
 
         partial void AddHelpItems(ToolStripItemCollection items);
 
+        /// <summary>Tools > Settings, Backup Settings, Transcript Rates and Federal Profile.</summary>
         partial void AddToolsItems(ToolStripItemCollection items);
+
+        /// <summary>Tools > Save Backup and Restore Backup.</summary>
+        partial void AddBackupItems(ToolStripItemCollection items);
+
+        /// <summary>Help > About, when the About window is in the build.</summary>
+        partial void AddAboutItems(ToolStripItemCollection items);
+
+        /// <summary>Offers a blank slate or a backup at a first start, when that window is in the build.</summary>
+        partial void InitializeJumpstart();
 
         /// <summary>Opens a key file and loads it; the result is shown to the user.</summary>
         private void LoadActivationKey()
