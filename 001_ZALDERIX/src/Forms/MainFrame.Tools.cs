@@ -15,9 +15,9 @@ namespace ZALDERIX.Forms
     {
         partial void AddToolsItems(ToolStripItemCollection items)
         {
-            items.Add(new ToolStripMenuItem("S&ettings...", null, (s, a) => SettingsService.Instance.GetView().ShowDialog(this)));
-            items.Add(new ToolStripMenuItem("Backup Se&ttings...", null, (s, a) => SettingsService.Instance.GetBackupRestoreView().ShowDialog(this)));
-            items.Add(new ToolStripMenuItem("Transcript &Rates...", null, (s, a) => TranscriptRateSettingsService.Instance.Show()));
+            items.Add(new ToolStripMenuItem("Sett&ings...", null, (s, a) => SettingsService.Instance.GetView().ShowDialog(this)));
+            items.Add(new ToolStripMenuItem("Bac&kup Settings...", null, (s, a) => SettingsService.Instance.GetBackupRestoreView().ShowDialog(this)));
+            items.Add(new ToolStripMenuItem("Transcript R&ates...", null, (s, a) => TranscriptRateSettingsService.Instance.Show()));
             items.Add(new ToolStripMenuItem("&Federal Profile...", null, (s, a) => SetUpFederalProfileService.Instance.UICreateWindow().Item2.ShowDialog(this)));
             items.Add(new ToolStripSeparator());
         }
