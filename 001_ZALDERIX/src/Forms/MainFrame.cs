@@ -73,6 +73,7 @@ namespace ZALDERIX.Forms
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
             var toolsMenu = new ToolStripMenuItem("&Tools");
+            AddToolsItems(toolsMenu.DropDownItems);
             AddBackupItems(toolsMenu.DropDownItems);
             if (toolsMenu.DropDownItems.Count > 0)
             {
@@ -113,6 +114,9 @@ namespace ZALDERIX.Forms
         partial void AddTimeAttendanceItems(ToolStripItemCollection items);
 
         partial void AddHelpItems(ToolStripItemCollection items);
+
+        /// <summary>Tools > Settings, Backup Settings, Transcript Rates and Federal Profile.</summary>
+        partial void AddToolsItems(ToolStripItemCollection items);
 
         /// <summary>Tools > Save Backup and Restore Backup.</summary>
         partial void AddBackupItems(ToolStripItemCollection items);
