@@ -15,11 +15,11 @@ namespace ZALDERIX.UX.Print
     {
         private ILocalOnlyDataContextBuilder DataContextBuilder { get; }
 
-        public ReactiveCommand PrintCommand { get; }
+        public ReactiveCommand<Unit, Unit> PrintCommand { get; }
 
-        public ReactiveCommand SavePdfCommand { get; }
+        public ReactiveCommand<Unit, Unit> SavePdfCommand { get; }
 
-        public ReactiveCommand ViewCommand { get; }
+        public ReactiveCommand<Unit, Unit> ViewCommand { get; }
 
         public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 

@@ -3,7 +3,6 @@
  */
 using System.Windows.Forms;
 using ZALDERIX.Domain.Models.Invoice;
-using ZALDERIX.Query.UnderConstruction;
 using ZALDERIX.UX.Print.ReportViewer.ViewModels;
 
 namespace ZALDERIX.UX.Print

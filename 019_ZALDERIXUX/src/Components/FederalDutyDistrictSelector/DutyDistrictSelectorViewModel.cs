@@ -5,7 +5,10 @@
  * copy and fires a refilter signal, so the predicate runs again. OK is enabled only while
  * something is selected, and Cancel always answers with no district.
  */
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
@@ -59,8 +62,8 @@ public sealed class DutyDistrictSelectorViewModel : UXViewModel, IHasCloseViewBe
         set => this.RaiseAndSetIfChanged(ref _districtSearchText, value);
     }
 
-    public ReactiveCommand OkayCommand { get; }
-    public ReactiveCommand CancelCommand { get; }
+    public ReactiveCommand<Unit, Unit> OkayCommand { get; }
+    public ReactiveCommand<Unit, Unit> CancelCommand { get; }
 
     public DutyDistrictSelectorViewModel()
     {

@@ -16,6 +16,7 @@ using model = ZALDERIX.Domain.Models.Attendance;
 using ZALDERIX.ReportGen;
 using vm = ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
 using dbModel = ZALDERIX.Data.Tables.Attendance;
+using AO44Invoice = ZALDERIX.Data.Tables.Invoice.AO44Invoice;
 using ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
 using ZALDERIX.Domain.Models.UserProfile;
 using System.Threading;

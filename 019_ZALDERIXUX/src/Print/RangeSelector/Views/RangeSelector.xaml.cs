@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using CheckBox = System.Windows.Controls.CheckBox;
 using DependencyProperty = System.Windows.DependencyProperty;
 using RadioButton = System.Windows.Controls.RadioButton;

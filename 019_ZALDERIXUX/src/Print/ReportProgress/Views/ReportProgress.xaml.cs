@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using ProgressBar = System.Windows.Controls.ProgressBar;
 
 namespace ZALDERIX.UX.Print.ReportProgress.Views;

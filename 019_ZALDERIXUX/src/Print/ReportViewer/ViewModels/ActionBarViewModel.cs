@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Reactive;
 using System.Reactive.Linq;
 using DynamicData;
 using DynamicData.Binding;
@@ -12,11 +13,11 @@ namespace ZALDERIX.UX.Print.ReportViewer.ViewModels
         private readonly ReadOnlyObservableCollection<ActionViewModel> _actions;
         private readonly SourceList<ActionViewModel> _actionsCache;
 
-        public ReactiveCommand CloseCommand { get; }
+        public ReactiveCommand<Unit, Unit> CloseCommand { get; }
 
         public ReadOnlyObservableCollection<ActionViewModel> Actions => _actions;
         
-        public ActionBarViewModel(ReactiveCommand closeCommand)
+        public ActionBarViewModel(ReactiveCommand<Unit, Unit> closeCommand)
         {
             CloseCommand = closeCommand ?? throw new ArgumentNullException(nameof(closeCommand));
             _actionsCache = new SourceList<ActionViewModel>();

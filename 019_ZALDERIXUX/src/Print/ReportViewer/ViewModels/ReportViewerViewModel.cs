@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using System.Reactive.Linq;
 using System.Windows.Documents;
 using ReactiveUI;
@@ -11,9 +12,9 @@ namespace ZALDERIX.UX.Print.ReportViewer.ViewModels
 {
     public abstract class ActionViewModel
     {
-        public ReactiveCommand Command { get; }
+        public ReactiveCommand<Unit, Unit> Command { get; }
 
-        public ActionViewModel(ReactiveCommand command)
+        public ActionViewModel(ReactiveCommand<Unit, Unit> command)
         {
             Command = command ?? throw new ArgumentNullException(nameof(command));
         }
@@ -21,22 +22,22 @@ namespace ZALDERIX.UX.Print.ReportViewer.ViewModels
 
     public sealed class PrintActionViewModel : ActionViewModel
     {
-        public PrintActionViewModel(ReactiveCommand command) : base(command) { } 
+        public PrintActionViewModel(ReactiveCommand<Unit, Unit> command) : base(command) { } 
     }
 
     public sealed class ExportPdfActionViewModel : ActionViewModel
     {
-        public ExportPdfActionViewModel(ReactiveCommand command) : base(command) { }
+        public ExportPdfActionViewModel(ReactiveCommand<Unit, Unit> command) : base(command) { }
     }
 
     public sealed class ExportXlsxActionViewModel : ActionViewModel
     {
-        public ExportXlsxActionViewModel(ReactiveCommand command) : base(command) { }
+        public ExportXlsxActionViewModel(ReactiveCommand<Unit, Unit> command) : base(command) { }
     }
 
     public sealed class GetDocumentationViewModel : ActionViewModel
     {
-        public GetDocumentationViewModel(ReactiveCommand command) : base (command) { }
+        public GetDocumentationViewModel(ReactiveCommand<Unit, Unit> command) : base (command) { }
     }
 
     public sealed class ReportViewerViewModel : UXViewModel, IHasCloseViewBehavior
@@ -73,7 +74,7 @@ namespace ZALDERIX.UX.Print.ReportViewer.ViewModels
         {
             if (Report is IPrint printable)
             {
-                ActionBarViewModel.Add(new PrintActionViewModel(ReactiveCommand.Create(() => printable.Print(), CanPrint)));
+                ActionBarViewModel.Add(new PrintActionViewModel(ReactiveCommand.Create(() => { printable.Print(); }, CanPrint)));
             }
 
             if (Report is IExportPdf exportablePdf)

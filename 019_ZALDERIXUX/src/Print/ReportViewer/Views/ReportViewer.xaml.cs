@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using FontStyles = System.Windows.FontStyles;
 using GridLength = System.Windows.GridLength;
 using PrintDialog = System.Windows.Controls.PrintDialog;

@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 namespace ZALDERIX.UX.Print.TimeAttendanceLedger.Views;
 
 /// <summary>

@@ -10,7 +10,6 @@ using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.ReportGen;
 using ZALDERIX.ReportGen.Templates.Invoice.CJA24.ViewModels;
 
-using ZALDERIX.UX.Common.ViewModels;
 
 namespace ZALDERIX.UX.Print.Invoices.CJA24.ViewModels
 {

@@ -4,10 +4,8 @@
  */
 using Microsoft.Extensions.DependencyInjection;
 using System.Windows.Controls;
-using ZALDERIX.Data.WindowsServices;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.UX.Print.Invoices.CJA24.ViewModels;
-using ZALDERIX.UX.Services;
 namespace ZALDERIX.UX.Print.Invoices.CJA24.Views;
 public partial class PrepareCJA24Voucher : UserControl
 {

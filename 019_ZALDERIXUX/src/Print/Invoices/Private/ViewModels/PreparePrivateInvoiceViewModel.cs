@@ -10,7 +10,6 @@ using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.ReportGen;
 using ZALDERIX.ReportGen.Templates.Invoice.Private.ViewModels;
 
-using ZALDERIX.UX.Common.ViewModels;
 
 namespace ZALDERIX.UX.Print.Invoices.Private.ViewModels
 {

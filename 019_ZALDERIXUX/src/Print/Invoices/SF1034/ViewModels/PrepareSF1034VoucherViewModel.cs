@@ -9,7 +9,6 @@ using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.ReportGen;
 using ZALDERIX.ReportGen.Templates.Invoice.SF1034.ViewModels;
 
-using ZALDERIX.UX.Common.ViewModels;
 using System.Reactive;
 using ZALDERIX.Domain.Models.Settings;
 

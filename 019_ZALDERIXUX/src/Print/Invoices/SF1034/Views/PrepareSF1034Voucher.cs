@@ -3,7 +3,6 @@
  * other logic runs here.
  */
 using System.Windows.Controls;
-using ZALDERIX.Data.WindowsServices;
 using ZALDERIX.Domain.Models.Invoice;
 using ZALDERIX.UX.Print.Invoices.SF1034.ViewModels;
 namespace ZALDERIX.UX.Print.Invoices.SF1034.Views;
