@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -44,6 +45,8 @@ namespace ZALDERIX.UX.Print
 
                
             RangeSelectorViewModel.Changed.Subscribe(_ => { Report = null; });
+            // A changed option (sort, scope, district, address, signature, backlog) makes the earlier render stale.
+            Changed.Where(e => e.PropertyName != nameof(IsBusy)).Subscribe(_ => { Report = null; });
         }
 
         protected abstract Task RenderInternal(CancellationToken ct);
@@ -54,7 +57,16 @@ namespace ZALDERIX.UX.Print
             {
                 return;
             }
-            await RenderInternal(ct);
+            try
+            {
+                await RenderInternal(ct);
+            }
+            catch
+            {
+                // A failed or cancelled render leaves nothing to print; the next action renders again.
+                Report = null;
+                throw;
+            }
         }
 
         public void OpenReportViewer(ReportViewerViewModel rvvm)

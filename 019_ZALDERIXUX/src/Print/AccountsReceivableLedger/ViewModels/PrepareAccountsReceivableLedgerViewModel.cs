@@ -71,7 +71,7 @@ namespace ZALDERIX.UX.Print.AccountsReceivableLedger.ViewModels
 
             OfficialOrPrivate = from switch
             {
-                AccountsReceivableIncludeInvoicesFrom.CourtOfficial => OfficialOrPrivate.Official,
+                AccountsReceivableIncludeInvoicesFrom.Official => OfficialOrPrivate.Official,
                 AccountsReceivableIncludeInvoicesFrom.Private => OfficialOrPrivate.Private,
                 AccountsReceivableIncludeInvoicesFrom.OfficialAndPrivate => OfficialOrPrivate.OfficialAndPrivate,
                 _ => OfficialOrPrivate.Official
@@ -90,10 +90,10 @@ namespace ZALDERIX.UX.Print.AccountsReceivableLedger.ViewModels
                 // falls back to Official.
                 var from = OfficialOrPrivate switch
                 {
-                    OfficialOrPrivate.Official => AccountsReceivableIncludeInvoicesFrom.CourtOfficial,
+                    OfficialOrPrivate.Official => AccountsReceivableIncludeInvoicesFrom.Official,
                     OfficialOrPrivate.Private => AccountsReceivableIncludeInvoicesFrom.Private,
                     OfficialOrPrivate.OfficialAndPrivate => AccountsReceivableIncludeInvoicesFrom.OfficialAndPrivate,
-                    _ => AccountsReceivableIncludeInvoicesFrom.CourtOfficial
+                    _ => AccountsReceivableIncludeInvoicesFrom.Official
                 };
 
                 // The choice is saved before the query runs, so it persists even if the query

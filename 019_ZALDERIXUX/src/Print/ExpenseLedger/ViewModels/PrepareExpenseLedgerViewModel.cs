@@ -50,14 +50,14 @@ namespace ZALDERIX.UX.Print.ExpenseLedger.ViewModels
             
             this.SortMode = sortBy switch {
                 ExpenseLedgerSortBy.Date => SortMode.Date,
-                ExpenseLedgerSortBy.Payee => SortMode.Payee,
+                ExpenseLedgerSortBy.PayeeName => SortMode.Payee,
                 _ => SortMode.Date,
             };
             
             this.ExpenseType = context.RoamingContext.RoamingStore.Get(ExpenseLedgerOptions.OfficialOrPrivate).ValueOrDefault() switch {
                 ExpenseLedgerOfficialOrPrivate.Official => ExpenseType.Official,
                 ExpenseLedgerOfficialOrPrivate.Private => ExpenseType.Private,
-                ExpenseLedgerOfficialOrPrivate.Both => ExpenseType.All,
+                ExpenseLedgerOfficialOrPrivate.OfficialAndPrivate => ExpenseType.All,
                 _ => ExpenseType.All,
             };
         }
@@ -73,7 +73,7 @@ namespace ZALDERIX.UX.Print.ExpenseLedger.ViewModels
                 
                 ExpenseLedgerSortBy sortBy = this.SortMode switch {
                     SortMode.Date => ExpenseLedgerSortBy.Date,
-                    SortMode.Payee => ExpenseLedgerSortBy.Payee,
+                    SortMode.Payee => ExpenseLedgerSortBy.PayeeName,
                     _ => ExpenseLedgerSortBy.Date,
                 };
                 roamingStore.Set(ExpenseLedgerOptions.SortBy, sortBy);
@@ -82,8 +82,8 @@ namespace ZALDERIX.UX.Print.ExpenseLedger.ViewModels
                 ExpenseLedgerOfficialOrPrivate f = this.ExpenseType switch {
                     ExpenseType.Official => ExpenseLedgerOfficialOrPrivate.Official,
                     ExpenseType.Private => ExpenseLedgerOfficialOrPrivate.Private,
-                    ExpenseType.All => ExpenseLedgerOfficialOrPrivate.Both,
-                    _ => ExpenseLedgerOfficialOrPrivate.Both,
+                    ExpenseType.All => ExpenseLedgerOfficialOrPrivate.OfficialAndPrivate,
+                    _ => ExpenseLedgerOfficialOrPrivate.OfficialAndPrivate,
                 };
                 roamingStore.Set(ExpenseLedgerOptions.OfficialOrPrivate, f);
             }

@@ -90,7 +90,7 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
                     RoamingOptions.Reports.GrossReceipts.SortBy)
                     .ValueOrDefault() switch
             {
-                RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaidDate => SortMode.PaidDate,
+                RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaymentDate => SortMode.PaidDate,
                 RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.ClientName => SortMode.ClientName,
                 RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.FirmName => SortMode.FirmName,
                 _ => SortMode.PaidDate
@@ -169,10 +169,10 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
 
             var sortBy = SortMode switch
             {
-                SortMode.PaidDate => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaidDate,
+                SortMode.PaidDate => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaymentDate,
                 SortMode.ClientName => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.ClientName,
                 SortMode.FirmName => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.FirmName,
-                _ => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaidDate
+                _ => RoamingOptions.Reports.GrossReceipts.GrossReceiptsSortBy.PaymentDate
             };
 
             store.Set(RoamingOptions.Reports.GrossReceipts.SortBy, sortBy);

@@ -191,15 +191,15 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels {
 	        var qr = dataContextLease.RoamingContext.RoamingStore;
 
 	        RoundingMethod = qr.Get(TimeRoundingMethod).ValueOrDefault() switch {
-		        QuarterlyReportTimeRoundingMethod.Raw      => RoundingMethod.Raw,
-		        QuarterlyReportTimeRoundingMethod.Tenths   => RoundingMethod.Tenths,
-		        QuarterlyReportTimeRoundingMethod.Sixteenths => RoundingMethod.Sixteenths,
-		        _                                => RoundingMethod.Raw
+		        QuarterlyReportTimeRoundingMethod.Ceiling      => RoundingMethod.Ceiling,
+		        QuarterlyReportTimeRoundingMethod.Floor   => RoundingMethod.Floor,
+		        QuarterlyReportTimeRoundingMethod.Nearest => RoundingMethod.Nearest,
+		        _                                => RoundingMethod.Ceiling
 	        };
 
 	        InvoiceDateMode = qr.Get(InvoiceDateSelection).ValueOrDefault() switch {
-		        QuarterlyReportInvoiceDateSelection.Deliveries => InvoiceDateMode.Deliveries,
-		        QuarterlyReportInvoiceDateSelection.Orders     => InvoiceDateMode.Orders,
+		        QuarterlyReportInvoiceDateSelection.DeliveryDate => InvoiceDateMode.Deliveries,
+		        QuarterlyReportInvoiceDateSelection.OrderDate     => InvoiceDateMode.Orders,
 		        _                         => InvoiceDateMode.Deliveries
 	        };
         }
@@ -212,16 +212,16 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels {
 		        var qr = dataContextLease.RoamingContext.RoamingStore;
 
 		        qr.Set(TimeRoundingMethod, RoundingMethod switch {
-			        RoundingMethod.Raw       => QuarterlyReportTimeRoundingMethod.Raw,
-			        RoundingMethod.Tenths    => QuarterlyReportTimeRoundingMethod.Tenths,
-			        RoundingMethod.Sixteenths  => QuarterlyReportTimeRoundingMethod.Sixteenths,
-			        _                => QuarterlyReportTimeRoundingMethod.Raw
+			        RoundingMethod.Ceiling       => QuarterlyReportTimeRoundingMethod.Ceiling,
+			        RoundingMethod.Floor    => QuarterlyReportTimeRoundingMethod.Floor,
+			        RoundingMethod.Nearest  => QuarterlyReportTimeRoundingMethod.Nearest,
+			        _                => QuarterlyReportTimeRoundingMethod.Ceiling
 		        });
 
 		        qr.Set(InvoiceDateSelection, InvoiceDateMode switch {
-			        InvoiceDateMode.Deliveries => QuarterlyReportInvoiceDateSelection.Deliveries,
-			        InvoiceDateMode.Orders     => QuarterlyReportInvoiceDateSelection.Orders,
-			        _                            => QuarterlyReportInvoiceDateSelection.Deliveries
+			        InvoiceDateMode.Deliveries => QuarterlyReportInvoiceDateSelection.DeliveryDate,
+			        InvoiceDateMode.Orders     => QuarterlyReportInvoiceDateSelection.OrderDate,
+			        _                            => QuarterlyReportInvoiceDateSelection.DeliveryDate
 		        });
 	        }
 

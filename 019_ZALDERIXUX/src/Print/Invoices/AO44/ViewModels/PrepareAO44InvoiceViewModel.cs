@@ -67,6 +67,25 @@ namespace ZALDERIX.UX.Print.Invoices.AO44.ViewModels
             set => this.RaiseAndSetIfChanged(ref _addressKind, value);
         }
         private AddressKind _addressKind;
+
+        public PrepareAO44InvoiceViewModel(ReportServices services, PrepareAO44InvoiceOptions options)
+            : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+        {
+            Services = services ?? throw new ArgumentNullException(nameof(services));
+            PrepareOptions = options;
+
+            var invoiceOptions = options.InvoiceOptions;
+            DefaultSignature = invoiceOptions.SignatureOptions.Signature.Value;
+            AddressKind = invoiceOptions.AddressKind.Value;
+            ShowAllRates = invoiceOptions.ShowAllPageRates.Value;
+            InvoiceSignatureDate = invoiceOptions.SignatureOptions.SignatureDateKind.Value.ToInvoiceSignatureDate();
+            UseSignature = !string.IsNullOrEmpty(DefaultSignature);
+
+            this.WhenAnyValue(vm => vm.UseSignature)
+                .Select(GetSignature)
+                .Subscribe(ApplySignature);
+        }
+
         protected override async Task RenderInternal(CancellationToken ct)
         {
             DateTime? sigDate =

@@ -48,6 +48,19 @@ namespace ZALDERIX.UX.Print.Invoices.CJA24.ViewModels
       set => this.RaiseAndSetIfChanged(ref _invoiceSignatureDate, value);
     }
 
+    public PrepareCJA24VoucherViewModel(ReportServices services, PrepareCJA24VoucherOptions options)
+      : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+    {
+      Services = services ?? throw new ArgumentNullException(nameof(services));
+      Options = options;
+
+      var signatureOptions = options.InvoiceOptions.SignatureOptions;
+      AddressKind = options.InvoiceOptions.AddressKind.Value;
+      Signature = signatureOptions.Signature.Value;
+      UseSignature = !string.IsNullOrEmpty(Signature);
+      InvoiceSignatureDate = signatureOptions.SignatureDateKind.Value;
+    }
+
     protected override async Task RenderInternal(CancellationToken ct)
     {
 

@@ -48,6 +48,14 @@ namespace ZALDERIX.UX.Print.Invoices.Private.ViewModels
       set => this.RaiseAndSetIfChanged(ref _omitEmail, value);
     }
 
+    public PreparePrivateInvoiceViewModel(ReportServices services, PreparePrivateInvoiceOptions options)
+      : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+    {
+      Services = services ?? throw new ArgumentNullException(nameof(services));
+      Options = options;
+      AddressKind = options.DefaultPrivateInvoiceOptions.AddressKind.Value;
+    }
+
     protected override async Task RenderInternal(CancellationToken ct)
     {
 

@@ -28,10 +28,18 @@ namespace ZALDERIX.UX.Print.Invoices.SF1034.ViewModels
       set => this.RaiseAndSetIfChanged(ref _addressKind, value);
     }
 
+    public PrepareSF1034VoucherViewModel(ReportServices services, PrepareSF1034VoucherOptions options)
+      : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+    {
+      Services = services ?? throw new ArgumentNullException(nameof(services));
+      Options = options;
+      AddressKind = options.Options.AddressKind.Value;
+    }
+
     protected override async Task RenderInternal(CancellationToken ct)
     {
 
-      Domain.Models.Settings.Invoices.SF1034PayeeInfo payeeInfo;
+      SF1034AttorneyPayeeInfo payeeInfo;
       if (Options.Voucher.Info.ProvidedToOfficeKind.Value == ProvidedToOfficeKind.Attorney)
       {
         payeeInfo = Options.Options.AttorneyPayeeInfo;
