@@ -180,7 +180,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels {
 		        .Where(x => x)
 		        .Do(x => FetchingSavedInvoices = true)
 		        .Delay(TimeSpan.FromSeconds(2))
-		        .Do(x => loadBacklogCommand.Execute())
+		        .Do(x => loadBacklogCommand.Execute().Subscribe())
 		        .Do(x => FetchingSavedInvoices = false)
 		        .Subscribe();
         }

@@ -17,6 +17,7 @@ using ZALDERIX.ReportGen;
 using vm = ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
 using dbModel = ZALDERIX.Data.Tables.Attendance;
 using AO44Invoice = ZALDERIX.Data.Tables.Invoice.AO44Invoice;
+using HearingTimeSpan = ZALDERIX.Domain.Models.Attendance.HearingTimeSpan;
 using ZALDERIX.ReportGen.Templates.QuarterlyReport.ViewModels;
 using ZALDERIX.Domain.Models.UserProfile;
 using System.Threading;
@@ -121,10 +122,10 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
             var civilPages = pages.Where(inv => inv.CrimCiv == CriminalCivilEnum.Civil);
 
             var proceedingsViewModel = new vm.ProceedingsViewModel(
-                criminalPages.Select(inv => inv.Regular).Aggregate(new vm.PageClassification(), (a, b) => PageClassification.Add(a, b)),
                 civilPages.Select(inv => inv.Regular).Aggregate(new vm.PageClassification(), (a, b) => PageClassification.Add(a, b)),
-                criminalPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b)),
-                civilPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b))
+                criminalPages.Select(inv => inv.Regular).Aggregate(new vm.PageClassification(), (a, b) => PageClassification.Add(a, b)),
+                civilPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b)),
+                criminalPages.Select(inv => inv.Realtime).Aggregate(new vm.RealtimePageClassification(), (a, b) => RealtimePageClassification.Add(a, b))
             );
             var transcriptsViewModel = new vm.TranscriptsWithoutChargeViewModel(
                 pages.Sum(p => p.FreeArraignment),
@@ -143,40 +144,31 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
         {
             var backlog = new Backlog();
 
-            var d0 = await context.AO44Invoices
+            var d0 = await context.AO44Invoices.IncludePagePrices()
                 .Where(inv => inv.DeliveryDate == null)
-                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
             var d1 = await context.CJA24Invoices
                 .Where(inv => inv.DeliveryDate == null)
-                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
-            var d2 = await context.LA1034Invoices
+            var d2 = await context.LA1034Invoices.IncludePagePrices()
                 .Where(inv => inv.DeliveryDate == null)
-                .Select(inv => new { inv.CriminalCivil, inv.OrderDate })
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
-            foreach (var invoice in d0.Concat(d1).Concat(d2))
+            foreach (var invoice in d0.Concat<Invoice>(d1).Concat(d2))
             {
                 if (invoice.OrderDate <= DateTime.Today.AddDays(-30))
                 {
+                    // The pages ordered and not yet delivered, dated by the oldest order.
+                    var pages = invoice is CJA24Invoice cja24 ? cja24.GetTotalNumberOfPages() : BuildPageClassification((PagePriceInvoice)invoice).TotalPages.All;
                     switch (invoice.CriminalCivil)
                     {
                         case CriminalCivilEnum.Criminal:
-                            {
-                                backlog.CriminalPages.OriginalPages += 0;
-                                if (backlog.CriminalDate == null || invoice.OrderDate < backlog.CriminalDate.Value)
-                                    backlog.CriminalDate = invoice.OrderDate;
-                            }
+                            backlog += new Backlog(0, null, pages, invoice.OrderDate);
                             break;
                         case CriminalCivilEnum.Civil:
-                            {
-                                backlog.CivilPages.OriginalPages += 0;
-                                if (backlog.CivilDate == null || invoice.OrderDate < backlog.CivilDate.Value)
-                                    backlog.CivilDate = invoice.OrderDate;
-                            }
+                            backlog += new Backlog(pages, invoice.OrderDate, 0, null);
                             break;
                         default:
                             throw new NotImplementedException("Unimplemented enum case");
@@ -214,7 +206,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
                     method = vm.TimeSlice.Quarterly;
                     break;
                 default:
-                    method = vm.TimeSlice.ThreeQuarters;
+                    method = vm.TimeSlice.Custom;
                     break;
             }
 
@@ -267,10 +259,10 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
             switch (inv.ApplicableType)
             {
-                case ApplicableTypeEnum.TranscriptsWithoutCharge:
+                case ApplicableTypeEnum.Arraignment:
                     freeArraignment = aggregate.TotalPages.Originals;
                     break;
-                case ApplicableTypeEnum.TranscriptsWithoutCharge_JudicialOfficer:
+                case ApplicableTypeEnum.Judicial:
                     freeJudicialOfficer = aggregate.TotalPages.Originals;
                     break;
                 default:
@@ -292,13 +284,12 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
                 switch (inv.AttorneyDefender)
                 {
-                    case AttorneyDefenderEnum.Attorney_US:
+                    case AttorneyDefenderEnum.Attorney:
                         currentAttorney = v;
                         break;
-                    case AttorneyDefenderEnum.Attorney_Defender:
+                    case AttorneyDefenderEnum.Defender:
                         privateCounsel = v;
                         break;
-                    case AttorneyDefenderEnum.Attorney_Panel:
                     default:
                         governmentCounsel = v;
                         break;
@@ -334,22 +325,22 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
             switch (inv.DeliveryType)
             {
-                case DeliveryTypeEnum.Appellate:
+                case DeliveryTypeEnum.Ordinary:
                     appellate = aggregate;
                     break;
-                case DeliveryTypeEnum.Mail:
+                case DeliveryTypeEnum.Day14:
                     mail = aggregate;
                     break;
-                case DeliveryTypeEnum.Email:
+                case DeliveryTypeEnum.Expedited:
                     email = aggregate;
                     break;
-                case DeliveryTypeEnum.EFTR:
+                case DeliveryTypeEnum.Day3:
                     eftr = aggregate;
                     break;
-                case DeliveryTypeEnum.Firm:
+                case DeliveryTypeEnum.Daily:
                     firm = aggregate;
                     break;
-                case DeliveryTypeEnum.PickUp:
+                case DeliveryTypeEnum.Hourly:
                     pickUp = aggregate;
                     break;
                 case DeliveryTypeEnum.Realtime:
@@ -395,13 +386,12 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
                 switch (inv.AttorneyDefender)
                 {
-                    case AttorneyDefenderEnum.Attorney_US:
+                    case AttorneyDefenderEnum.Attorney:
                         currentAttorney = v;
                         break;
-                    case AttorneyDefenderEnum.Attorney_Defender:
+                    case AttorneyDefenderEnum.Defender:
                         privateCounsel = v;
                         break;
-                    case AttorneyDefenderEnum.Attorney_Panel:
                     default:
                         governmentCounsel = v;
                         break;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
@@ -69,6 +70,10 @@ namespace ZALDERIX.Domain.Models.Attendance
             TotalOrdinaryPages = hearingChanges.DynamicCombineLatest(h => h.Pages.Ordinary, pages => pages.Sum()).ToCached();
             TotalRealtimePages = hearingChanges.DynamicCombineLatest(h => h.Pages.Realtime, pages => pages.Sum()).ToCached();
         }
+
+        /// <summary>The cities of the day's hearings that count towards attendance, each named once.</summary>
+        public IEnumerable<string> GetCitiesOfAttendance()
+            => Hearings.Items.Where(h => h.CountsTowardsAttendance).Select(h => h.City.Value).Distinct();
 
         /// <summary>A snapshot of the day's own values, with no hearings.</summary>
         public DaySnapshot GetSnapshotIgnoreHearings()
