@@ -116,7 +116,7 @@ namespace ZALDERIX.UX.Print.AccountsReceivableLedger.ViewModels
                 var o = new QueryOptions(officialOrPrivate);
 
                 var report = await queryService
-                    .GenerateReport(o, ct).ConfigureAwait(false);
+                    .GenerateReport(o, ct);
 
                 // creating report
                 Report = new AccountsReceivableLedgerReport(Services, report);

@@ -146,10 +146,9 @@ namespace ZALDERIX.UX.Print.AnnualReport.ViewModels
                 additionalPrivateAttendanceFees: _additionalAttendanceFeesValueObservable.Value,
                 additionalPrivateSalaryDividendsTrustFundsAndOther: _privateSalaryDividendsTrustFundsAndOtherValueObservable.Value);
 
-            // The continuation after this await may not resume on the calling context because of
-            // ConfigureAwait(false).
+            // The report's pages are built on this (the UI) thread, so the continuation stays on it.
             var report = await queryService
-                .GenerateReport(o, ct).ConfigureAwait(false);
+                .GenerateReport(o, ct);
 
             var vm = BuildMasterViewModel(report);
 

@@ -207,8 +207,7 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
                 }
             }
 
-            var queryResult = await QueryService.GenerateReport(GetQueryOptions(), ct)
-                                                .ConfigureAwait(false);
+            var queryResult = await QueryService.GenerateReport(GetQueryOptions(), ct);
 
             Report = new GrossReceiptsLedgerReport(Services, queryResult);
             ReportProgressViewModel.RegisterReport(Report);

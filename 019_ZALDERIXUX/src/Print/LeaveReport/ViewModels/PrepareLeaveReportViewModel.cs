@@ -38,7 +38,7 @@ namespace ZALDERIX.UX.Print.LeaveReport.ViewModels
       ReportProgressViewModel.Status = ReportProgress.ViewModels.StatusMessages.RunningQuery;
 
       var days = (await lease.DbContext.Days
-        .Where(d => d.EntryDate.ToDateTime() >= RangeSelectorViewModel.FromDate && d.EntryDate.ToDateTime() <= RangeSelectorViewModel.ToDate)
+        .Where(d => d.EntryDate >= DateOnly.FromDateTime(RangeSelectorViewModel.FromDate) && d.EntryDate <= DateOnly.FromDateTime(RangeSelectorViewModel.ToDate))
         .OrderBy(d => d.EntryDate)
         .ToListAsync(ct))
         .Select(d => d.ToDomainModel(ObservableList.Empty<Hearing>()));

@@ -127,8 +127,7 @@ namespace ZALDERIX.UX.Print.CollectionsLedger.DeliveriesCollectionsLedger.ViewMo
             var queryResult =
                 await this.QueryService.GenerateReport(
                                               this.GetQueryOptions(),
-                                              ct)
-                          .ConfigureAwait(false);
+                                              ct);
             this.Report = new TranscriptCollectionsLedgerReport(
                 this.Services,
                 $"Transcript Deliveries and Collections {RangeSelectorViewModel.FromDate:MM-dd-yyyy} to {RangeSelectorViewModel.ToDate:MM-dd-yyyy}",

@@ -126,8 +126,7 @@ namespace ZALDERIX.UX.Print.CollectionsLedger.OrdersCollectionsLedger.ViewModels
             var queryResult =
                 await this.QueryService.GenerateReport(
                                               this.GetQueryOptions(),
-                                              ct)
-                          .ConfigureAwait(false);
+                                              ct);
             this.Report = new TranscriptCollectionsLedgerReport(
                 this.Services,
                 $"Transcript Orders and Collections {RangeSelectorViewModel.FromDate:MM-dd-yyyy} to {RangeSelectorViewModel.ToDate:MM-dd-yyyy}",
