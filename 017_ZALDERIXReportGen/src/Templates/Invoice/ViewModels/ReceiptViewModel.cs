@@ -16,7 +16,7 @@ namespace ZALDERIX.ReportGen.Templates.Invoice.ViewModels
             if (federalDistrictInformation == null) throw new ArgumentNullException(nameof(federalDistrictInformation));
 
             InvoiceDataModel = invoice ?? throw new ArgumentNullException(nameof(invoice));
-            var client = InvoiceDataModel.Client?.ToDomainModel();
+            var client = InvoiceDataModel.InvoiceClient;
 
             UserName = personalDisplayPreferences.DisplayName.Value;
             DistrictName = federalDistrictInformation.DutyDistrict.AsNullable()?.FormalName?.ToUpperInvariant();
