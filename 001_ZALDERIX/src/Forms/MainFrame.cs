@@ -61,6 +61,7 @@ namespace ZALDERIX.Forms
             InitializeHelp();
             InitializeTranscriptRates();
 
+            AddInvoicesItems(menuStrip.Items);
             AddFirmsItems(menuStrip.Items);
             AddTimeAttendanceItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Expenses", null,
@@ -69,6 +70,7 @@ namespace ZALDERIX.Forms
                 (s, a) => ShowBrowseDialog(new BrowsePayees(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Depreciation", null,
                 (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
+            AddReportsItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
             AddHelpItems(helpMenu.DropDownItems);
@@ -96,6 +98,10 @@ namespace ZALDERIX.Forms
 
         /// <summary>Shows the update indicator and its Help items, when the announcement viewer is in the build.</summary>
         partial void InitializeUpdates(StatusStrip statusStrip, ToolStripItemCollection helpItems);
+
+        partial void AddInvoicesItems(ToolStripItemCollection items);
+
+        partial void AddReportsItems(ToolStripItemCollection items);
 
         partial void AddFirmsItems(ToolStripItemCollection items);
 

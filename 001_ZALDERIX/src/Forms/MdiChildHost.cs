@@ -39,6 +39,18 @@ namespace ZALDERIX.Forms
     }
 
     /// <summary>
+    /// Host for the invoice list and its editors (<see cref="ZALDERIX.UX.Root.Invoices.Views.InvoicesRoot"/>).
+    /// </summary>
+    public sealed class InvoicesChildHost : MdiChildHost
+    {
+        public InvoicesChildHost(FrameworkElement content) : base(content, "Invoices")
+        {
+        }
+
+        public override SuspendResult Suspend() => SuspendResult.Suspend;
+    }
+
+    /// <summary>
     /// Host for <see cref="BrowseFirms"/>.
     /// </summary>
     public sealed class BrowseFirmsChildHost : MdiChildHost
