@@ -70,6 +70,7 @@ namespace ZALDERIX.Forms
                 (s, a) => ShowBrowseDialog(new BrowsePayees(BrowseMode.Browse, DataContextBuilder))));
             menuStrip.Items.Add(new ToolStripMenuItem("&Depreciation", null,
                 (s, a) => ShowBrowseDialog(new BrowseDepreciationItems(BrowseMode.Browse, DataContextBuilder))));
+            AddReportsItems(menuStrip.Items);
             menuStrip.Items.Add(new ToolStripMenuItem("&Special", null,
                 new ToolStripMenuItem("&Load Activation Key...", null, (s, a) => LoadActivationKey())));
             var toolsMenu = new ToolStripMenuItem("&Tools");
@@ -108,6 +109,8 @@ namespace ZALDERIX.Forms
         partial void InitializeUpdates(StatusStrip statusStrip, ToolStripItemCollection helpItems);
 
         partial void AddInvoicesItems(ToolStripItemCollection items);
+
+        partial void AddReportsItems(ToolStripItemCollection items);
 
         partial void AddFirmsItems(ToolStripItemCollection items);
 

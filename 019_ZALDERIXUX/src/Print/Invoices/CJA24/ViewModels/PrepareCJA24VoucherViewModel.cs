@@ -10,7 +10,6 @@ using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.ReportGen;
 using ZALDERIX.ReportGen.Templates.Invoice.CJA24.ViewModels;
 
-using ZALDERIX.UX.Common.ViewModels;
 
 namespace ZALDERIX.UX.Print.Invoices.CJA24.ViewModels
 {
@@ -47,6 +46,19 @@ namespace ZALDERIX.UX.Print.Invoices.CJA24.ViewModels
     {
       get => _invoiceSignatureDate;
       set => this.RaiseAndSetIfChanged(ref _invoiceSignatureDate, value);
+    }
+
+    public PrepareCJA24VoucherViewModel(ReportServices services, PrepareCJA24VoucherOptions options)
+      : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+    {
+      Services = services ?? throw new ArgumentNullException(nameof(services));
+      Options = options;
+
+      var signatureOptions = options.InvoiceOptions.SignatureOptions;
+      AddressKind = options.InvoiceOptions.AddressKind.Value;
+      Signature = signatureOptions.Signature.Value;
+      UseSignature = !string.IsNullOrEmpty(Signature);
+      InvoiceSignatureDate = signatureOptions.SignatureDateKind.Value;
     }
 
     protected override async Task RenderInternal(CancellationToken ct)

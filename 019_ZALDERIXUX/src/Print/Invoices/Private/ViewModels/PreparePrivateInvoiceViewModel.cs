@@ -10,7 +10,6 @@ using ZALDERIX.Domain.Models.Settings.Invoices;
 using ZALDERIX.ReportGen;
 using ZALDERIX.ReportGen.Templates.Invoice.Private.ViewModels;
 
-using ZALDERIX.UX.Common.ViewModels;
 
 namespace ZALDERIX.UX.Print.Invoices.Private.ViewModels
 {
@@ -47,6 +46,14 @@ namespace ZALDERIX.UX.Print.Invoices.Private.ViewModels
     {
       get => _omitEmail;
       set => this.RaiseAndSetIfChanged(ref _omitEmail, value);
+    }
+
+    public PreparePrivateInvoiceViewModel(ReportServices services, PreparePrivateInvoiceOptions options)
+      : base((options ?? throw new ArgumentNullException(nameof(options))).DataContextBuilder)
+    {
+      Services = services ?? throw new ArgumentNullException(nameof(services));
+      Options = options;
+      AddressKind = options.DefaultPrivateInvoiceOptions.AddressKind.Value;
     }
 
     protected override async Task RenderInternal(CancellationToken ct)
