@@ -371,6 +371,7 @@ namespace ZALDERIX
             services.AddSingleton<SetUpFederalProfileService>();
             services.AddSingleton<WinRTProxyManager>();
             services.AddSingleton<ITelemetry, ElberaApiTelemetry>();
+            services.AddSingleton<ZALDERIX.ReportGen.ReportServices>();
             services.AddClientShareService();
 
             // MSIX migration services.

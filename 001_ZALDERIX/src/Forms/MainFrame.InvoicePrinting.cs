@@ -1,8 +1,9 @@
 /*
  * Invoice printing: the invoice list is handed its delete confirmation and the four print
- * services, owned by its view; their report documents share this window's ReportServices with
- * the Reports menu.
+ * services, owned by its view; their report documents share the program's ReportServices with the
+ * Reports menu.
  */
+using Microsoft.Extensions.DependencyInjection;
 using ZALDERIX.ReportGen;
 using ZALDERIX.UX.Browse.Invoices.Views.PrintServices;
 using ZALDERIX.UX.Root.Invoices.ViewModels;
@@ -12,9 +13,8 @@ namespace ZALDERIX.Forms
 {
     public sealed partial class MainFrame
     {
-        /// <summary>The report documents' services: the reporter's name and the evaluation watermark.</summary>
-        private ReportServices ReportServices => _reportServices ??= new ReportServices(DataContextBuilder, AuthorizationProfileStore);
-        private ReportServices? _reportServices;
+        /// <summary>The report documents' services (the reporter's name and the evaluation watermark), registered by Program.</summary>
+        private ReportServices ReportServices => ServiceProvider.GetRequiredService<ReportServices>();
 
         partial void InitializeInvoices(InvoicesRoot view, InvoicesRootViewModel viewModel)
         {
