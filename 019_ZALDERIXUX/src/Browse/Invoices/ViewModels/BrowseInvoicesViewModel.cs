@@ -407,8 +407,8 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 
             return subject switch
             {
-                FilterSubject.EntryDate => i => ((i.EntryDate.Date >= range.Start.Date) && (i.EntryDate <= range.End.Date)),
-                FilterSubject.OrderDate => i => ((i.OrderDate.Date >= range.Start.Date) && (i.OrderDate <= range.End.Date)),
+                FilterSubject.EntryDate => i => ((i.EntryDate.Date >= range.Start.Date) && (i.EntryDate.Date <= range.End.Date)),
+                FilterSubject.OrderDate => i => ((i.OrderDate.Date >= range.Start.Date) && (i.OrderDate.Date <= range.End.Date)),
                 FilterSubject.DeliveryDate => i => (i.DeliveryDate != null && (i.DeliveryDate.Value.Date >= range.Start.Date) && (i.DeliveryDate.Value.Date <= range.End.Date)),
                 _ => throw new NotImplementedException($"Unknown enum value '{subject}'"),
             };
@@ -420,8 +420,8 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
 
             return subject switch
             {
-                FilterSubject.EntryDate => (u) => u.Item.EntryDate.Date >= range.Start.Date && u.Item.EntryDate <= range.End.Date,
-                FilterSubject.OrderDate => (u) => u.Item.OrderDate.Date >= range.Start.Date && u.Item.OrderDate <= range.End.Date,
+                FilterSubject.EntryDate => (u) => u.Item.EntryDate.Date >= range.Start.Date && u.Item.EntryDate.Date <= range.End.Date,
+                FilterSubject.OrderDate => (u) => u.Item.OrderDate.Date >= range.Start.Date && u.Item.OrderDate.Date <= range.End.Date,
                 FilterSubject.DeliveryDate => (u) => u.Item.DeliveryDate != null && u.Item.DeliveryDate.Value.Date >= range.Start.Date && u.Item.DeliveryDate.Value.Date <= range.End.Date,
                 _ => throw new NotImplementedException($"Unknown enum value '{subject}'"),
             };
