@@ -46,7 +46,7 @@ public abstract class InvoiceRootEditorHost : UXViewModel, ILoadNewFromExisting,
         // the next invoice number prepopulation would be wrong.
         if (mode == EditorMode.Add)
         {
-            var highest = await context.Invoices!.DefaultIfEmpty().MaxAsync(i => i.InvoiceNo).ConfigureAwait(false);
+            var highest = await context.Invoices!.MaxAsync(i => (int?)i.InvoiceNo).ConfigureAwait(false) ?? 0;
 
             if (highest > invoiceNo)
             {
