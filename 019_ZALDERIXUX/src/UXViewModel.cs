@@ -17,9 +17,9 @@ namespace ZALDERIX.UX
         public UXViewModel Parent { get; }
 
         /// <summary>
-        /// Disposables tied to the view model's lifetime; the owner disposes it when done.
+        /// Disposables tied to the view model's lifetime; disposing it drops those added so far, and it takes new ones after.
         /// </summary>
-        public CompositeDisposable DisposableTracker { get; } = new CompositeDisposable();
+        public RecyclingCompositeDisposable DisposableTracker { get; } = new RecyclingCompositeDisposable();
 
         protected UXViewModel()
             : this(null)
