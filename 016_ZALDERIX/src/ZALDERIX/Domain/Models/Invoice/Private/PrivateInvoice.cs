@@ -16,7 +16,7 @@ namespace ZALDERIX.Domain.Models.Invoice.Private {
 
         ICaseHeader IInvoice.CaseHeader => Info.CaseHeader;
 
-        IAppealInfo IInvoice.AppealInfo => default(IAppealInfo);
+        IAppealInfo IInvoice.AppealInfo => PrivateAppealInfo.Instance;
 
         public IReadOnlyValueObservable<string> Description => Info.Description;
 
