@@ -36,6 +36,8 @@ namespace ZALDERIX.UX.Edit.Invoices.AO44.ViewModels
 			_orderDateCache.Attach(invoice.Header.OrderDate);
 			Information.Load(invoice.Header, invoice.Info);
 			PricingPayment.Load(invoice.PricingPayment, invoice.Info.CaseKind, invoice.Info.ProvidedUnderCondition.Condition);
+			// The rate schedule applied while loading is part of what was loaded, not a change.
+			ChangeTracker.UpdateOriginalValue();
 		}
 	}
 }

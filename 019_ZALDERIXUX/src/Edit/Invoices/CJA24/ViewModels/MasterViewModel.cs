@@ -33,6 +33,8 @@ namespace ZALDERIX.UX.Edit.Invoices.CJA24.ViewModels
             _orderDateCache.Attach(voucher.Header.OrderDate);
             Information.Load(voucher.Header, voucher.Info);
             PricingPayment.Load(voucher.PricingPayment);
+            // The rate schedule applied while loading is part of what was loaded, not a change.
+            ChangeTracker.UpdateOriginalValue();
         }
     }
 }

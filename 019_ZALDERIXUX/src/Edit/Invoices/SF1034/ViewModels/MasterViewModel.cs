@@ -31,6 +31,8 @@ namespace ZALDERIX.UX.Edit.Invoices.SF1034.ViewModels {
          _orderDateCache.Attach(voucher.Header.OrderDate);
          Information.Load(voucher.Header, voucher.Info);
          PricingPayment.Load(voucher.PricingPayment, voucher.Info.CaseKind);
+         // The rate schedule applied while loading is part of what was loaded, not a change.
+         ChangeTracker.UpdateOriginalValue();
       }
    }
 }
