@@ -86,8 +86,9 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
                     }),
                 new DisplayOptionsViewModel(DataContextBuilder, messenger));
 
-            // Bind the cache which is populated with TimeAttendance days
+            // Bind the cache which is populated with TimeAttendance days (LoadDays fills it on a pool thread)
             _daysCache.Connect()
+                .ObserveOnMainThread()
                 .Bind(out _days) // Bind to a readonly list
                 .Subscribe();
 
