@@ -410,7 +410,13 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
                     }
                     else if (ctxCmd.Source == MessengerContext && addCmd.Hearing.Day.Id.Value == DomainModel.Date.Value)
                     {
-                        _hearingsSource.AddOrUpdate(CreateHearingEntry(CreateHearing(addCmd.Hearing.GetSnapshot())));
+                        // The saved hearing replaces the entry it was saved from.
+                        var saved = _hearingsSource.Keys.SingleOrDefault(h => h.DomainModel == addCmd.Hearing);
+                        _hearingsSource.Edit(edit =>
+                        {
+                            if (saved != null) { edit.RemoveKey(saved); }
+                            edit.AddOrUpdate(CreateHearingEntry(CreateHearing(addCmd.Hearing.GetSnapshot())));
+                        });
                     }
                     Host.MadeEdit();
                     break;

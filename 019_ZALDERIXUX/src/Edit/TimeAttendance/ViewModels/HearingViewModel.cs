@@ -36,6 +36,8 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
         private readonly PropertyFacade<decimal> _hours;
         private readonly PropertyFacade<string> _notes;
         private string _defaultCity;
+        private static int _lastCreationOrder;
+        private readonly int _creationOrder = System.Threading.Interlocked.Increment(ref _lastCreationOrder);
 
         public ChangeTracker ChangeTracker { get; } = new ChangeTracker();
 
@@ -392,7 +394,9 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
             }
             else
             {
-                return Comparer<int>.Default.Compare(DomainModel.Id.Value, other.DomainModel.Id.Value);
+                compare = Comparer<int>.Default.Compare(DomainModel.Id.Value, other.DomainModel.Id.Value);
+                // New hearings all have Id 0: the order they were made in keeps distinct hearings apart.
+                return compare != 0 ? compare : _creationOrder.CompareTo(other._creationOrder);
             }
         }
 
