@@ -16,8 +16,6 @@ namespace ZALDERIX.ReportGen
 
          var range = dialog.PageRange;
 
-         SetPrivateField("_dialogInvoked", false);
-
          var printDialog = new ZALDERIXPrintDialog()
          {
             PrintTicket = dialog.PrintTicket,
@@ -43,7 +41,6 @@ namespace ZALDERIX.ReportGen
                SetPrivateField("_printQueue", printDialog.PrintQueue);
                SetPrivateField("_pageRange", printDialog.PageRange);
                SetPrivateField("_pageRangeSelection", printDialog.PageRangeSelection);
-               SetPrivateField("_dialogInvoked", true);
                break;
          }
 

@@ -20,13 +20,13 @@ namespace ZALDERIX.ReportGen
       /// _printTicket stores the PrintTicket property configurations.
       /// </summary>
       [SecurityCritical]
-      readonly PrintTicket _printTicket;
+      PrintTicket _printTicket;
 
       /// <summary>
       /// _printQueue stores the PrintQueue property configurations.
       /// </summary>
       [SecurityCritical]
-      readonly PrintQueue _printQueue;
+      PrintQueue _printQueue;
 
       /// <summary>
       /// Create PrintDialog instance.
@@ -61,8 +61,7 @@ namespace ZALDERIX.ReportGen
                if (mainWindow != null && !mainWindow.GetType().FullName.Contains("VisualStudio"))
                {
                   var handle = new WindowInteropHelper(mainWindow);
-                  hwnd = (IntPtr)handle.GetType().GetProperty("CriticalHandle", BindingFlags.NonPublic | BindingFlags.Instance)
-                                       .GetValue(handle);
+                  hwnd = handle.Handle;
                }
             }
          }
@@ -187,12 +186,12 @@ namespace ZALDERIX.ReportGen
       /// <summary>
       /// Gets or sets the PrintTicket property.
       /// </summary>
-      internal PrintTicket PrintTicket { get; set; }
+      internal PrintTicket PrintTicket { get => _printTicket; set => _printTicket = value; }
 
       /// <summary>
       /// Gets or sets the PrintQueue property.
       /// </summary>
-      internal PrintQueue PrintQueue { get; set; }
+      internal PrintQueue PrintQueue { get => _printQueue; set => _printQueue = value; }
 
       /// <summary>
       /// Gets or sets the MinPage property.
@@ -245,9 +244,6 @@ namespace ZALDERIX.ReportGen
          // When the PrintQueue property is null, we have no idea of which printer to target here.
          // An empty string as printer name is supported (and will throw PrintQueueException), see MSDN.
          string printer = _printQueue != null ? _printQueue.FullName : string.Empty;
-         // Non-user code should have read permissions asserted so that we avoid leaking installed printer info
-         SystemDrawingHelper.NewDefaultPrintingPermission()
-                            .Assert();
          try
          {
             using var _ = new PrintTicketConverter(printer, 1);
@@ -255,26 +251,7 @@ namespace ZALDERIX.ReportGen
          catch (PrintQueueException)
          {
          }
-         finally
-         {
-            CodeAccessPermission.RevertAssert();
-         }
       }
-   }
-
-   internal static class SystemDrawingHelper
-   {
-      static SystemDrawingHelper()
-      {
-         NewDefaultPrintingPermission = typeof(Visibility).Assembly
-            .GetType("MS.Internal.SystemDrawingHelper", true)
-            .GetMethod("NewDefaultPrintingPermission", BindingFlags.NonPublic | BindingFlags.Static)
-            .CreateDelegate<NewDefaultPrintingPermissionDelegate>();
-      }
-
-      public delegate CodeAccessPermission NewDefaultPrintingPermissionDelegate();
-
-      public static NewDefaultPrintingPermissionDelegate NewDefaultPrintingPermission { get; }
    }
 
    internal static class MethodInfoExtensions
@@ -293,11 +270,11 @@ namespace ZALDERIX.ReportGen
       {
          Get = typeof(Style).Assembly
             .GetType("System.Windows.SR")
-            .GetMethod("Get", BindingFlags.NonPublic | BindingFlags.Static)
+            .GetMethod("GetResourceString", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(string) })
             .CreateDelegate<GetDelegate>();
       }
 
-      public delegate string GetDelegate(string id, params object[] args);
+      public delegate string GetDelegate(string id);
 
       public static GetDelegate Get { get; }
    }
