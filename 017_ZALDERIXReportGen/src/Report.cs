@@ -142,6 +142,7 @@ public abstract class Report : IPrint, IExportPdf
          writer.Write(doc);
          RenderedDocument = doc;
          xpsDoc.Close();
+         xpsPackage.Close();
          PackageStore.RemovePackage(xpsLocation);
       }
       else
