@@ -65,7 +65,7 @@ namespace ZALDERIX.UX.Print.ReportViewer.ViewModels
             ActionBarViewModel =
                 new ActionBarViewModel(ReactiveCommand.Create(CloseViewBehavior.ViewModelTryPerformClose));
 
-            CanPrint = Observable.Start(() => PageCount > 0);
+            CanPrint = Observable.Start(() => PageCount > 0).ObserveOnMainThread();
 
             AppendActions();
         }
