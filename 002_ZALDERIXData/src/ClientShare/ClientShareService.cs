@@ -96,12 +96,12 @@ namespace ZALDERIX.Data.ClientShare
             {
                 var existingFirms = await contextAccessor.DbContext.Firms
                     .AsNoTracking()
-                    .Select(f => f.Name)
+                    .Select(f => new { f.Name, f.Id })
                     .ToListAsync(ct)
                     .ConfigureAwait(false);
 
                 var firmsToAdd = model.Firms
-                    .Where(f => !existingFirms.Contains(f.Name))
+                    .Where(f => !existingFirms.Any(e => e.Name == f.Name))
                     .Select(f => (Key: f.Key, Value: new Tables.Firm()
                     {
                         Name = f.Name,
@@ -128,6 +128,7 @@ namespace ZALDERIX.Data.ClientShare
                             AsstPhone = c.AssistantPhone,
                             AsstEmail = c.AssistantEmail,
                             Firm = firmsToAdd.FirstOrDefault(f => f.Key == c.FirmKey).Value,
+                            FirmId = existingFirms.FirstOrDefault(e => e.Name == model.Firms.FirstOrDefault(f => f.Key == c.FirmKey)?.Name)?.Id,
                         }
                     ).ToList();
 
