@@ -28,9 +28,13 @@ namespace ZALDERIX.Forms
             {
                 DataContext = new BrowseClientsViewModel(RootViewModel, DataContextBuilder)
             }))));
-            items.Add(new ToolStripMenuItem("T&ools", null,
-                new ToolStripMenuItem("E&xport Clients...", null, async (s, a) => await ExportClients()),
-                new ToolStripMenuItem("&Import Clients...", null, async (s, a) => await ImportClients())));
+        }
+
+        partial void AddClientShareItems(ToolStripItemCollection items)
+        {
+            items.Add(new ToolStripSeparator());
+            items.Add(new ToolStripMenuItem("E&xport Clients...", null, async (s, a) => await ExportClients()));
+            items.Add(new ToolStripMenuItem("I&mport Clients...", null, async (s, a) => await ImportClients()));
         }
 
         /// <summary>Writes the stored clients and their firms to a file the user chooses.</summary>

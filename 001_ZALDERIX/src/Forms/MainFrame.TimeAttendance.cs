@@ -22,7 +22,7 @@ namespace ZALDERIX.Forms
 
         partial void AddTimeAttendanceItems(ToolStripItemCollection items)
         {
-            items.Add(new ToolStripMenuItem("&Time && Attendance", null, (s, a) => MdiChildManager.Show(() => new BrowseAttendanceChildHost(new TimeAttendanceRoot
+            items.Add(new ToolStripMenuItem("Time && &Attendance", null, (s, a) => MdiChildManager.Show(() => new BrowseAttendanceChildHost(new TimeAttendanceRoot
             {
                 DataContext = TimeAttendanceRootViewModel
             }))));

@@ -76,6 +76,7 @@ namespace ZALDERIX.Forms
             var toolsMenu = new ToolStripMenuItem("&Tools");
             AddToolsItems(toolsMenu.DropDownItems);
             AddBackupItems(toolsMenu.DropDownItems);
+            AddClientShareItems(toolsMenu.DropDownItems);
             if (toolsMenu.DropDownItems.Count > 0)
             {
                 menuStrip.Items.Add(toolsMenu);
@@ -123,6 +124,9 @@ namespace ZALDERIX.Forms
 
         /// <summary>Tools > Save Backup and Restore Backup.</summary>
         partial void AddBackupItems(ToolStripItemCollection items);
+
+        /// <summary>Tools > Export Clients and Import Clients.</summary>
+        partial void AddClientShareItems(ToolStripItemCollection items);
 
         /// <summary>Help > About, when the About window is in the build.</summary>
         partial void AddAboutItems(ToolStripItemCollection items);
