@@ -1,9 +1,12 @@
 /*
  * Asks for confirmation before a restore and reports each kind of restore failure in a message
- * box owned by the given window, under the given caption.
+ * box owned by the given window, under the given caption. The handler is made on the owner's UI
+ * thread, and the failures are shown on that thread, as a restore may report them from a
+ * thread-pool thread after ConfigureAwait(false).
  */
 using System;
 using System.Windows.Forms;
+using System.Windows.Threading;
 
 namespace ZALDERIX.UX.BackupRestore.Views
 {
@@ -11,6 +14,7 @@ namespace ZALDERIX.UX.BackupRestore.Views
     {
         private IWin32Window Owner { get; }
         private string Caption { get; }
+        private Dispatcher Dispatcher { get; } = Dispatcher.CurrentDispatcher;
 
         public RestoreMessageHandlerImpl(IWin32Window owner, string caption)
         {
@@ -34,7 +38,7 @@ namespace ZALDERIX.UX.BackupRestore.Views
         public void ErrorFileInUse() => Error(
             "The backup file is in use by another program. Close the other program, then try again.");
 
-        private void Error(string message) =>
-            MessageBox.Show(Owner, message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        private void Error(string message) => Dispatcher.Invoke(() =>
+            MessageBox.Show(Owner, message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error));
     }
 }
