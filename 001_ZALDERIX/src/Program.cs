@@ -332,9 +332,12 @@ namespace ZALDERIX
 
             services.AddHttpClient();
 
-            string updateUrl = EnvironmentInfo.EnvironmentIsProduction
-                ? "https://update.vendor.example/squirrel/"
-                : "https://update.vendor.example/squirrel-staging/";
+            // The STENAURA_UPDATE_URL environment variable points the update feed elsewhere.
+            string updateUrl = Environment.GetEnvironmentVariable("STENAURA_UPDATE_URL") is { Length: > 0 } address
+                ? address
+                : EnvironmentInfo.EnvironmentIsProduction
+                    ? "https://update.vendor.example/squirrel/"
+                    : "https://update.vendor.example/squirrel-staging/";
             services.AddVelopackUpdater(updateUrl);
 
             // Shared services.

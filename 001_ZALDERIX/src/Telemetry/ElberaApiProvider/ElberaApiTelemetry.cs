@@ -1,8 +1,8 @@
 /*
  * Posts the start-up analytics as JSON to the maker's telemetry server. The server's address comes
- * from the STENAURA_TELEMETRY_URL environment variable, or else the maker's address for the
- * environment. Each report is sent in the background; any failure, including a missing or
- * unreachable server, is logged and dropped, so it never stops the program.
+ * from the STENAURA_TELEMETRY_URL environment variable (with or without a trailing /), or else
+ * the maker's address for the environment. Each report is sent in the background; any failure,
+ * including a missing or unreachable server, is logged and dropped, so it never stops the program.
  */
 using System;
 using System.Net.Http;
@@ -31,7 +31,7 @@ namespace ZALDERIX.Telemetry.ElberaApiProvider
 
         private static string ServerAddress =>
             Environment.GetEnvironmentVariable(ServerAddressVariable) is { Length: > 0 } address
-                ? address
+                ? address.TrimEnd('/') + "/"
                 : EnvironmentInfo.EnvironmentIsProduction
                     ? "https://telemetry.vendor.example/api/v1/telemetry/"
                     : "https://telemetry.vendor.example/api/v1/telemetry-staging/";

@@ -13,6 +13,14 @@ namespace ZALDERIX.UX.CrashReport.ViewModels;
 
 public class CrashReportViewModel : UXViewModel
 {
+    private const string ReportAddressVariable = "STENAURA_CRASH_REPORT_URL";
+
+    /// <summary>The crash report server's address: the STENAURA_CRASH_REPORT_URL environment variable, or else the maker's.</summary>
+    private static string ReportAddress =>
+        Environment.GetEnvironmentVariable(ReportAddressVariable) is { Length: > 0 } address
+            ? address
+            : "https://www.crashreports.example/api/v1/telemetry/submitcrashreport";
+
     public ReactiveCommand<Unit, Unit> OpenEmailCommand { get; }
     public ReactiveCommand<Unit, Unit> CopyCommand { get; }
     public ReactiveCommand<Unit, Unit> CloseCommand { get; }
@@ -90,7 +98,7 @@ public class CrashReportViewModel : UXViewModel
 
             try
             {   // Wait a bit for the request to be sent before killing the app, but don't wait too terribly long that we get hung up
-                HttpClient.PostAsync("https://www.crashreports.example/api/v1/telemetry/submitcrashreport", JsonContent.Create(CrashReport)).GetAwaiter().GetResult();
+                HttpClient.PostAsync(ReportAddress, JsonContent.Create(CrashReport)).GetAwaiter().GetResult();
             }
             catch (Exception)
             {   // Prevent app crash from crashing a 2nd time due to telemetry failure
