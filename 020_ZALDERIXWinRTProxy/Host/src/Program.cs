@@ -8,7 +8,7 @@ using System.IO.Pipes;
 using Microsoft.Extensions.Logging.Abstractions;
 using Windows.ApplicationModel.Store.Preview.InstallControl;
 using Windows.Management.Deployment;
-using WinRT = Windows.ApplicationModel;
+using AppModel = Windows.ApplicationModel;
 
 namespace ZALDERIX.WinRTProxy.Host;
 internal static class Program
@@ -56,7 +56,7 @@ internal static class Program
     {
         try
         {
-            return new() { Package = ToPackage(WinRT.Package.Current), Exception = null };
+            return new() { Package = ToPackage(AppModel.Package.Current), Exception = null };
         }
         catch (Exception ex)
         {
@@ -126,7 +126,7 @@ internal static class Program
         };
     }
 
-    private static Package ToPackage(WinRT.Package package) => new()
+    private static Package ToPackage(AppModel.Package package) => new()
     {
         DisplayName = package.DisplayName,
         PublisherDisplayName = package.PublisherDisplayName,
@@ -151,7 +151,7 @@ internal static class Program
         }).ToArray(),
     };
 
-    private static Version ToVersion(WinRT.PackageVersion version) => new(version.Major, version.Minor, version.Build, version.Revision);
+    private static Version ToVersion(AppModel.PackageVersion version) => new(version.Major, version.Minor, version.Build, version.Revision);
 
     private static ExceptionInfo ToExceptionInfo(Exception ex) => new()
     {
