@@ -116,6 +116,10 @@ namespace ZALDERIX.Data.ClientShare
                     }))
                     .ToList();
 
+                var storedFirmIds = model.Firms
+                    .Select(f => (Key: f.Key, Id: existingFirms.FirstOrDefault(e => e.Name == f.Name)?.Id))
+                    .ToList();
+
                 clientsToAdd = model.Clients.Select(c => new Tables.Client()
                         {
                             FirstName = c.FirstName,
@@ -128,7 +132,7 @@ namespace ZALDERIX.Data.ClientShare
                             AsstPhone = c.AssistantPhone,
                             AsstEmail = c.AssistantEmail,
                             Firm = firmsToAdd.FirstOrDefault(f => f.Key == c.FirmKey).Value,
-                            FirmId = existingFirms.FirstOrDefault(e => e.Name == model.Firms.FirstOrDefault(f => f.Key == c.FirmKey)?.Name)?.Id,
+                            FirmId = storedFirmIds.FirstOrDefault(f => f.Key == c.FirmKey).Id,
                         }
                     ).ToList();
 
