@@ -16,8 +16,8 @@ namespace ZALDERIX.UX.Edit.Invoices.Private.ViewModels
 		public MasterViewModel(DataContextBuilder dataContextBuilder)
 		{
 			if (dataContextBuilder == null) throw new ArgumentNullException(nameof(dataContextBuilder));
-			Information = new InformationViewModel(dataContextBuilder);
-			PricingPayment = new PricingPaymentViewModel();
+			Information = new InformationViewModel(dataContextBuilder).TrackViewModelChanges(this);
+			PricingPayment = new PricingPaymentViewModel().TrackViewModelChanges(this);
 		}
 
 		public void Load(PrivateInvoice invoice)

@@ -58,16 +58,16 @@ namespace ZALDERIX.UX.Edit.Invoices.Private.ViewModels {
 
         public PricingPaymentViewModel() {
             LineItemList = new ObservableCollection<LineItemViewModel>();
-            TranscriptItem = new SingularLineItemViewModel();
-            AttendanceFeeItem = new SingularLineItemViewModel();
+            TranscriptItem = new SingularLineItemViewModel().TrackViewModelChanges(this);
+            AttendanceFeeItem = new SingularLineItemViewModel().TrackViewModelChanges(this);
 
             _totalBeforeTax = this.ReadOnlyPropFacade(vm => vm.TotalBeforeTax);
-            _salesTaxRate = this.PropFacade(vm => vm.SalesTaxRate);
+            _salesTaxRate = this.PropFacade(vm => vm.SalesTaxRate).TrackChanges(this);
             _calculatedSalesTax = this.ReadOnlyPropFacade(vm => vm.CalculatedSalesTax);
-            _additionalTax = this.PropFacade(vm => vm.AdditionalTax);
+            _additionalTax = this.PropFacade(vm => vm.AdditionalTax).TrackChanges(this);
             _totalAmount = this.ReadOnlyPropFacade(vm => vm.TotalAmount);
             _totalPaid = this.ReadOnlyPropFacade(vm => vm.TotalPaid);
-            _forgiveOutstandingAmount = this.PropFacade(vm => vm.ForgiveOutstandingAmount);
+            _forgiveOutstandingAmount = this.PropFacade(vm => vm.ForgiveOutstandingAmount).TrackChanges(this);
             _forgivenAmount = this.PropFacade(vm => vm.ForgivenAmount);
             _totalDue = this.ReadOnlyPropFacade(vm => vm.TotalDue);
             Payment = new CheckPaymentViewModel().TrackViewModelChanges(this);
