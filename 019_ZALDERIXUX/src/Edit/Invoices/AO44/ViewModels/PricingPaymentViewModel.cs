@@ -71,6 +71,7 @@ namespace ZALDERIX.UX.Edit.Invoices.AO44.ViewModels
 			pricingPayment.PricingScheme.SalesTax.ConvertOneWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _salesTax);
 			pricingPayment.PricingScheme.AdditionalTax.ConvertTwoWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _additionalTax);
 			pricingPayment.PricingScheme.Total.ConvertOneWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _totalAmount);
+			pricingPayment.PaymentScheme.TotalPaid.ConvertOneWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _totalPaid);
 			pricingPayment.PaymentScheme.Forgiven.ToProperty(this, _forgiveOutstandingAmount);
 			pricingPayment.ForgivenAmount.ConvertOneWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _forgivenAmount);
 			pricingPayment.AmountDue.ConvertOneWay(MoneyToDecimalFacadeConverter.Default).ToProperty(this, _totalDue);

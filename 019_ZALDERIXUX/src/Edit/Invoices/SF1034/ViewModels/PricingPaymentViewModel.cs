@@ -105,6 +105,10 @@ namespace ZALDERIX.UX.Edit.Invoices.SF1034.ViewModels
 				.ConvertOneWay(MoneyToDecimalFacadeConverter.Default)
 				.ToProperty(this, _totalAmount);
 
+			pricingPayment.PaymentScheme.TotalPaid
+				.ConvertOneWay(MoneyToDecimalFacadeConverter.Default)
+				.ToProperty(this, _totalPaid);
+
 			pricingPayment.PaymentScheme.Forgiven
 				.ToProperty(this, _forgiveOutstandingAmount);
 
