@@ -88,6 +88,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
 
             // Bind the cache which is populated with TimeAttendance days (LoadDays fills it on a pool thread)
             _daysCache.Connect()
+                .Sort(SortExpressionComparer<DayItemViewModel>.Descending(d => d.Date))
                 .ObserveOnMainThread()
                 .Bind(out _days) // Bind to a readonly list
                 .Subscribe();
