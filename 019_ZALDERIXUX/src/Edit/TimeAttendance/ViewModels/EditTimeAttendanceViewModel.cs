@@ -634,7 +634,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 
             if (SelectedHearing == hearingViewModel)
             {
-                SelectedHearing = Hearings.FirstOrDefault();
+                SelectedHearing = Hearings.FirstOrDefault(h => h != hearingViewModel);
             }
         }
 
