@@ -92,7 +92,9 @@ namespace ZALDERIX.UX.Edit.Firms.ViewModels {
 
             Id = f.Id;
             Name = f.Name;
-            AddressViewModel.Load(f.Address);
+            var address = new ZALDERIX.Domain.Models.Address();
+            address.CopyFrom(f.Address);
+            AddressViewModel.Load(address);
         }
 
         public Firm GetValue() {
