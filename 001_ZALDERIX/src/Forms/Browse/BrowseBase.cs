@@ -172,7 +172,7 @@ namespace ZALDERIX.Forms.Browse
             var argList = new List<object>() { mode, (copyFromSelected || mode == EntryMode.Edit) ? GetSelectedRecord() : null, title, Icon };
             argList.AddRange(extraArgs);
             var args = argList.ToArray();
-            var editForm = (EditBase)Activator.CreateInstance(editFormType, args);
+            using var editForm = (EditBase)Activator.CreateInstance(editFormType, args);
             editForm.DataContextBuilder = DataContextBuilder;
             // These controls are re-enabled only by UpdatePostEdit, which runs from FormClosed.
             DisableControls();
