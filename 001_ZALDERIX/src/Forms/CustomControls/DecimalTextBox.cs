@@ -15,7 +15,7 @@ namespace ZALDERIX.Forms.CustomControls
         {
             get => decimal.TryParse(Text, out var result)
                 ? result
-                : Value = 0.0M;
+                : 0.0M;
 
             set
             {
@@ -85,8 +85,10 @@ namespace ZALDERIX.Forms.CustomControls
                     return;
                 }
 
-                ApplyExtraValidation(result);
-                Text = result.ToString(Format);
+                if (ExtraValidation(result))
+                    Text = result.ToString(Format);
+                else
+                    Value = decimal.Zero;
             }
             else
             {
@@ -103,7 +105,7 @@ namespace ZALDERIX.Forms.CustomControls
 
         private void ApplyExtraValidation(decimal value)
         {
-            if (!ExtraValidation(value))
+            if (!ExtraValidation(value) && value != decimal.Zero)
             {
                 Value = decimal.Zero;
             }
