@@ -72,7 +72,7 @@ public partial class EditBase : Form
         // Only Edit needs a record; Readonly and New accept null.
         if (mode == EntryMode.Edit && record is null)
         {
-            throw new ArgumentNullException("record cannot be null while mode is Edit");
+            throw new ArgumentNullException(nameof(record), "record cannot be null while mode is Edit");
         }
 
         this.Record = record;
