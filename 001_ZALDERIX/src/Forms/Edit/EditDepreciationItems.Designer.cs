@@ -190,7 +190,7 @@ namespace ZALDERIX.Forms.Edit
          this.decimalTextBoxLifeRate.EmptyIfZero = false;
          this.decimalTextBoxLifeRate.Format = "F0";
          this.decimalTextBoxLifeRate.Location = new System.Drawing.Point(197, 213);
-         this.decimalTextBoxLifeRate.MaxLength = 1;
+         this.decimalTextBoxLifeRate.MaxLength = 32767;
          this.decimalTextBoxLifeRate.Name = "decimalTextBoxLifeRate";
          this.decimalTextBoxLifeRate.Size = new System.Drawing.Size(51, 20);
          this.decimalTextBoxLifeRate.TabIndex = 15;
