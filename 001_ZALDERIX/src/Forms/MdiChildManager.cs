@@ -163,7 +163,7 @@ namespace ZALDERIX.Forms
             {
                 throw new ArgumentNullException(nameof(child));
             }
-            Children.Remove(child.GetType());
+            Children.Where(kv => ReferenceEquals(kv.Value, child)).Select(kv => kv.Key).ToList().ForEach(key => Children.Remove(key));
 
             // Update the focus stack
             ChildFocusStack.Remove(child);
