@@ -98,7 +98,7 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             var serializedData = JsonSerializer.SerializeToUtf8Bytes(migrationStateData);
 
             // Write state to file
-            using var fs = new FileStream(GetVirtualizedLocalAppDataPath(packageFamilyName), FileMode.OpenOrCreate, FileAccess.Write);
+            using var fs = new FileStream(GetVirtualizedLocalAppDataPath(packageFamilyName), FileMode.Create, FileAccess.Write);
             fs.Write(serializedData, 0, serializedData.Length);
             fs.Flush();
         }
