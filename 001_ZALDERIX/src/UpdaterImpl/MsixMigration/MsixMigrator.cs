@@ -33,7 +33,7 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             var minOSVersion = new Version(MinOSVersion);
             var currentOSVersion = Environment.OSVersion.Version;
 
-            if (currentOSVersion < new Version(10, 0, 19041, 0))
+            if (currentOSVersion < minOSVersion)
             {
                 _logger.LogInformation("Minimum OS version not met. Expected at least {expected} but is actually {actual}.", minOSVersion, currentOSVersion);
                 return;
