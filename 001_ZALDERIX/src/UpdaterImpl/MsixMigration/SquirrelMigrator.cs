@@ -123,7 +123,9 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
         {
             _logger.LogTrace("Inspecting and patching desktop icons...");
             
-            var fullDesktopPath = Environment.ExpandEnvironmentVariables(DesktopPath);
+            var fullDesktopPath = DesktopPath == DEFAULT_DESKTOP_PATH
+                ? Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory)
+                : Environment.ExpandEnvironmentVariables(DesktopPath);
             _logger.LogDebug("Desktop path is '{path}'.", fullDesktopPath);
             
             byte[]? newShortcutBytes = null;
@@ -183,7 +185,7 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             }
 
             // We want to avoid renaming our own shortcut, so generate the expected target path of our old shortcut.
-            var expectedOldShortcutTarget = Environment.ExpandEnvironmentVariables(@"%LOCALAPPDATA%\Stenaura\Stenaura.exe");
+            var expectedOldShortcutTarget = Path.Combine(Environment.ExpandEnvironmentVariables(SquirrelPath), SquirrelExe);
 
             var modified = new List<string>();
             foreach (var file in lnkFilePaths)
@@ -364,6 +366,8 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             }
 
             _logger.LogDebug("Uninstaller started. Waiting for it to finish...");
+
+            using var startedProcess = process;
 
             process.WaitForExit();
 
