@@ -26,7 +26,7 @@ namespace ZALDERIX
 
             try
             {
-                System.Diagnostics.Process.Start(correctUrl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(correctUrl) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
