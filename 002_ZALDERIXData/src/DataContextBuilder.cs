@@ -65,7 +65,15 @@ public sealed class DataContextBuilder : ILocalOnlyDataContextBuilder
 			var instance = new DataContext(Options, OnDisposeInstance, _loggerFactory);
 			if (!_localIsMigrated)
 			{
-				instance.EnsureLocalContextMigrated();
+				try
+				{
+					instance.EnsureLocalContextMigrated();
+				}
+				catch
+				{
+					instance.Dispose();
+					throw;
+				}
 				_localIsMigrated = true;
 			}
 			_instances.Add(instance, info);
