@@ -427,7 +427,7 @@ namespace ZALDERIX.Data
 
 		public static readonly FederalDistrict LouisianaMiddle = new FederalDistrict(LouisianaMiddleCode, "Middle District of Louisiana", "Louisiana, Middle", "https://www.lamd.uscourts.gov/");
 
-		public static readonly FederalDistrict LouisianaWestern = new FederalDistrict(LouisianaWesternCode, "Western District of Lousisiana", "Louisiana, Western", "https://www.lawd.uscourts.gov/");
+		public static readonly FederalDistrict LouisianaWestern = new FederalDistrict(LouisianaWesternCode, "Western District of Louisiana", "Louisiana, Western", "https://www.lawd.uscourts.gov/");
 
 		public static readonly FederalDistrict Maine = new FederalDistrict(MaineCode, "District of Maine", "Maine", "https://www.med.uscourts.gov/");
 
