@@ -66,8 +66,7 @@ namespace ZALDERIX.Data.LocalBackupRestore.Models
 		{
 			get
 			{
-				DateTimeOffset.TryParse(XmlTimeCreated, out var version);
-				return version;
+				return DateTimeOffset.TryParse(XmlTimeCreated, out var version) ? version : (DateTimeOffset?)null;
 			}
 			set
 			{
