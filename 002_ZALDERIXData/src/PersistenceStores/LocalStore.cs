@@ -57,7 +57,7 @@ namespace ZALDERIX.Data.PersistenceStores
                 throw new ArgumentNullException(nameof(entry));
             }
 
-            var cmd = this.Connection.CreateCommand();
+            using var cmd = this.Connection.CreateCommand();
             cmd.CommandText = @"SELECT ""Value"" FROM ""LocalConfiguration"" WHERE ""Key"" = @key";
             cmd.Parameters.AddWithValue("key", entry.Key);
 
@@ -96,7 +96,7 @@ namespace ZALDERIX.Data.PersistenceStores
                 throw new ArgumentNullException(nameof(entry));
             }
 
-            var cmd = this.Connection.CreateCommand();
+            using var cmd = this.Connection.CreateCommand();
             cmd.CommandText = @"INSERT INTO ""LocalConfiguration"" (""Key"", ""Value"") VALUES (@key, @value) ON CONFLICT(""Key"") DO UPDATE SET ""Key"" = @key, ""Value"" = @value;";
             cmd.Parameters.AddWithValue("key", entry.Key);
             cmd.Parameters.AddWithValue("value", value);
@@ -106,7 +106,7 @@ namespace ZALDERIX.Data.PersistenceStores
         protected override void RemoveRaw(
             string key)
         {
-            var cmd = this.Connection.CreateCommand();
+            using var cmd = this.Connection.CreateCommand();
             cmd.CommandText = @"DELETE FROM ""LocalConfiguration"" WHERE ""Key"" = @key;";
             cmd.Parameters.AddWithValue("key", key);
             cmd.ExecuteNonQuery();
@@ -138,6 +138,8 @@ namespace ZALDERIX.Data.PersistenceStores
 
                 transaction = null;
             }
+
+            using var transactionScope = transaction;
 
             var tableExistsCommand = this.Connection.CreateCommand();
             tableExistsCommand.CommandText = @"SELECT EXISTS (SELECT 1 FROM ""sqlite_master"" WHERE ""type"" = 'table' AND ""name"" = 'LocalConfiguration');";
