@@ -30,7 +30,7 @@ namespace ZALDERIX.Data.Tables
         public Name GetName()
         {
             var firstName = FirstName;
-            var middleInitial = MiddleInitial?.FirstOrDefault() == default ? new char?() : MiddleInitial?.FirstOrDefault();
+            var middleInitial = MiddleInitial?.FirstOrDefault() == default(char) ? new char?() : MiddleInitial?.FirstOrDefault();
             var lastName = LastName;
 
             return new Name(firstName, middleInitial, lastName);
@@ -40,7 +40,7 @@ namespace ZALDERIX.Data.Tables
         {
             return new ZALDERIX.Domain.Models.Client(
                 clientId: Id,
-                name: new Name(FirstName, MiddleInitial?.FirstOrDefault() == default ? new char?() : MiddleInitial?.FirstOrDefault(), LastName),
+                name: new Name(FirstName, MiddleInitial?.FirstOrDefault() == default(char) ? new char?() : MiddleInitial?.FirstOrDefault(), LastName),
                 firm: this.Firm?.ToDomainModel(),
                 privateContactInformation: new ZALDERIX.Domain.Models.Client.ContactInformation((PhoneNumber)PrivatePhone, (PhoneNumber)PrivateFax, PrivateEmail),
                 assistantContactInformation: new ZALDERIX.Domain.Models.Client.ContactInformation(new Name(AsstName), (PhoneNumber)AsstPhone, email: AsstEmail)
