@@ -57,7 +57,7 @@ public sealed class AccountsReceivableLedgerReport : IEquatable<AccountsReceivab
     {
         return other != null
                && EqualityComparer<Header>.Default.Equals(Header, other.Header)
-               && EqualityComparer<IReadOnlyList<Item>>.Default.Equals(Items, other.Items);
+               && Items.SequenceEqual(other.Items);
     }
 
     public override bool Equals(object? obj) => Equals(obj as AccountsReceivableLedgerReport);
@@ -66,7 +66,8 @@ public sealed class AccountsReceivableLedgerReport : IEquatable<AccountsReceivab
     {
         int hashCode = -1955770961;
         hashCode = hashCode * -1521134295 + EqualityComparer<Header>.Default.GetHashCode(Header);
-        hashCode = hashCode * -1521134295 + EqualityComparer<IReadOnlyList<Item>>.Default.GetHashCode(Items);
+        foreach (var item in Items)
+            hashCode = hashCode * -1521134295 + EqualityComparer<Item>.Default.GetHashCode(item);
         return hashCode;
     }
 
