@@ -87,10 +87,12 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain
 
         public bool Equals(DepreciationSchedule other)
         {
-            // SequenceEqual compares the items pairwise in their sorted order using the item's own
-            // Equals; the totals are compared too, although they follow from the items.
+            // The items are compared as a multiset using the item's own Equals, so items tied on
+            // all sort keys may sit in any order; the totals are compared too, although they
+            // follow from the items.
             return other is DepreciationSchedule ag &&
-                   (Items.SequenceEqual(ag.Items),
+                   (Items.Count == ag.Items.Count &&
+                    Items.All(i => Items.Count(x => x.Equals(i)) == ag.Items.Count(x => x.Equals(i))),
                     TotalCostOrOtherBasis == ag.TotalCostOrOtherBasis,
                     TotalPreviousDepreciation == ag.TotalPreviousDepreciation,
                     TotalDepreciationForThisYear == ag.TotalDepreciationForThisYear)
