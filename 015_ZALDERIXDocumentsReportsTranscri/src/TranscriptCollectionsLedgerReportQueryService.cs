@@ -60,40 +60,45 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
         {
             // The injected context wins; otherwise a fresh instance comes from the builder.
             var context = _dataContext ?? _dataContextBuilder.GetInstance();
-            var dbContext = context.DbContext;
-
-            // The personal contact supplies the formatted name shown in the report header.
-            var personalInfo = context.RoamingContext.PersonalContact.Read();
-
-            IEnumerable<Item> items;
-            // Orders filter on OrderDate and deliveries on DeliveryDate; any other enum value
-            // throws before any query runs.
-            switch (options.OrdersOrDeliveries)
+            try
             {
-                case OrdersOrDeliveries.Orders:
-                    items = await GetOrderedItems(options, dbContext, ct).ConfigureAwait(false);
-                    break;
-                case OrdersOrDeliveries.Deliveries:
-                    items = await GetDeliveredItems(options, dbContext, ct).ConfigureAwait(false);
-                    break;
-                default:
-                    throw new EnumCaseNotImplementedException(options.OrdersOrDeliveries);
+                var dbContext = context.DbContext;
+
+                // The personal contact supplies the formatted name shown in the report header.
+                var personalInfo = context.RoamingContext.PersonalContact.Read();
+
+                IEnumerable<Item> items;
+                // Orders filter on OrderDate and deliveries on DeliveryDate; any other enum value
+                // throws before any query runs.
+                switch (options.OrdersOrDeliveries)
+                {
+                    case OrdersOrDeliveries.Orders:
+                        items = await GetOrderedItems(options, dbContext, ct).ConfigureAwait(false);
+                        break;
+                    case OrdersOrDeliveries.Deliveries:
+                        items = await GetDeliveredItems(options, dbContext, ct).ConfigureAwait(false);
+                        break;
+                    default:
+                        throw new EnumCaseNotImplementedException(options.OrdersOrDeliveries);
+                }
+
+                // ToImmutableList runs the deferred row projection from GetItems here, while the
+                // context is still open.
+                var report = new TranscriptCollectionsLedgerReport(
+                    new Header(personalInfo.Display.Name.Value.FormattedName, options.Start, options.End, options.OrdersOrDeliveries),
+                    items.ToImmutableList());
+
+                return report;
             }
-
-            // ToImmutableList runs the deferred row projection from GetItems here, while the
-            // context is still open.
-            var report = new TranscriptCollectionsLedgerReport(
-                new Header(personalInfo.Display.Name.Value.FormattedName, options.Start, options.End, options.OrdersOrDeliveries),
-                items.ToImmutableList());
-
-            // Only a context created from the builder is disposed, because an injected one belongs
-            // to the caller.
-            if (_dataContextBuilder != null)
+            finally
             {
-                context.Dispose();
+                // Only a context created from the builder is disposed, because an injected one belongs
+                // to the caller.
+                if (_dataContextBuilder != null)
+                {
+                    context.Dispose();
+                }
             }
-
-            return report;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using ZALDERIX.Data.Tables.Invoice;
 using ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Domain;
@@ -36,5 +37,9 @@ public class TranscriptCollectionsLedgerTests
         Assert.Equal((2, 10, 0), (item.InvoiceNumber, item.CivilNextDay, item.Criminal30Day));
         Assert.Equal((CopyKind?)CopyKind.Daily, item.CivilCopyKind);
         Assert.Null(item.PaymentAmount);
+
+        // A cancelled report gives its lease back, so a backup can still take the exclusive lock.
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => service.GenerateReport(new QueryOptions(start, end, OrdersOrDeliveries.Orders, null), new CancellationToken(true)));
+        db.Builder.GetExclusiveSessionLockInstance().Dispose();
     }
 }
