@@ -138,7 +138,7 @@ namespace DynamicData
             _isProcessingChangeSet = true;
             foreach (Change<TSource, TKey> change in changes)
             {
-                // Only Add and Remove change the subscriptions; other reasons leave them
+                // Only Add, Remove and Update change the subscriptions; other reasons leave them
                 // untouched, yet the change set still ends with one recomputation.
                 switch (change.Reason)
                 {
@@ -153,13 +153,39 @@ namespace DynamicData
                             Remove(change.Key);
                             break;
                         }
+
+                    case ChangeReason.Update:
+                        {
+                            Remove(change.Key);
+                            Add(change.Key, _memberSelectorFunc(change.Current));
+                            break;
+                        }
                 }
             }
             _isProcessingChangeSet = false;
             Update();
         }
 
-        public void OnCompleted() => _subject.OnCompleted();
-        public void OnError(Exception error) => _subject.OnError(error);
+        private void Clear()
+        {
+            foreach (var (_, disposable) in _subscriptions.Values)
+            {
+                disposable.Dispose();
+            }
+
+            _subscriptions.Clear();
+        }
+
+        public void OnCompleted()
+        {
+            Clear();
+            _subject.OnCompleted();
+        }
+
+        public void OnError(Exception error)
+        {
+            Clear();
+            _subject.OnError(error);
+        }
     }
 }
