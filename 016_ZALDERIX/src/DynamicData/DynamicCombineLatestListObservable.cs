@@ -199,11 +199,18 @@ namespace DynamicData
                             break;
                         }
 
-                    // A refresh disposes every subscription and builds new ones for just the items
-                    // in the change's range, calling the member selector afresh for each.
+                    case ListChangeReason.Replace:
+                        {
+                            Remove(change.Item.Previous.Value);
+                            Add(change.Item.Current, _memberSelectorFunc(change.Item.Current));
+                            break;
+                        }
+
+                    // A refresh disposes the refreshed item's subscription and builds a new one,
+                    // calling the member selector afresh for it.
                     case ListChangeReason.Refresh:
-                        Clear();
-                        AddRange(change.Range.Select(obj => (obj, _memberSelectorFunc(obj))));
+                        Remove(change.Item.Current);
+                        Add(change.Item.Current, _memberSelectorFunc(change.Item.Current));
                         break;
 
                     case ListChangeReason.Clear:
@@ -218,7 +225,16 @@ namespace DynamicData
             Update();
         }
 
-        public void OnCompleted() => _subject.OnCompleted();
-        public void OnError(Exception error) => _subject.OnError(error);
+        public void OnCompleted()
+        {
+            Clear();
+            _subject.OnCompleted();
+        }
+
+        public void OnError(Exception error)
+        {
+            Clear();
+            _subject.OnError(error);
+        }
     }
 }
