@@ -71,7 +71,11 @@ namespace ZALDERIX.Domain.Models.Expenses {
             if (child == null)
                 throw new ArgumentNullException(nameof(child));
 
-            return _subcategories.Remove(child);
+            if (!_subcategories.Remove(child))
+                return false;
+
+            child._parent.Value = null;
+            return true;
         }
 
         public FederalCategoryCode GetEffectiveFederalCategory(IReadOnlyExpenseCategory parent) {
