@@ -32,7 +32,7 @@ namespace ZALDERIX.Domain.Models.Expenses
             // Group the codes...
             foreach (var grouped in FederalCategoryCodeExtensions.Categories.GroupBy(kv => kv.Value.Group))
             {
-                var categories = grouped.Select(g => new FederalExpenseCategory(g.Key));
+                var categories = grouped.Select(g => new FederalExpenseCategory(g.Key)).ToList();
 
                 // Add the top-level, non-special items...
                 if (grouped.Key == FederalCategoryCodeGroup.None)
@@ -123,6 +123,8 @@ namespace ZALDERIX.Domain.Models.Expenses
             this.FederalCategory = ReactiveDomainModel.ReadOnlyFacade<FederalCategoryCode?>(null);
 
             this.CanHaveItems = false;
+            this.CanBeOfficial = ReactiveDomainModel.ReadOnlyFacade(false);
+            this.CanBePrivate = ReactiveDomainModel.ReadOnlyFacade(false);
 
             this.Subcategories = new SourceList<IReadOnlyExpenseCategory>().With(categories).AsObservableList();
 
