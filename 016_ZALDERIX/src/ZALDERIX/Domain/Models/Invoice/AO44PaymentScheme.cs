@@ -56,10 +56,10 @@ namespace ZALDERIX.Domain.Models.Invoice {
 
         public bool Equals(AO44PaymentScheme other) {
             if (other == null) return false;
-            // Deposit and Refund are compared by value through the CheckPayment == operator. The
+            // Payment, Deposit and Refund are compared by value through the CheckPayment == operator. The
             // current Forgiven and DateForgiven values are compared as well, on top of
             // base.Equals.
-            return base.Equals(other) && Deposit == other.Deposit && Refund == other.Refund && Forgiven.Value == other.Forgiven.Value && DateForgiven.Value == other.DateForgiven.Value;
+            return base.Equals(other) && Payment == other.Payment && Deposit == other.Deposit && Refund == other.Refund && Forgiven.Value == other.Forgiven.Value && DateForgiven.Value == other.DateForgiven.Value;
         }
 
         public override bool Equals(object obj) { return Equals(obj as AO44PaymentScheme); }
