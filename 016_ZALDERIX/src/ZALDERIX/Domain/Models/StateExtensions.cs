@@ -30,7 +30,7 @@ namespace ZALDERIX.Domain.Models
             var normalized = abbreviation?.Trim().ToUpperInvariant() ?? string.Empty;
             foreach (KeyValuePair<State, StateAttribute> entry in States)
             {
-                if (entry.Value.Abbreviation.Contains(normalized))
+                if (normalized.Length > 0 && string.Equals(entry.Value.Abbreviation, normalized, System.StringComparison.OrdinalIgnoreCase))
                 {
                     state = entry.Key;
                     return true;
