@@ -274,6 +274,7 @@ public abstract class Report : IPrint, IExportPdf
          if (typeof(TraceSource).IsAssignableFrom(item.PropertyType))
          {
             var tracer = (TraceSource)item.GetValue(null, null);
+            tracer.Listeners.Remove(listener.Name);
             tracer.Listeners.Add(listener);
             tracer.Switch.Level = levels;
          }
