@@ -98,7 +98,7 @@ namespace ZALDERIX.UX.ActionBar.Views
                 vm.CloseViewBehavior.UISetCloseAction(self.CloseViewBehavior_ClosePopup);
                 // Each Closed event of the popup becomes one UIOnViewClosed call. This includes
                 // closes caused by the popup losing focus.
-                self.PopupClosed.Subscribe(_ =>
+                self.PopupClosed?.Subscribe(_ =>
                 {
                     self.Dispatcher.Invoke(() =>
                     {
@@ -157,7 +157,11 @@ namespace ZALDERIX.UX.ActionBar.Views
         /// </summary>
         public static DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(ActionBarPopupButton), new PropertyMetadata((s, a) =>
         {
-            ((ActionBarPopupButton)s)._button.Command = (ICommand)a.NewValue;
+            var self = (ActionBarPopupButton)s;
+            if (self._button != null)
+            {
+                self._button.Command = (ICommand)a.NewValue;
+            }
         }));
 
         public ICommand Command
@@ -178,6 +182,7 @@ namespace ZALDERIX.UX.ActionBar.Views
             // exception.
             _button = GetTemplateChild(ButtonPartName) as Button ?? throw new Exception($"Missing template part {ButtonPartName}.");
             _popup = GetTemplateChild(PopupPartName) as Popup ?? throw new Exception($"Missing template part {PopupPartName}.");
+            _button.Command = Command;
 
             _button.Click += (s, a) =>
             {
@@ -198,6 +203,7 @@ namespace ZALDERIX.UX.ActionBar.Views
             // This observable is cold: each Subscribe attaches its own Closed handler, and
             // disposing the subscription detaches it. Each close is reduced to Unit.
             PopupClosed = Observable.FromEventPattern(handler => _popup.Closed += handler, handler => _popup.Closed -= handler).Select(_ => Unit.Default);
+            PopupContentPropertyChanged(this, new DependencyPropertyChangedEventArgs(PopupContentProperty, PopupContent, PopupContent));
         }
 
         private void OpenPopup()
