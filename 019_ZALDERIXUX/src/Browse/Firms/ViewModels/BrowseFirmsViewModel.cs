@@ -297,7 +297,7 @@ public sealed class BrowseFirmsViewModel : UXViewModel
             .Firms
             .OrderBy(f => f.Name)
             .ToListAsync()
-            .ConfigureAwait(false);
+            .ConfigureAwait(true);
 
             foreach(var firm in firms.Select(f => f.ToDomainModel()))
             {
