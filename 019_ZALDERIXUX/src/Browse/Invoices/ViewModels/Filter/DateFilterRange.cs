@@ -27,9 +27,9 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
         public override IObservable<Unit> RangeChanged => _rangeChangedSubject!;
 
         private static readonly IObservable<Unit> NewYearsTimerObservable =
-            Observable.Timer(
-                new DateTime(DateTime.Today.Year + 1, 1, 1),
-                TimeSpan.FromDays(365))
+            Observable.Defer(() => Observable.Timer(
+                new DateTime(DateTime.Today.Year + 1, 1, 1)))
+            .Repeat()
             .Select(_ => Unit.Default);
         private static readonly IObservable<Unit> MidnightTimerObservable =
             Observable.Timer(
