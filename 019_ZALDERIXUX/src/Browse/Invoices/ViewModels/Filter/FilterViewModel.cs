@@ -110,7 +110,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
 
 			SelectedFilter = filter;
 
-			filter.Count = initialOptions.MostRecentCountFilter.Count ?? 0;
+			Filters.Recent.SingleOrDefault().Count = initialOptions.MostRecentCountFilter.Count ?? 0;
 
 			// stop updating local settings on filter change
 			// until initial values are set
