@@ -15,7 +15,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
 		public MonthToDateFilterRange()
 		{
 			ConnectObservables(
-				NewYearsUnitObservable
+				MidnightUnitObservable
 					.Select(_ => new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1)),
 				MidnightUnitObservable
 					.Select(_ => DateTime.Today));
