@@ -102,11 +102,11 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
                 }
             });
 
-            PrintAttorneyReceipt = ReactiveCommand.CreateFromTask(() =>
+            PrintAttorneyReceipt = ReactiveCommand.CreateFromTask(async () =>
             {
                 using (var dataContext = dataContextBuilder.GetInstance())
                 {
-                    return printService.PrintAttorneyReceipt(
+                    await printService.PrintAttorneyReceipt(
                         new ReceiptReportOptions(
                             getInvoice(),
                             dataContext.RoamingContext.PersonalContact,
@@ -115,11 +115,11 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.ItemActions
                 }
             });
 
-            PrintClerkReceipt = ReactiveCommand.CreateFromTask(() =>
+            PrintClerkReceipt = ReactiveCommand.CreateFromTask(async () =>
             {
                 using (var dataContext = dataContextBuilder.GetInstance())
                 {
-                    return printService.PrintClerkReceipt(
+                    await printService.PrintClerkReceipt(
                         new ReceiptReportOptions(
                             getInvoice(),
                             dataContext.RoamingContext.PersonalContact,
