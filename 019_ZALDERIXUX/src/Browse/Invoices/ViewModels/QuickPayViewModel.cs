@@ -111,6 +111,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
       EditingExisting = !m.IsBlank;
 
       _checkNumber.Dispose();
+      HasCheckNumber = false;
       if (m is CheckPayment checkPayment)
       {
         HasCheckNumber = true;
