@@ -53,7 +53,8 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
 			// Save updates automatically 
 			this.ExpandHearingsChanged
 				.Select(_ => Unit.Default)
-				.InvokeCommand(this.SaveCommand);
+				.InvokeCommand(this.SaveCommand)
+				.DisposeWith(this.CompositeDisposable);
 
 
 		}
