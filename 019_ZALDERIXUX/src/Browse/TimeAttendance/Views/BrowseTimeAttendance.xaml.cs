@@ -90,29 +90,38 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
             _ = (BrowseTimeAttendanceViewModel)this.DataContext;
 
             var dataRow = (DataRow)sender;
-            dataRow.DataContextChanged += (object s, DependencyPropertyChangedEventArgs ev) =>
+            dataRow.DataContextChanged -= this.DataRow_DataContextChanged;
+            dataRow.DataContextChanged += this.DataRow_DataContextChanged;
+        }
+
+        private void DataRow_DataContextChanged(object s, DependencyPropertyChangedEventArgs ev)
+        {
+            if
+            (
+                (ev.NewValue is DayItemViewModel dayItemVm)
+                &&
+                (dayItemVm.HearingItems is not null)
+                &&
+                (dayItemVm.HearingItems.Any())
+            )
             {
-                if
-                (
-                    (ev.NewValue is DayItemViewModel dayItemVm)
-                    &&
-                    (dayItemVm.HearingItems is not null)
-                    &&
-                    (dayItemVm.HearingItems.Any())
-                )
+                if (this.ExpandHearingsCache.GetValue())
                 {
-                    if (this.ExpandHearingsCache.GetValue())
+                    lock (this.ExpansionQueue)
                     {
                         this.ExpansionQueue.Enqueue(()=>this.ExpandDay(dayItemVm));
-                        var fireAndForget = Task.Run(()=>this.ExpandDay(dayItemVm));
                     }
-                    else
+                    var fireAndForget = Task.Run(()=>this.ExpandDay(dayItemVm));
+                }
+                else
+                {
+                    lock (this.ExpansionQueue)
                     {
                         this.ExpansionQueue.Enqueue(()=>this.CollapseDay(dayItemVm));
-                        var fireAndForget = Task.Run(()=>this.CollapseDay(dayItemVm));
                     }
+                    var fireAndForget = Task.Run(()=>this.CollapseDay(dayItemVm));
                 }
-            };
+            }
         }
 
         private async Task ExpandDay(DayItemViewModel dayItemVm)
@@ -127,10 +136,20 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
                 }
                 catch (InvalidOperationException)
                 {
-                    await Task.Delay(50);
+                    if (!this.Dispatcher.Invoke(() => this.dataGrid.Items.Contains(dayItemVm)))
+                    {
+                        keepTrying = false;
+                    }
+                    else
+                    {
+                        await Task.Delay(50);
+                    }
                 }
             }
-            this.ExpansionQueue.Dequeue();
+            lock (this.ExpansionQueue)
+            {
+                this.ExpansionQueue.Dequeue();
+            }
         }
 
         private async Task CollapseDay(DayItemViewModel dayItemVm)
@@ -145,10 +164,20 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
                 }
                 catch (InvalidOperationException)
                 {
-                    await Task.Delay(50);
+                    if (!this.Dispatcher.Invoke(() => this.dataGrid.Items.Contains(dayItemVm)))
+                    {
+                        keepTrying = false;
+                    }
+                    else
+                    {
+                        await Task.Delay(50);
+                    }
                 }
             }
-            this.ExpansionQueue.Dequeue();
+            lock (this.ExpansionQueue)
+            {
+                this.ExpansionQueue.Dequeue();
+            }
         }
 
         private void DataRow_MouseDoubleClick(object sender, MouseButtonEventArgs e)
