@@ -95,11 +95,26 @@ namespace ZALDERIX.UX.Controls
             Focusable = false;
             IsTabStop = false;
             Unloaded += UnloadedHandler;
+            Loaded += LoadedHandler;
         }
 
         private void UnloadedHandler(object sender, RoutedEventArgs e)
         {
-            ((UserInteractionHost)sender).HandlerType = null;
+            var host = (UserInteractionHost)sender;
+            if (host.UserInteraction is IUserInteraction ui)
+            {
+                ui.UITryRemoveShowDialogHandler(host.HandlerFunc);
+            }
+            host.HandlerFunc = null;
+        }
+
+        private void LoadedHandler(object sender, RoutedEventArgs e)
+        {
+            var host = (UserInteractionHost)sender;
+            if (host.HandlerFunc == null && host.HandlerType != null && host.UserInteraction is IUserInteraction ui)
+            {
+                SetHandlerRegistration(host, ui, host.HandlerType);
+            }
         }
     }
 }
