@@ -28,7 +28,7 @@ namespace ZALDERIX.UX.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (parameter is string param)
+            if (object.Equals(value, true) && parameter is string param)
                 return Enum.Parse(targetType, param);
 
             // A non-string parameter is pushed back only on true, so unchecking leaves the source
