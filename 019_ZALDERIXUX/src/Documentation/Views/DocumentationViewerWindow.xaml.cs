@@ -178,7 +178,7 @@ namespace ZALDERIX.UX.Documentation.Views
                 }
                 else
                 {
-                    text = section?.Title;
+                    text = section?.Title ?? article.Title;
                     if (article != CurrentArticle)
                     {
                         var parent = section?.Parent;
