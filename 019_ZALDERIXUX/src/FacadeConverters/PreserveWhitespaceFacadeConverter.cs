@@ -69,7 +69,8 @@ namespace ZALDERIX.UX.FacadeConverters
 
       Builder.Clear();
       Builder.Append(leadingData);
-      Builder.Append(sourceValue);
+      string coreValue = PreserveLeadingWhitespace ? sourceValue.TrimStart() : sourceValue;
+      Builder.Append(PreserveTrailingWhitespace ? coreValue.TrimEnd() : coreValue);
       Builder.Append(trailingData);
       return Builder.ToString();
     }
