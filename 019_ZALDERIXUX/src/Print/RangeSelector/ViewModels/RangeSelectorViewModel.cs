@@ -28,13 +28,22 @@ namespace ZALDERIX.UX.Print.RangeSelector.ViewModels {
 				.Do(x => SetQuarter(x))
 				.Subscribe();
 			this.WhenAnyValue(vm => vm.Year)
-				.Do(x => FromDate = new DateTime(x, FromDate.Month, FromDate.Day))
 				.Do(x => {
+					var from = FromDate.AddYears(x - FromDate.Year);
+					DateTime to;
 					try {
-						ToDate = new DateTime(x, ToDate.Month, ToDate.Day);
+						to = new DateTime(x, ToDate.Month, ToDate.Day);
 					}
 					catch (ArgumentOutOfRangeException) {
-						ToDate = ToDate.Month == 12 ? new DateTime(x + 1, 01, 01).AddDays(-1) : new DateTime(x, ToDate.Month + 1, 01).AddDays(-1);
+						to = ToDate.Month == 12 ? new DateTime(x + 1, 01, 01).AddDays(-1) : new DateTime(x, ToDate.Month + 1, 01).AddDays(-1);
+					}
+					if (to > ToDate) {
+						ToDate   = to;
+						FromDate = from;
+					}
+					else {
+						FromDate = from;
+						ToDate   = to;
 					}
 				})
 				.Do(x => SetDateRange(Selection))
