@@ -133,7 +133,10 @@ namespace ZALDERIX.UX.RestoreSession.ViewModels
                     _sessionItemsSource.Edit(updater =>
                     {
                         var item = updater.Items.FirstOrDefault(i => i.Name == args.Name);
-                        updater.Remove(item);
+                        if (item != null)
+                        {
+                            updater.Remove(item);
+                        }
                     });
                 });
 
