@@ -30,7 +30,11 @@ namespace ZALDERIX.UX.Root.Invoices.Views
                     {
                         this.Dispatcher.InvokeAsync(() =>
                         {
-                            Keyboard.Focus(presenter.FindVisualChildren<Control>().First(e => e.IsTabStop && e.Focusable));
+                            var target = presenter.FindVisualChildren<Control>().FirstOrDefault(e => e.IsTabStop && e.Focusable);
+                            if (target != null)
+                            {
+                                Keyboard.Focus(target);
+                            }
                         }, DispatcherPriority.Loaded);
                     }
                 };
