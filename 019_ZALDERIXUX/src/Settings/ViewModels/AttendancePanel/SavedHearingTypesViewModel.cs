@@ -67,7 +67,8 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                             DeletedHearingTypes.Remove(remove.Id);
                             break;
                     }
-                });
+                })
+                .DisposeWith(this);
 
             var isMessageSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
 
