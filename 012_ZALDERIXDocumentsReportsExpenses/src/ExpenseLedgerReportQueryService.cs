@@ -44,6 +44,9 @@ public sealed class ExpenseLedgerReportQueryService
 	{
 		// A supplied context takes precedence over the builder.
 		var inst = _dataContext ?? _dataContextBuilder.GetInstance();
+		// Only an instance taken from the builder is disposed here, also when the query fails or is
+		// cancelled; a context passed in by the caller stays open.
+		using var ownedInstance = _dataContextBuilder is not null ? inst : null;
 		
 		var personalInfo = inst.RoamingContext.PersonalContact.Read();
 		
@@ -111,11 +114,6 @@ public sealed class ExpenseLedgerReportQueryService
 				options.OfficialOrPrivate
 				),
 			items.ToImmutableList());
-		
-		// Only an instance taken from the builder is disposed here; a context passed in by the
-		// caller stays open.
-		if (_dataContextBuilder is not null)
-			inst.Dispose();
 		
 		return result;
 	}

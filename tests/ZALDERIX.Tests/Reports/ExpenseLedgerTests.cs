@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using ZALDERIX.Data.Tables;
 using ZALDERIX.Documents.Reports.Expenses.Revision198711.Domain;
@@ -39,5 +40,10 @@ public class ExpenseLedgerTests
         var official = await service.GenerateReport(new QueryOptions(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31),
             SortBy.PayeeName, ReportOfficialOrPrivate.Official), default);
         Assert.Equal(new[] { "Misc", "Sub" }, official.Items.Select(i => i.PayeeName));
+
+        // A cancelled report gives its lease back, so a backup can still take the exclusive lock.
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => service.GenerateReport(new QueryOptions(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31),
+            SortBy.Date, ReportOfficialOrPrivate.Both), new CancellationToken(true)));
+        db.Builder.GetExclusiveSessionLockInstance().Dispose();
     }
 }
