@@ -16,7 +16,7 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
 		public QuarterToDateFilterRange()
 		{
 			ConnectObservables(
-				NewYearsUnitObservable
+				MidnightUnitObservable
 					.Select(_ => QuarterYear.Now.StartOfQuarter),
 				MidnightUnitObservable
 					.Select(_ => DateTime.Today));
