@@ -79,30 +79,30 @@ public sealed class ExpenseLedgerReportQueryService
 						return new Item(e.ExpenseDate, e.Payee.Name ?? string.Empty,
 							e.InvoiceNumber ?? string.Empty, e.CheckNumber ?? string.Empty,
 							e.ExpenseType == ExpenseTypeEnum.Official ? ItemOfficialOrPrivate.Official : ItemOfficialOrPrivate.Private,
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10a),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10b),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10c),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10d),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10e),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10f),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense10g),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense11),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense12a),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense12b),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense13a),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense13b),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense13c),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense13d),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense14),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense15a),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense15b),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense15c),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense16),
-							GetExpenseByCategoty(ExpenseCategoryEnum.Expense17));
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10a),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10b),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10c),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10d),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10e),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10f),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense10g),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense11),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense12a),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense12b),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense13a),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense13b),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense13c),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense13d),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense14),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense15a),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense15b),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense15c),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense16),
+							GetExpenseByCategory(ExpenseCategoryEnum.Expense17));
 							
 							// Example: a 12.50 expense whose payee is in Postage puts 12.50 in the
 							// Postage column and default(Money) in every other column.
-							Money GetExpenseByCategoty(ExpenseCategoryEnum category) => e.Payee.ExpenseCategory == category ? amount : default(Money);
+							Money GetExpenseByCategory(ExpenseCategoryEnum category) => e.Payee.ExpenseCategory == category ? amount : default(Money);
 					});
 
 		
