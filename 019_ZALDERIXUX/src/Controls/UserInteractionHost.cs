@@ -84,8 +84,8 @@ namespace ZALDERIX.UX.Controls
 
         private static void SetHandlerRegistration(DependencyObject d, IUserInteraction ui, Type handlerType)
         {
-            var handley = (IWpfUserInteractionHandler)Activator.CreateInstance(handlerType);
-            var func = handley.CreateHandlerFunc(d);
+            var handler = (IWpfUserInteractionHandler)Activator.CreateInstance(handlerType);
+            var func = handler.CreateHandlerFunc(d);
             d.SetValue(HandlerFuncPropertyKey, func);
             ui.UITrySetShowDialogHandler(func);
         }
