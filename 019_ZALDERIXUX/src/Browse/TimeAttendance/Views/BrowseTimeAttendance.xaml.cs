@@ -87,8 +87,6 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.Views
         #region Private Methods
         private void DataRow_Loaded(object sender, RoutedEventArgs e)
         {
-            _ = (BrowseTimeAttendanceViewModel)this.DataContext;
-
             var dataRow = (DataRow)sender;
             dataRow.DataContextChanged -= this.DataRow_DataContextChanged;
             dataRow.DataContextChanged += this.DataRow_DataContextChanged;
