@@ -207,11 +207,11 @@ namespace ZALDERIX.Data
 
         private static void ConfigureTranscriptRateGroups(ModelBuilder modelBuilder)
         {
-            var transcriptRateEntityBuilder = modelBuilder.Entity<Tables.TranscriptRate.TranscriptRateGroup>();
-            transcriptRateEntityBuilder.ToTable("TranscriptRateGroups");
-            transcriptRateEntityBuilder.HasKey(x => x.Id);
+            var transcriptRateGroupEntityBuilder = modelBuilder.Entity<Tables.TranscriptRate.TranscriptRateGroup>();
+            transcriptRateGroupEntityBuilder.ToTable("TranscriptRateGroups");
+            transcriptRateGroupEntityBuilder.HasKey(x => x.Id);
 
-            transcriptRateEntityBuilder.Property(x => x.Id)
+            transcriptRateGroupEntityBuilder.Property(x => x.Id)
                 .HasConversion<string>(TranscriptRateGroupIdEfConverter.Instance)
                 .ValueGeneratedOnAdd()
                 .HasValueGenerator<TranscriptRateGroupIdValueGenerator>();

@@ -32,8 +32,8 @@ namespace ZALDERIX.Data.ClientShare
                 throw new ArgumentException("Stream must be writable.", nameof(outStream));
 
             Client[] clients;
-            Firm[] fd;
-            InstallationMachineIdentifier guid;
+            Firm[] firms;
+            InstallationMachineIdentifier machineId;
             using (var contextAccessor = _contextBuilder.GetExclusiveSessionLockInstance())
             {
                 clients = await contextAccessor.DbContext.Clients
@@ -42,18 +42,18 @@ namespace ZALDERIX.Data.ClientShare
                     .ToArrayAsync(ct)
                     .ConfigureAwait(false);
 
-                fd = await contextAccessor.DbContext.Firms
+                firms = await contextAccessor.DbContext.Firms
                     .AsNoTracking()
                     .Select(f => new Firm(f.Id, f.Name, f.Address1, f.Address2, f.City, f.State, f.Zip, f.Phone, f.Fax, f.Email))
                     .ToArrayAsync(ct)
                     .ConfigureAwait(false);
 
-                guid = contextAccessor.LocalContext.Installation.Read().MachineId;
+                machineId = contextAccessor.LocalContext.Installation.Read().MachineId;
             }
 
             var currentModelVersion = 1;
-            var model = new ElberaClientExchange(currentModelVersion, ClientExchangeIdentifier.Create(), guid, fd, clients);
-            var written = new WriteResult(fd.Length, clients.Length);
+            var model = new ElberaClientExchange(currentModelVersion, ClientExchangeIdentifier.Create(), machineId, firms, clients);
+            var written = new WriteResult(firms.Length, clients.Length);
             await JsonSerializer.SerializeAsync(outStream, model, _serializerOptions, ct).ConfigureAwait(false);
 
             _logger.LogInformation("Wrote {firms} firm(s), {clients} client(s) from database to stream.", written.FirmsWritten, written.ClientsWritten);

@@ -48,23 +48,23 @@ namespace ZALDERIX.Data.LocalBackupRestore
 				{
 					DataSource = tempBackupFilePath
 				};
-				using (var tempContext = new SqliteConnection(csBuilder.ToString()))
+				using (var tempConnection = new SqliteConnection(csBuilder.ToString()))
 				{
-					var originContext = (SqliteConnection)context.DbContext.Database.GetDbConnection();
+					var originConnection = (SqliteConnection)context.DbContext.Database.GetDbConnection();
 
 					// open connection to enable sqlite query:
-					originContext.Open();
-					tempContext.Open();
+					originConnection.Open();
+					tempConnection.Open();
 
 					// Get page_size from original context and apply to backup file to ensure is
 					// compatible with DB created on older MacOS versions (10.14.6, 10.15.4)
-					long pagesize0 = (long)new SqliteCommand("PRAGMA page_size", originContext).ExecuteScalar();
-					Logger.LogInformation("Using PRAGMA page_size = {pageSize}", pagesize0);
-					new SqliteCommand($"PRAGMA page_size = {pagesize0}", tempContext).ExecuteNonQuery();
+					long pageSize = (long)new SqliteCommand("PRAGMA page_size", originConnection).ExecuteScalar();
+					Logger.LogInformation("Using PRAGMA page_size = {pageSize}", pageSize);
+					new SqliteCommand($"PRAGMA page_size = {pageSize}", tempConnection).ExecuteNonQuery();
 
-					originContext.BackupDatabase(tempContext);
+					originConnection.BackupDatabase(tempConnection);
 
-					originContext.Close();
+					originConnection.Close();
 
 					Logger.LogInformation("Saved temporary datafile backup to {tempBackupFilePath}.", tempBackupFilePath);
 

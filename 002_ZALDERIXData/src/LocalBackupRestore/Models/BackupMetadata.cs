@@ -66,7 +66,7 @@ namespace ZALDERIX.Data.LocalBackupRestore.Models
 		{
 			get
 			{
-				return DateTimeOffset.TryParse(XmlTimeCreated, out var version) ? version : (DateTimeOffset?)null;
+				return DateTimeOffset.TryParse(XmlTimeCreated, out var timeCreated) ? timeCreated : (DateTimeOffset?)null;
 			}
 			set
 			{

@@ -54,9 +54,9 @@ namespace ZALDERIX.Data.PersistenceStores.Roaming
 
         private Optional<RoamingRoot> GetV1()
         {
-            if (V1EntityStore.TryRead(out var o))
+            if (V1EntityStore.TryRead(out var root))
             {
-                return o;
+                return root;
             }
 
             return Optional<RoamingRoot>.None;
@@ -64,9 +64,9 @@ namespace ZALDERIX.Data.PersistenceStores.Roaming
 
         private Optional<V2.RoamingRoot> GetV2()
         {
-            if(V2EntityStore.TryRead(out var o))
+            if(V2EntityStore.TryRead(out var root))
             {
-                return o;
+                return root;
             }
 
             var one = GetV1();

@@ -107,14 +107,14 @@ namespace ZALDERIX.Data.Tables.Invoice {
 
             // The initial suggestion for the InvoiceNumber should be the last invoice’s number plus 1.
             var lastInvoice = context.Invoices.OrderByDescending (i => i.InvoiceNo).FirstOrDefault ();
-            var lastId = lastInvoice == null ? 0 : lastInvoice.InvoiceNo + 1;
+            var nextInvoiceNo = lastInvoice == null ? 0 : lastInvoice.InvoiceNo + 1;
 
             // Keep track of the current year using EntryDate.  If the user selects a new year,
             // change the invoice number prefix.
-            if ((Math.Floor (lastId / 10000.0)) != EntryDate.Year)
-                InvoiceNo = (EntryDate.Year * 10000) + (lastId % 10000);
+            if ((Math.Floor (nextInvoiceNo / 10000.0)) != EntryDate.Year)
+                InvoiceNo = (EntryDate.Year * 10000) + (nextInvoiceNo % 10000);
             else
-                InvoiceNo = lastId;
+                InvoiceNo = nextInvoiceNo;
         }
 
         public HeaderBuilder GetHeader () =>
