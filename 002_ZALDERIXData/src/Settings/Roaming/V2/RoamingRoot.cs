@@ -3,39 +3,38 @@ using System.Collections.Generic;
 using System.Linq;
 using ZALDERIX.Data.Settings.Roaming.V1.UserInformation;
 using ZALDERIX.Data.Settings.Roaming.V2.Invoices;
-using ElementXmlArray = System.Xml.Serialization.XmlElementAttribute;
-using RootXmlArray = System.Xml.Serialization.XmlRootAttribute;
+using System.Xml.Serialization;
 
 namespace ZALDERIX.Data.Settings.Roaming.V2;
 
-[RootXmlArray("RoamingConfiguration")]
+[XmlRoot("RoamingConfiguration")]
 public sealed class RoamingRoot
 {
-    [ElementXmlArray]
+    [XmlElement]
     public PersonalContact PersonalContact { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public BusinessContact BusinessContact { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public List<Certification> Certifications { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public FederalDistrictInformation FederalDistrictInformation { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public TaxIdentifiers TaxIdentifiers { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public AO44InvoiceOptions AO44InvoiceOptions { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public CJA24InvoiceOptions CJA24InvoiceOptions { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public SF1034VoucherOptions SF1034InvoiceOptions { get; set; }
 
-    [ElementXmlArray]
+    [XmlElement]
     public TimeAttendance TimeAttendance { get; set; }
 
     public void UpgradeFromV1(ZALDERIX.Data.Settings.Roaming.V1.UserInformation.RoamingRoot userInformation)
