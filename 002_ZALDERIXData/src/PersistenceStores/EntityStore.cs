@@ -86,12 +86,12 @@ namespace ZALDERIX.Data.PersistenceStores {
                 }
             }
 
-            Exception hold = null;
+            Exception lastException = null;
             for(int i = 5; i > 0; i--) {
                 try {
                     return ReadInternal();
                 } catch(Exception ex) {
-                    hold = ex;
+                    lastException = ex;
                     Thread.Sleep(100);
                     continue;
                 } finally {
@@ -102,7 +102,7 @@ namespace ZALDERIX.Data.PersistenceStores {
                 }
             }
 
-            throw new ApplicationException("Unable to open entity store.", hold);
+            throw new ApplicationException("Unable to open entity store.", lastException);
         }
 
         public void Write(TEntity model) {
@@ -110,8 +110,7 @@ namespace ZALDERIX.Data.PersistenceStores {
                 throw new InvalidOperationException($"The underlying stream only supports writing once (CanSeek is false).");
             AssertNotDisposed();
             if(Stream == null) {
-                FileStream tmp = new FileStream(Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-                Stream = tmp;
+                Stream = new FileStream(Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
             }
 
             try {

@@ -28,8 +28,7 @@ public sealed class NullReadOnlyEntityStore<TEntity> : IReadOnlyEntityStore<TEnt
 	/// <returns></returns>
 	public static NullReadOnlyEntityStore<TEntity> Create(TEntity entity = null)
 	{
-		TEntity innerEntity = entity ?? new TEntity();
-		return new NullReadOnlyEntityStore<TEntity>(innerEntity);
+		return new NullReadOnlyEntityStore<TEntity>(entity ?? new TEntity());
 	}
 
 	public TEntity Read()

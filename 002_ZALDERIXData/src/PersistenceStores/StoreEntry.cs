@@ -11,8 +11,7 @@ namespace ZALDERIX.Data.PersistenceStores
 
         public StoreEntry(string key, Type type)
         {
-            string trimmedKey = key?.Trim();
-            this.Key = trimmedKey ?? throw new ArgumentNullException(nameof(key));
+            this.Key = key?.Trim() ?? throw new ArgumentNullException(nameof(key));
             this.Type = type ?? throw new ArgumentNullException(nameof(type));
         }
     }

@@ -257,7 +257,7 @@ namespace ZALDERIX.Data.Tables.Invoice
         
         private void SetProvidedToOfficeKind(ProvidedToOfficeKind? kind)
         {
-            var attorneyDefender = ((Func<AttorneyDefenderEnum>) (() =>
+            AttorneyDefender = ((Func<AttorneyDefenderEnum>) (() =>
             {
                 if (!kind.HasValue) 
                     return AttorneyDefenderEnum.None;
@@ -272,8 +272,6 @@ namespace ZALDERIX.Data.Tables.Invoice
                         throw new NotImplementedException();
                 }
             }))();
-
-            AttorneyDefender = attorneyDefender;
         }
 
         private AO44Info GetInfo()
