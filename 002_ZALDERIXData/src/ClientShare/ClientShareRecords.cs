@@ -19,7 +19,7 @@ namespace ZALDERIX.Data.ClientShare
     public sealed record SuccessfulReadResult(int FirmsRead, int ClientsRead, int FirmsLoaded, int ClientsLoaded);
 
     /// <summary>
-    /// The result from a call to <see cref="ClientShareFile.TryReadFile"/>.
+    /// The result from a call to <see cref="ClientShareService.ReadClientExchangeFromStreamIntoDatabase"/>.
     /// </summary>
     /// <param name="FailedResult">If not null, indicates the call failed and contains
     /// a description of the failure. Null if the call was successful. If non-null,
