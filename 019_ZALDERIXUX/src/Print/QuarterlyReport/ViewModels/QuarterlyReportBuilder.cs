@@ -102,15 +102,12 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
             }
 
             List<Invoice> ao44results = await this.Context.AO44Invoices.IncludePagePrices().Where(q).ToListAsync(ct);
-            IEnumerable<Invoice> inv1 = ao44results.Cast<Invoice>();
 
             List<Invoice> cja24results = await this.Context.CJA24Invoices.Where(q).ToListAsync(ct);
-            IEnumerable<Invoice> inv2 = cja24results.Cast<Invoice>();
 
             List<Invoice> la1034Results = await this.Context.LA1034Invoices.IncludePagePrices().Where(q).ToListAsync(ct);
-            IEnumerable<Invoice> inv3 = la1034Results.Cast<Invoice>();
 
-            IEnumerable<Invoice> invoices = inv1.Concat(inv2).Concat(inv3);
+            IEnumerable<Invoice> invoices = ao44results.Concat(cja24results).Concat(la1034Results);
 
             var pages =
                 invoices
@@ -144,19 +141,19 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
         {
             var backlog = new Backlog();
 
-            var d0 = await context.AO44Invoices.IncludePagePrices()
+            var undeliveredAO44 = await context.AO44Invoices.IncludePagePrices()
                 .Where(inv => inv.DeliveryDate == null)
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
-            var d1 = await context.CJA24Invoices
+            var undeliveredCJA24 = await context.CJA24Invoices
                 .Where(inv => inv.DeliveryDate == null)
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
-            var d2 = await context.LA1034Invoices.IncludePagePrices()
+            var undeliveredLA1034 = await context.LA1034Invoices.IncludePagePrices()
                 .Where(inv => inv.DeliveryDate == null)
                 .ToArrayAsync(ct).ConfigureAwait(false);
 
-            foreach (var invoice in d0.Concat<Invoice>(d1).Concat(d2))
+            foreach (var invoice in undeliveredAO44.Concat<Invoice>(undeliveredCJA24).Concat(undeliveredLA1034))
             {
                 if (invoice.OrderDate <= DateTime.Today.AddDays(-30))
                 {
@@ -315,33 +312,33 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
         {
             var aggregate = new vm.PageCategory(inv.GetOriginalPageRange().Pages, inv.GetTotalNumberOfCopyPages());
 
-            var appellate = new vm.PageCategory();
-            var mail = new vm.PageCategory();
-            var email = new vm.PageCategory();
-            var eftr = new vm.PageCategory();
-            var firm = new vm.PageCategory();
-            var pickUp = new vm.PageCategory();
+            var ordinary = new vm.PageCategory();
+            var day14 = new vm.PageCategory();
+            var expedited = new vm.PageCategory();
+            var day3 = new vm.PageCategory();
+            var daily = new vm.PageCategory();
+            var hourly = new vm.PageCategory();
             var realtime = new vm.PageCategory();
 
             switch (inv.DeliveryType)
             {
                 case DeliveryTypeEnum.Ordinary:
-                    appellate = aggregate;
+                    ordinary = aggregate;
                     break;
                 case DeliveryTypeEnum.Day14:
-                    mail = aggregate;
+                    day14 = aggregate;
                     break;
                 case DeliveryTypeEnum.Expedited:
-                    email = aggregate;
+                    expedited = aggregate;
                     break;
                 case DeliveryTypeEnum.Day3:
-                    eftr = aggregate;
+                    day3 = aggregate;
                     break;
                 case DeliveryTypeEnum.Daily:
-                    firm = aggregate;
+                    daily = aggregate;
                     break;
                 case DeliveryTypeEnum.Hourly:
-                    pickUp = aggregate;
+                    hourly = aggregate;
                     break;
                 case DeliveryTypeEnum.Realtime:
                     if (this.CertificationCollection.IsCertified)
@@ -351,7 +348,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
                     break;
             }
 
-            var classification = new vm.PageClassification(appellate, mail, email, eftr, firm, pickUp);
+            var classification = new vm.PageClassification(ordinary, day14, expedited, day3, daily, hourly);
 
             int outstandingPages = 0;
             DateTime? outstandingFrom = default;
