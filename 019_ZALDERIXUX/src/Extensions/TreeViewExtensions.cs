@@ -69,7 +69,7 @@ namespace ZALDERIX.UX.Extensions
       /// <summary>
       /// Looks up the TreeView's container for the given item
       /// </summary>
-      internal void ChangeSelectedItem(object p) => _ = (TreeViewItem)View.ItemContainerGenerator.ContainerFromItem(p);
+      internal void ChangeSelectedItem(object p) => View.ItemContainerGenerator.ContainerFromItem(p);
       #endregion // Private Methods
     } // End of inner class TreeViewSelectedItemBehavior
   }
