@@ -123,9 +123,7 @@ namespace ZALDERIX.UX.Print.AccountsReceivableLedger.ViewModels
 
                 // registering and rendering
                 ReportProgressViewModel.RegisterReport(Report);
-                // The cast to Report exposes Render, which is awaited with the same cancellation
-                // token.
-                await ((Report)Report).Render(ct);
+                await Report.Render(ct);
 
         }
 

@@ -157,8 +157,7 @@ namespace ZALDERIX.UX.Print.AnnualReport.ViewModels
 
             // registering and rendering
             ReportProgressViewModel.RegisterReport(Report);
-            // The cast to Report gives access to Render, which is awaited with the same token.
-            await ((Report)Report).Render(ct);
+            await Report.Render(ct);
 
         }
 
