@@ -100,7 +100,7 @@ public sealed class DutyDistrictSelectorViewModel : UXViewModel, IHasCloseViewBe
             .Select(static dd => dd is null)
             .Subscribe(ddIsNull => DutyDistrictRequirementNotMet = ddIsNull);
 
-        var requirementIsNotNotMet
+        var dutyDistrictRequirementMet
             = this.WhenAnyValue(vm => vm.DutyDistrictRequirementNotMet)
                   .Select(static notMet => !notMet);
 
@@ -108,7 +108,7 @@ public sealed class DutyDistrictSelectorViewModel : UXViewModel, IHasCloseViewBe
             = ReactiveCommand.Create
             (
                 () => DialogBoxBehavior.CommitResponseAndClose(SelectedDutyDistrict?.FederalDistrict ?? Optional<FederalDistrict>.None),
-                requirementIsNotNotMet
+                dutyDistrictRequirementMet
             );
 
         CancelCommand

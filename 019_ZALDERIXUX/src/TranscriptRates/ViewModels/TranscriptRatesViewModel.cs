@@ -115,9 +115,9 @@ namespace ZALDERIX.UX.TranscriptRates.ViewModels
                 .Select(g => new TranscriptRateGroupViewModel(_dataContextBuilder, g, currentPrimary, newPrimary =>
                 {
                     // We need to tell every group the current primary has changed so that we show the '(Primary)' suffix correctly.
-                    foreach (var gg in _groups)
+                    foreach (var group in _groups)
                     {
-                        gg.CurrentPrimary = newPrimary;
+                        group.CurrentPrimary = newPrimary;
                     }
                 }));
 

@@ -85,10 +85,10 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels
                 .AutoRefresh()
                 .Do(cs =>
                 {
-                    (decimal ia, decimal ip, decimal id) = this.Invoices.Aggregate((decimal.Zero, decimal.Zero, decimal.Zero), (acc, i) => (acc.Item1 + i.Amount, acc.Item2 + i.AmountPaid, acc.Item3 + i.AmountDue));
-                    this.InvoiceTotalAmount = ia;
-                    this.InvoiceTotalPaid = ip;
-                    this.InvoiceTotalDue = id;
+                    (decimal totalAmount, decimal totalPaid, decimal totalDue) = this.Invoices.Aggregate((decimal.Zero, decimal.Zero, decimal.Zero), (acc, i) => (acc.Item1 + i.Amount, acc.Item2 + i.AmountPaid, acc.Item3 + i.AmountDue));
+                    this.InvoiceTotalAmount = totalAmount;
+                    this.InvoiceTotalPaid = totalPaid;
+                    this.InvoiceTotalDue = totalDue;
                 })
                 .Subscribe(
                     onNext: _ => { },

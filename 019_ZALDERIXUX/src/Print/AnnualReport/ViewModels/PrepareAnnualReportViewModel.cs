@@ -256,7 +256,7 @@ namespace ZALDERIX.UX.Print.AnnualReport.ViewModels
     /// <summary>
     /// Holds the conversion from a domain statement line to a report field.
     /// </summary>
-    static class AO44ReportExtensions
+    static class AO40BReportExtensions
     {
         /// <summary>
         /// Keeps the official and private halves separate. For example, an item with Official 120

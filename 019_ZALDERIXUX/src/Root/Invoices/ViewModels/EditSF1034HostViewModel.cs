@@ -116,8 +116,8 @@ public sealed class EditSF1034HostViewModel : InvoiceRootEditorHost
                 CloseAction.Invoke();
                 return true;
             case EditorResult.Save:
-                bool b = await Save().ConfigureAwait(false);
-                if (b)
+                bool saved = await Save().ConfigureAwait(false);
+                if (saved)
                 {
                     CloseAction.Invoke();
                     return true;

@@ -9,13 +9,13 @@ using ZALDERIX.UX.SetUpFederalProfile.Views;
 
 namespace ZALDERIX.UX.Root.Invoices.Views;
 
-public sealed class ConfirmAddInvoiceWithLowInvoiceNumber : WpfUserInteractionHandler<(int GivenNumber, int LastedUsedNumber), bool>
+public sealed class ConfirmAddInvoiceWithLowInvoiceNumber : WpfUserInteractionHandler<(int GivenNumber, int LastUsedNumber), bool>
 {
-    public override bool Handle(DependencyObject dependencyObject, (int GivenNumber, int LastedUsedNumber) request)
+    public override bool Handle(DependencyObject dependencyObject, (int GivenNumber, int LastUsedNumber) request)
     {
         var result = System.Windows.Forms.MessageBox.Show(dependencyObject.GetWinformsIWin32Window(),
             "There are invoices with numbers larger than the one you have given.\n\n" +
-            $"The latest is {PrintNumber(request.LastedUsedNumber)}; you gave {PrintNumber(request.GivenNumber)}.\n\n" +
+            $"The latest is {PrintNumber(request.LastUsedNumber)}; you gave {PrintNumber(request.GivenNumber)}.\n\n" +
             "Save anyway?",
             "Save Changes",
             MessageBoxButtons.YesNo,

@@ -32,11 +32,11 @@ namespace ZALDERIX.UX.Browse.Invoices.ViewModels.Filter
 		{
 			SetDate(DateTime.Today);
 
-			var oo = this.WhenAnyValue(vm => vm.Month, vm => vm.Year,
+			var monthStart = this.WhenAnyValue(vm => vm.Month, vm => vm.Year,
 				(m, y) => new DateTime(y, (int)m, 1));
 
-			MonthStart = oo.ToCached();
-			MonthEnd = oo.Select(d => d.AddMonths(1).AddDays(-1)).ToCached();
+			MonthStart = monthStart.ToCached();
+			MonthEnd = monthStart.Select(d => d.AddMonths(1).AddDays(-1)).ToCached();
 		}
 
 		public void SetDate(DateTime date)
