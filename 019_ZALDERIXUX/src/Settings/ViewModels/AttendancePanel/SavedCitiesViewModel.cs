@@ -64,10 +64,10 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                         case RemoveCityCommand remove:
                             _citiesCache.Edit(e =>
                             {
-                                var msg = e.Items.SingleOrDefault(i => i.Id == remove.Id);
-                                if (msg != null)
+                                var existing = e.Items.SingleOrDefault(i => i.Id == remove.Id);
+                                if (existing != null)
                                 {
-                                    e.Remove(msg);
+                                    e.Remove(existing);
                                 }
                             });
                             DeletedCities.Remove(remove.Id);
@@ -76,7 +76,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                 })
                 .DisposeWith(this);
 
-            var isMessageSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
+            var itemSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
 
             AddCommand = ReactiveCommand.Create(() =>
                 {
@@ -115,7 +115,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                         });
                         Selected = newItem;
                     }
-                }, isMessageSelected);
+                }, itemSelected);
             DeleteCommand = ReactiveCommand.Create(() =>
                 {
                     if (Selected.Id != 0)
@@ -124,7 +124,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                     }
 
                     _citiesCache.Remove(Selected);
-                }, isMessageSelected);
+                }, itemSelected);
         }
 
         private readonly ReadOnlyObservableCollection<CityItemViewModel> _cities;

@@ -58,10 +58,10 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                         case RemoveHearingTypeCommand remove:
                             _hearingTypesCache.Edit(e =>
                             {
-                                var msg = e.Items.SingleOrDefault(i => i.Id == remove.Id);
-                                if (msg != null)
+                                var existing = e.Items.SingleOrDefault(i => i.Id == remove.Id);
+                                if (existing != null)
                                 {
-                                    e.Remove(msg);
+                                    e.Remove(existing);
                                 }
                             });
                             DeletedHearingTypes.Remove(remove.Id);
@@ -70,7 +70,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                 })
                 .DisposeWith(this);
 
-            var isMessageSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
+            var itemSelected = this.WhenAnyValue(vm => vm.Selected, selector: s => s != null);
 
             AddCommand = ReactiveCommand.Create(() =>
                 {
@@ -109,7 +109,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                         });
                         Selected = newItem;
                     }
-                }, isMessageSelected);
+                }, itemSelected);
             DeleteCommand = ReactiveCommand.Create(() =>
                 {
                     if (Selected.Id != 0)
@@ -118,7 +118,7 @@ namespace ZALDERIX.UX.Settings.ViewModels.AttendancePanel
                     }
 
                     _hearingTypesCache.Remove(Selected);
-                }, isMessageSelected);
+                }, itemSelected);
         }
 
         private readonly ReadOnlyObservableCollection<HearingTypeItemViewModel> _hearingTypes;
