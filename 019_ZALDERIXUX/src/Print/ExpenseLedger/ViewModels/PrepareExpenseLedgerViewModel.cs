@@ -78,7 +78,6 @@ namespace ZALDERIX.UX.Print.ExpenseLedger.ViewModels
                 };
                 roamingStore.Set(ExpenseLedgerOptions.SortBy, sortBy);
                 
-                roamingStore = context.RoamingContext.RoamingStore;
                 ExpenseLedgerOfficialOrPrivate f = this.ExpenseType switch {
                     ExpenseType.Official => ExpenseLedgerOfficialOrPrivate.Official,
                     ExpenseType.Private => ExpenseLedgerOfficialOrPrivate.Private,

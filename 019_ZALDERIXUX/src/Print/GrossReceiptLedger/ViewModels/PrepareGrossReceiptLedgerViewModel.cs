@@ -177,8 +177,6 @@ namespace ZALDERIX.UX.Print.GrossReceiptLedger.ViewModels
 
             store.Set(RoamingOptions.Reports.GrossReceipts.SortBy, sortBy);
 
-            store = lease.RoamingContext.RoamingStore;
-
             var includeInvoicesFrom = OfficialOrPrivate switch
             {
                 OfficialOrPrivate.Official => RoamingOptions.Reports.GrossReceipts.GrossReceiptsIncludeInvoicesFrom.Official,
