@@ -31,9 +31,9 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
         {
             if (options == null) throw new ArgumentNullException(nameof(options));
 
-            using (DataContext builder = _dataContextBuilder.GetInstance())
+            using (DataContext dataContext = _dataContextBuilder.GetInstance())
             {
-                Context dbContext = builder.DbContext;
+                Context dbContext = dataContext.DbContext;
 
                 (decimal allPrivateTranscriptRequestReceipts, decimal allPrivateAttendanceFeesReceipts) =
                     await GetAllPrivateReceipts(options, dbContext, ct).ConfigureAwait(false);
@@ -90,9 +90,9 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
                         itemizedExpenseSchedule,
                         depreciationSchedule);
 
-                IContact<PersonalDisplay> personalContact = builder.RoamingContext.PersonalContact.Read();
-                FederalDistrictInformation dutyInfo = builder.RoamingContext.FederalDistrictInformation.Read();
-                TaxIdentifiers taxIdentifiers = builder.RoamingContext.TaxIdentifiers.Read();
+                IContact<PersonalDisplay> personalContact = dataContext.RoamingContext.PersonalContact.Read();
+                FederalDistrictInformation dutyInfo = dataContext.RoamingContext.FederalDistrictInformation.Read();
+                TaxIdentifiers taxIdentifiers = dataContext.RoamingContext.TaxIdentifiers.Read();
 
                 Header header = new Header(personalContact.Display.Name.Value.FormattedName,
                     ValueOrDefault(taxIdentifiers.AOEmployeeId.Value, "[Unset]"),
@@ -126,15 +126,15 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Query
                     Money grossTotal = grossTranscript + grossFees;
 
                     SplitWeight transcriptSplit = new SplitWeight((ulong) ((decimal) grossTotal == decimal.Zero ? 1L : Money.ToDenomination(grossTranscript)));
-                    SplitWeight fleesSplit = new SplitWeight((ulong) ((decimal) grossTotal == decimal.Zero ? 1L : Money.ToDenomination(grossFees)));
+                    SplitWeight feesSplit = new SplitWeight((ulong) ((decimal) grossTotal == decimal.Zero ? 1L : Money.ToDenomination(grossFees)));
 
-                    if (transcriptSplit.Weight == 0 && fleesSplit.Weight == 0)
+                    if (transcriptSplit.Weight == 0 && feesSplit.Weight == 0)
                     {
                         transcriptSplit = new SplitWeight(1);
-                        fleesSplit = new SplitWeight(1);
+                        feesSplit = new SplitWeight(1);
                     }
 
-                    Money[] splitCashAmount = Money.Split(simplifiedYearPaymentValue, transcriptSplit, fleesSplit).ToArray();
+                    Money[] splitCashAmount = Money.Split(simplifiedYearPaymentValue, transcriptSplit, feesSplit).ToArray();
 
                     Money forTranscripts = splitCashAmount[0];
                     Money forFees = splitCashAmount[1];

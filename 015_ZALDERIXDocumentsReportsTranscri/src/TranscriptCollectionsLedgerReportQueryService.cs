@@ -84,11 +84,9 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
 
                 // ToImmutableList runs the deferred row projection from GetItems here, while the
                 // context is still open.
-                var report = new TranscriptCollectionsLedgerReport(
+                return new TranscriptCollectionsLedgerReport(
                     new Header(personalInfo.Display.Name.Value.FormattedName, options.Start, options.End, options.OrdersOrDeliveries),
                     items.ToImmutableList());
-
-                return report;
             }
             finally
             {
@@ -214,7 +212,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                     var criminalCopy = criminalCopies?.Values.Sum() ?? 0;
                     // A null dictionary or an empty one gives null, a single entry gives its kind,
                     // and more than one gives SeveralCopies.
-                    CopyKind? criminalCopyKind = GetNcCopyKindOrNullIfNoCopiesExist(criminalCopies);
+                    CopyKind? criminalCopyKind = GetCopyKindOrNullIfNoCopiesExist(criminalCopies);
                     var civil30Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category30Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil14Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category14Day, ppAO44, ppSF1034, psCJA24, i) : 0;
                     var civil7Day = i?.CriminalCivil == CriminalCivilEnum.Civil ? GetCopyCount(DeliveryCategory.Category7Day, ppAO44, ppSF1034, psCJA24, i) : 0;
@@ -231,7 +229,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
                     // This is the civil counterpart of criminalCopy and likewise sums copy
                     // counts from the dictionary.
                     var civilCopy = civilCopies?.Values.Sum() ?? 0;
-                    CopyKind? civilCopyKind = GetNcCopyKindOrNullIfNoCopiesExist(civilCopies);
+                    CopyKind? civilCopyKind = GetCopyKindOrNullIfNoCopiesExist(civilCopies);
                     return new Item(
                         clientName,
                         caseCaption,
@@ -299,8 +297,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
             // For example, with Code "X" and IncludeNullCodes true, rows coded "X" and rows with
             // no code both pass.
             var orExp = Expression.OrElse(equalCode, nullIncAndEq);
-            var lambda = Expression.Lambda<Func<TInvoice, bool>>(orExp, inv);
-            return lambda;
+            return Expression.Lambda<Func<TInvoice, bool>>(orExp, inv);
         }
 
         /// <summary>
@@ -460,7 +457,7 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
         /// The first test also catches a null dictionary, because copies?.Count is then null. For
         /// example, {Hourly: 1} gives Hourly, while {Ordinary: 1, Day3: 2} gives SeveralCopies.
         /// </summary>
-        internal static CopyKind? GetNcCopyKindOrNullIfNoCopiesExist(IDictionary<CopyKind, int> copies)
+        internal static CopyKind? GetCopyKindOrNullIfNoCopiesExist(IDictionary<CopyKind, int> copies)
         {
             return copies?.Count == null || copies.Count == 0 ? (CopyKind?)null : copies.Count == 1 ? copies.Keys.First() : CopyKind.SeveralCopies;
         }

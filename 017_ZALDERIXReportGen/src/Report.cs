@@ -293,14 +293,14 @@ public abstract class Report : IPrint, IExportPdf
       var fileDialog = CreateSaveFileDialog("PDF|*.pdf");
       if (fileDialog.ShowDialog() == true)
       {
-         var taskSaved = TrySaveFile(() => XpsConverter.Convert(PdfSharp.Xps.XpsModel.XpsDocument.Open(_xpsStream), fileDialog.FileName, 0));
+         var saved = TrySaveFile(() => XpsConverter.Convert(PdfSharp.Xps.XpsModel.XpsDocument.Open(_xpsStream), fileDialog.FileName, 0));
 
-         if (taskSaved)
+         if (saved)
          {
             PerformFileAction(options.FileSaveAction, fileDialog);
          }
 
-         return taskSaved;
+         return saved;
       }
 
       return false;

@@ -37,9 +37,9 @@ namespace ZALDERIX.ReportGen.GrossReceiptsLedger
                 OnRenderUpdated(pageNumber, pages.Count);
 
                 var header = new LedgerHeaderViewModel(Report.Header.NameOfReporter, Report.Header.StartDate, Report.Header.EndDate, pageNumber, pages.Count);
-                var glrvm  = new GrossReceiptsLedgerViewModel(header, Report.Header.OfficialOrPrivate, page);
+                var viewModel  = new GrossReceiptsLedgerViewModel(header, Report.Header.OfficialOrPrivate, page);
 
-                await AddPage<Views.GrossReceiptsLedger>(glrvm, ct).ConfigureAwait(true);
+                await AddPage<Views.GrossReceiptsLedger>(viewModel, ct).ConfigureAwait(true);
 
                 pageNumber++;
             }
@@ -51,8 +51,7 @@ namespace ZALDERIX.ReportGen.GrossReceiptsLedger
 
             var dialog = CreateSaveFileDialog("Excel Workbook|*.xlsx");
 
-            var result = dialog.ShowDialog();
-            if (result != true) return;
+            if (dialog.ShowDialog() != true) return;
 
             var items = Report.Items.Select(i => new XlsxItemViewModel(new ItemViewModel(i)));
 

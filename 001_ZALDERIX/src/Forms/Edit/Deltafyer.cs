@@ -50,8 +50,8 @@ namespace ZALDERIX.Forms.Edit
             foreach (var item in _toStringDelegates)
                 comparisonString += item();
 
-            SHA256Managed sha1 = new SHA256Managed();
-            return sha1.ComputeHash(Encoding.UTF8.GetBytes(comparisonString));
+            SHA256Managed sha256 = new SHA256Managed();
+            return sha256.ComputeHash(Encoding.UTF8.GetBytes(comparisonString));
         }
     }
 }

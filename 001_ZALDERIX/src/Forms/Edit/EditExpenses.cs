@@ -29,7 +29,7 @@ namespace ZALDERIX.Forms.Edit
         #region Constructors
 
         public EditExpenses()
-        : base(EntryMode.Readonly, "EditExpenses", (Icon)null)
+        : base(EntryMode.Readonly, "EditExpenses", null)
         {
             InitializeState();
 
@@ -93,7 +93,7 @@ namespace ZALDERIX.Forms.Edit
             textBoxCheckNo.Text = Expense.CheckNumber;
             textBoxInvoiceNo.Text = Expense.InvoiceNumber;
 
-            PopulateFirmFields();
+            PopulatePayeeFields();
 
             textBoxItemize.Text = Expense.Itemize;
             decimalTextBoxAmount.Value = Expense.Amount;
@@ -106,7 +106,7 @@ namespace ZALDERIX.Forms.Edit
             buttonSave.Enabled = Payee is not null;
         }
 
-        private void PopulateFirmFields()
+        private void PopulatePayeeFields()
         {
             textBoxPayeeName.Text = Payee?.Name;
             textBoxCategory.Text = Payee is null ? null : ExpenseCategory.Name(Payee.ExpenseCategory);
@@ -184,7 +184,7 @@ namespace ZALDERIX.Forms.Edit
             if(dlg.DialogResult == DialogResult.OK)
             {
                Payee = (Payee)dlg.SelectedRecord;
-               PopulateFirmFields();
+               PopulatePayeeFields();
             }
 
             buttonPickPayee.Enabled = true;

@@ -62,18 +62,18 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             using var ctx = _proxyManager.CreateContext();
             
             // Check for package in MSIX containing the targetPackageFamilyName value for this OS user
-            var findPackagesForUserWithPackagTypesResult = await ctx.Instance.FindPackagesForUserWithPackageTypes(
+            var findPackagesResult = await ctx.Instance.FindPackagesForUserWithPackageTypes(
                 userSecurityId: string.Empty, // empty string gets for current user
                 packageFamilyName: targetPackageFamilyName,
                 packageTypes: PackageTypes.Main).ConfigureAwait(false);
 
-            if (findPackagesForUserWithPackagTypesResult is not null && findPackagesForUserWithPackagTypesResult.Exception is not null)
+            if (findPackagesResult is not null && findPackagesResult.Exception is not null)
             {
-                _logger.LogCritical(findPackagesForUserWithPackagTypesResult.Exception.ToException(), "Exception occurred when trying to enumerate FindPackagesForUserwithPackageTypes.");
-                throw new Exception("Could not fetch MSIX package version.", findPackagesForUserWithPackagTypesResult.Exception.ToException());
+                _logger.LogCritical(findPackagesResult.Exception.ToException(), "Exception occurred when trying to enumerate FindPackagesForUserwithPackageTypes.");
+                throw new Exception("Could not fetch MSIX package version.", findPackagesResult.Exception.ToException());
             }
 
-            var stenauraPackage = findPackagesForUserWithPackagTypesResult!.Packages.FirstOrDefault();
+            var stenauraPackage = findPackagesResult!.Packages.FirstOrDefault();
 
             if (stenauraPackage is null)
             {

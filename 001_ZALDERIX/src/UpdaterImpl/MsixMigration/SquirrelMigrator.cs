@@ -261,11 +261,11 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             var itemIDList = msixShortcut.LinkTargetIDList!.ItemIDList;
             
             // Add Unit Separator / "Applications"
-            var writer = ItemIdWriter.ApplicationsItemId;
+            var applicationsItemId = ItemIdWriter.ApplicationsItemId;
             var i = 0;
-            var raw = new byte[writer.Count];
+            var raw = new byte[applicationsItemId.Count];
 
-            foreach (var b in writer)
+            foreach (var b in applicationsItemId)
             {
                 raw[i] = b;
                 i += 1;
@@ -275,31 +275,31 @@ namespace ZALDERIX.UpdaterImpl.MsixMigration
             // Add MsixTarget item
             var ms = new MemoryStream();
             
-            var bm = new MsixTargetWriter(ms);
+            var targetWriter = new MsixTargetWriter(ms);
 
             // The components of the ItemID seem to be (in order):
             //   * A Package Family Name;
             //   * An AUMID; and
             //   * A Display Name.
-            bm.Apps(bw =>
+            targetWriter.Apps(sections =>
             {
-                bw.Section(0, KnownSectionGuids.Package, dew =>
+                sections.Section(0, KnownSectionGuids.Package, entries =>
                 {
-                    dew.U32(0xE, 0x2);
-                    dew.Text(0x11, packageFamilyName);
-                    dew.Text(0x5, aumid);
+                    entries.U32(0xE, 0x2);
+                    entries.Text(0x11, packageFamilyName);
+                    entries.Text(0x5, aumid);
                 });
 
-                bw.Section(0, KnownSectionGuids.Assets, dew =>
+                sections.Section(0, KnownSectionGuids.Assets, entries =>
                 {
-                    dew.Text(0xB, displayName);
+                    entries.Text(0xB, displayName);
                 });
 
-                bw.Section(0, KnownSectionGuids.Taskbar, dew =>
+                sections.Section(0, KnownSectionGuids.Taskbar, entries =>
                 {
-                    dew.Text(0xA, displayName, 0);
+                    entries.Text(0xA, displayName, 0);
                 });
-            }, tw => { });
+            }, trailer => { });
             
             var data = ms.ToArray();
             
