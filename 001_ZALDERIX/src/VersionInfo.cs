@@ -33,11 +33,10 @@ namespace ZALDERIX
         {
             if (installation == null) throw new ArgumentNullException(nameof(installation));
 
-            var cached = PreviousVersion;
             // Only a call made while PreviousVersion is still null takes effect, so a recorded
             // value is never overwritten. For example, previous 1.2.0 and current 1.3.0 give
             // FirstRun false and Updated true.
-            if (cached is null)
+            if (PreviousVersion is null)
             {
                 PreviousVersion = installation.LastKnownVersion;
             }

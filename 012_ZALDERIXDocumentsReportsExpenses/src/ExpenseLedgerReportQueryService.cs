@@ -106,7 +106,7 @@ public sealed class ExpenseLedgerReportQueryService
 					});
 
 		
-		var result = new ExpenseLedgerReport(
+		return new ExpenseLedgerReport(
 			new Header(
 				personalInfo.Display.Name.Value.FormattedName, 
 				options.Start, 
@@ -114,7 +114,5 @@ public sealed class ExpenseLedgerReportQueryService
 				options.OfficialOrPrivate
 				),
 			items.ToImmutableList());
-		
-		return result;
 	}
 }

@@ -60,8 +60,7 @@ namespace ZALDERIX.ReportGen
                var mainWindow = Application.Current.MainWindow;
                if (mainWindow != null && !mainWindow.GetType().FullName.Contains("VisualStudio"))
                {
-                  var handle = new WindowInteropHelper(mainWindow);
-                  hwnd = handle.Handle;
+                  hwnd = new WindowInteropHelper(mainWindow).Handle;
                }
             }
          }

@@ -48,8 +48,7 @@ namespace ZALDERIX.ReportGen.ExtendedAttendanceInformationLedger
         {
             var dialog = CreateSaveFileDialog("Excel Workbook|*.xlsx");
 
-            var result = dialog.ShowDialog();
-            if (result != true) return;
+            if (dialog.ShowDialog() != true) return;
 
             var items = Report.Items.Select(i => new XlsxItemViewModel(i));
 

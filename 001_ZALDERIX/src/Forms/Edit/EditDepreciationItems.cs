@@ -53,7 +53,7 @@ namespace ZALDERIX.Forms.Edit
         {
             var di = DepreciationItem;
             dateTimePickerDateEntered.Value = di.EntryDate;
-            var year = new DateTime((Int32)di.DepreciationYear, 1, 1);
+            var year = new DateTime(di.DepreciationYear, 1, 1);
 
             dateTimePickerDepreciationYear.Value = year;
             textBoxDescription.Text = di.PropertyDescription;
