@@ -85,10 +85,10 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain
         {
             // The type pattern fails for null, so Equals(null) is false; the tuple evaluates all
             // three part comparisons before the results are tested.
-            return other is AO40BReport ag &&
-                   (Header.Equals(ag.Header),
-                    GrossIncomeStatement.Equals(ag.GrossIncomeStatement),
-                    ExpenseStatement.Equals(ag.ExpenseStatement)) is var (e1, e2, e3) && e1 && e2 && e3;
+            return other is AO40BReport report &&
+                   (Header.Equals(report.Header),
+                    GrossIncomeStatement.Equals(report.GrossIncomeStatement),
+                    ExpenseStatement.Equals(report.ExpenseStatement)) is var (e1, e2, e3) && e1 && e2 && e3;
         }
 
         public override bool Equals(object obj)

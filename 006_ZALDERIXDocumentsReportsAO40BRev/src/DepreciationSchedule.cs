@@ -90,12 +90,12 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain
             // The items are compared as a multiset using the item's own Equals, so items tied on
             // all sort keys may sit in any order; the totals are compared too, although they
             // follow from the items.
-            return other is DepreciationSchedule ag &&
-                   (Items.Count == ag.Items.Count &&
-                    Items.All(i => Items.Count(x => x.Equals(i)) == ag.Items.Count(x => x.Equals(i))),
-                    TotalCostOrOtherBasis == ag.TotalCostOrOtherBasis,
-                    TotalPreviousDepreciation == ag.TotalPreviousDepreciation,
-                    TotalDepreciationForThisYear == ag.TotalDepreciationForThisYear)
+            return other is DepreciationSchedule schedule &&
+                   (Items.Count == schedule.Items.Count &&
+                    Items.All(i => Items.Count(x => x.Equals(i)) == schedule.Items.Count(x => x.Equals(i))),
+                    TotalCostOrOtherBasis == schedule.TotalCostOrOtherBasis,
+                    TotalPreviousDepreciation == schedule.TotalPreviousDepreciation,
+                    TotalDepreciationForThisYear == schedule.TotalDepreciationForThisYear)
                    is var (e1, e2, e3, e4) &&
                    e1 && e2 && e3 && e4;
         }

@@ -114,14 +114,14 @@ namespace ZALDERIX.Documents.Reports.AO40B.Revision201612.Domain
             // short-circuits the rest. The remaining six comparisons are built as a tuple, and all
             // of them are evaluated before being tested. Decimal equality ignores trailing zeros,
             // so a life of 5.0 matches 5.
-            return other is DepreciationScheduleItem ag &&
-                   Description == ag.Description &&
-                   (DateAcquired.Equals(ag.DateAcquired),
-                    CostOrOtherBasis == ag.CostOrOtherBasis,
-                    PreviousDepreciation == ag.PreviousDepreciation,
-                    MethodOfComputation == ag.MethodOfComputation,
-                    LifeOrRate == ag.LifeOrRate,
-                    DepreciationForThisYear == ag.DepreciationForThisYear)
+            return other is DepreciationScheduleItem item &&
+                   Description == item.Description &&
+                   (DateAcquired.Equals(item.DateAcquired),
+                    CostOrOtherBasis == item.CostOrOtherBasis,
+                    PreviousDepreciation == item.PreviousDepreciation,
+                    MethodOfComputation == item.MethodOfComputation,
+                    LifeOrRate == item.LifeOrRate,
+                    DepreciationForThisYear == item.DepreciationForThisYear)
                    is var (e1, e2, e3, e4, e5, e6) &&
                    e1 && e2 && e3 && e4 && e5 && e6;
         }
