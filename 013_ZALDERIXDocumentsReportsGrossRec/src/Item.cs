@@ -12,7 +12,7 @@ using ZALDERIX.Documents.Core;
 namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Domain
 {
 	/// <summary>
-	/// Represents an item on the report, see PURPOSE.
+	/// One line of the gross receipts ledger.
 	/// </summary>
 	public sealed record Item : ILedgerItem<Accumulable>
 	{

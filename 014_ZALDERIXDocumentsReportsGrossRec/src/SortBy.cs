@@ -16,8 +16,7 @@ namespace ZALDERIX.Documents.Reports.GrossReceipts.Revision201804.Query
         ClientName,
 
         /// <summary>
-        /// Sorts query results by freight forwarder
-        /// or consignee name.
+        /// Sorts query results by the client's firm name.
         /// </summary>
         FirmName
 

@@ -7,7 +7,7 @@ using Microsoft.Extensions.Logging;
 
 namespace ZALDERIX.WinRTProxy;
 /// <summary>
-/// This is meant to be a singleton, which means depdency injection.
+/// This is meant to be a singleton, which means dependency injection.
 /// </summary>
 public sealed class WinRTProxyManager
 {
