@@ -11,7 +11,7 @@ namespace ZALDERIX.Services.Repository
     {
         public DefaultCommandHandlerLocator()
         {
-            foreach (var (hObject, commandType) in GetType().Assembly.GetTypes()
+            foreach (var (handlerInstance, commandType) in GetType().Assembly.GetTypes()
                 // get types with handler generic info
                 .Select(t => (t, t.GetInterfaces()
                     .SingleOrDefault(ti => ti.IsGenericType
@@ -23,7 +23,7 @@ namespace ZALDERIX.Services.Repository
                     pair.Item2.GenericTypeArguments[0])) // get template param Command
                 )
             {
-                AddHandler((IRepositoryCommandHandler)hObject, commandType);
+                AddHandler((IRepositoryCommandHandler)handlerInstance, commandType);
             }
         }
 
@@ -68,17 +68,17 @@ namespace ZALDERIX.Services.Repository
                 commandGroup = _handlers[commandType] = new HandlerGroup();
             }
 
-            var hType = handler.GetType().BaseType.GetGenericTypeDefinition();
+            var handlerBaseType = handler.GetType().BaseType.GetGenericTypeDefinition();
             Exception ExAlreadySet() => new InvalidOperationException(
-                $"Handler {hType} is already registered for {commandType}.");
+                $"Handler {handlerBaseType} is already registered for {commandType}.");
 
-            if (hType == typeof(DbContextCommandHandler<>))
+            if (handlerBaseType == typeof(DbContextCommandHandler<>))
             {
                 if (commandGroup.DbContextHandler != null)
                     throw ExAlreadySet();
                 commandGroup.DbContextHandler = handler;
             }
-            else if (hType == typeof(LocalCommandHandler<>))
+            else if (handlerBaseType == typeof(LocalCommandHandler<>))
             {
                 if (commandGroup.LocalContextHandler != null)
                     throw ExAlreadySet();
@@ -87,7 +87,7 @@ namespace ZALDERIX.Services.Repository
             else
             {
                 throw new InvalidOperationException($"Tried to register" +
-                    $" an unknown handler of type {hType} for {commandType}.");
+                    $" an unknown handler of type {handlerBaseType} for {commandType}.");
             }
         }
     }

@@ -17,16 +17,16 @@ namespace ZALDERIX.Services.Repository.Handlers
             DbContextHandlerOptions options,
             CancellationToken ct)
         {
-            HearingType dbEvent = new HearingType
+            HearingType dbHearingType = new HearingType
             {
                 Hearing = command.Name
             };
 
-            options.Context.HearingTypes.Add(dbEvent);
+            options.Context.HearingTypes.Add(dbHearingType);
 
             await options.Context.SaveChangesAsync(ct).ConfigureAwait(false);
 
-            command.Id = dbEvent.Id;
+            command.Id = dbHearingType.Id;
         }
     }
 }

@@ -19,10 +19,10 @@ namespace ZALDERIX.Services.Repository.Handlers
             DbContextHandlerOptions options,
             CancellationToken ct)
         {
-            var dbEvent = new HearingType { Id = command.Id };
+            var dbHearingType = new HearingType { Id = command.Id };
 
             options.Context
-                .Entry(dbEvent)
+                .Entry(dbHearingType)
                 .Property(e => e.Hearing)
                 .Modify(command.Name);
 

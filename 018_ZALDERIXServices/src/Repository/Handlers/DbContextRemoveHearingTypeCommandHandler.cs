@@ -17,9 +17,9 @@ namespace ZALDERIX.Services.Repository.Handlers
             DbContextHandlerOptions options,
             CancellationToken ct)
         {
-            var dbEvent = new HearingType { Id = command.Id };
+            var dbHearingType = new HearingType { Id = command.Id };
 
-            options.Context.HearingTypes.Remove(dbEvent);
+            options.Context.HearingTypes.Remove(dbHearingType);
 
             await options.Context.SaveChangesAsync(ct).ConfigureAwait(false);
         }

@@ -166,20 +166,20 @@ namespace ZALDERIX.Services.Repository.Queries
                     if (!newYearOptions.HasValue)
                         return Optional<int>.None;
                     
-                    var firstPartFromPreviousInvoice = yearFromLatestInvoice.Value.IncrementalPart;
+                    var incrementalPartFromPreviousInvoice = yearFromLatestInvoice.Value.IncrementalPart;
 
                     switch (newYearOptions.Value.IncrementOption)
                     {
                         case InvoiceNumberProviderNewYearOptions.IncrementOptions.PlusOne:
                             var incrementedNumberFromPreviousInvoice = ((
-                                int.Parse(firstPartFromPreviousInvoice) + 1) % 
-                                    (int)Math.Pow(10, firstPartFromPreviousInvoice.Length))
-                                    .ToString().PadLeft(firstPartFromPreviousInvoice.Length, '0');
+                                int.Parse(incrementalPartFromPreviousInvoice) + 1) % 
+                                    (int)Math.Pow(10, incrementalPartFromPreviousInvoice.Length))
+                                    .ToString().PadLeft(incrementalPartFromPreviousInvoice.Length, '0');
 
                             return int.Parse($"{ currentYear }{ incrementedNumberFromPreviousInvoice }");
 
                         case InvoiceNumberProviderNewYearOptions.IncrementOptions.ResetToOne:
-                            return currentYear * (int)Math.Pow(10, firstPartFromPreviousInvoice.Length) + 1;
+                            return currentYear * (int)Math.Pow(10, incrementalPartFromPreviousInvoice.Length) + 1;
 
                         case InvoiceNumberProviderNewYearOptions.IncrementOptions.DoNothing:
                             break;

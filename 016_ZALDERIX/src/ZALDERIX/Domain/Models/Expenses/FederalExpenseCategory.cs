@@ -27,7 +27,7 @@ namespace ZALDERIX.Domain.Models.Expenses
 
         static FederalExpenseCategory()
         {
-            var l = new List<FederalExpenseCategory>();
+            var allCategories = new List<FederalExpenseCategory>();
 
             // Group the codes...
             foreach (var grouped in FederalCategoryCodeExtensions.Categories.GroupBy(kv => kv.Value.Group))
@@ -36,17 +36,17 @@ namespace ZALDERIX.Domain.Models.Expenses
 
                 // Add the top-level, non-special items...
                 if (grouped.Key == FederalCategoryCodeGroup.None)
-                    l.AddRange(categories);
+                    allCategories.AddRange(categories);
                 else
                 {
-                    var gAttrib = FederalCategoryCodeGroupExtensions.CategoryGroups[grouped.Key];
+                    var groupAttribute = FederalCategoryCodeGroupExtensions.CategoryGroups[grouped.Key];
 
-                    l.Add(new FederalExpenseCategory(gAttrib.Name, gAttrib.Code, categories));
+                    allCategories.Add(new FederalExpenseCategory(groupAttribute.Name, groupAttribute.Code, categories));
 
                 }
             }
 
-            Categories = new ReadOnlyCollection<FederalExpenseCategory>(l);
+            Categories = new ReadOnlyCollection<FederalExpenseCategory>(allCategories);
         }
 
         #endregion

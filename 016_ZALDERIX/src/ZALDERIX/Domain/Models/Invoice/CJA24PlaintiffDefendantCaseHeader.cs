@@ -30,14 +30,14 @@ namespace ZALDERIX.Domain.Models.Invoice
 			// life of the header; CopyFrom changes that object's contents instead of replacing it.
 			Title = Observable.Return((CaseTitle)info.Representation.CaseInfo.CaseTitle).ToCached();
 
-			CJA24DocketReference CaseInformation = info.DocketReference;
+			CJA24DocketReference docketReference = info.DocketReference;
 
 			// CombineLatest emits only after all four sources have produced a value. For example,
 			// district "  " and magistrate "5:20-mj-1" give "5:20-mj-1". If all four are blank,
 			// the case number is null.
-			CaseNumber = Observable.CombineLatest(CaseInformation.District,
-				CaseInformation.Magistrate, CaseInformation.Appeals, CaseInformation.Other,
-				(d, m, a, o) => di(d) ?? di(m) ?? di(a) ?? di(o)).ToCached();
+			CaseNumber = Observable.CombineLatest(docketReference.District,
+				docketReference.Magistrate, docketReference.Appeals, docketReference.Other,
+				(d, m, a, o) => NullIfBlank(d) ?? NullIfBlank(m) ?? NullIfBlank(a) ?? NullIfBlank(o)).ToCached();
 		}
 
 		public void CopyFrom(ICaseHeader other)
@@ -79,7 +79,7 @@ namespace ZALDERIX.Domain.Models.Invoice
 		/// Turns null, empty and whitespace-only input into null, so the ?? chain above moves on to
 		/// the next docket.
 		/// </summary>
-		internal static string di(string value)
+		internal static string NullIfBlank(string value)
 		{
 			if (!string.IsNullOrWhiteSpace(value))
 				return value;

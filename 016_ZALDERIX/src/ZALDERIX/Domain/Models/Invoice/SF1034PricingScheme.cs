@@ -41,12 +41,12 @@ namespace ZALDERIX.Domain.Models.Invoice {
             PagePrices = pagePrices ?? throw new ArgumentNullException("pagePrices");
             MiscellaneousCharge = miscellaneousCharge ?? throw new ArgumentNullException("miscellaneousCharge");
 
-            var priceBeforeDisObservables = new IObservable<Money>[] {
+            var priceBeforeDiscountSources = new IObservable<Money>[] {
                 PagePrices.Total,
                 MiscellaneousCharge.Total
             };
 
-            PriceBeforeDiscount = Observable.CombineLatest(priceBeforeDisObservables)
+            PriceBeforeDiscount = Observable.CombineLatest(priceBeforeDiscountSources)
                 .Select(totals => totals.Sum())
                 .ToCached();
 

@@ -66,9 +66,9 @@ namespace ZALDERIX.Domain.Models.Invoice.Private {
         }
 
         public override bool Equals(object obj) {
-            var asIScheme = obj as PrivatePaymentScheme;
-            if (asIScheme != null)
-                return Equals(asIScheme);
+            var scheme = obj as PrivatePaymentScheme;
+            if (scheme != null)
+                return Equals(scheme);
 
             return false;
         }
