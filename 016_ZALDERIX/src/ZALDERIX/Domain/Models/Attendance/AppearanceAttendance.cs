@@ -50,12 +50,11 @@ namespace ZALDERIX.Domain.Models.Attendance
         {
             if (other != null)
             {
-                var o = (AppearanceAttendance)other;
                 // Compares the current Values category by category with JudgeAttendance's ==
                 // operator; a null argument is never equal.
-                return this.Judge.Value == o.Judge.Value &&
-                    this.Magistrate.Value == o.Magistrate.Value &&
-                    this.Other.Value == o.Other.Value;
+                return this.Judge.Value == other.Judge.Value &&
+                    this.Magistrate.Value == other.Magistrate.Value &&
+                    this.Other.Value == other.Other.Value;
             }
 
             return false;

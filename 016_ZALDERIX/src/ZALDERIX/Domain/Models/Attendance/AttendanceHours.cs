@@ -39,11 +39,10 @@ namespace ZALDERIX.Domain.Models.Attendance
         {
             if (other != null)
             {
-                var o = (AttendanceHours)other;
                 // For AppearanceAttendance this compares the current Values, so the result can
                 // change as the observed values change.
-                return this.WorkingAttendance == o.WorkingAttendance &&
-                    this.AppearanceAttendance == o.AppearanceAttendance;
+                return this.WorkingAttendance == other.WorkingAttendance &&
+                    this.AppearanceAttendance == other.AppearanceAttendance;
             }
 
             return false;

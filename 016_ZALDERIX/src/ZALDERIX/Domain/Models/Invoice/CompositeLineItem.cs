@@ -41,13 +41,12 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherItem = other as CompositeLineItem;
-                if (Description.Value == otherItem.Description.Value &&
-                    UnitPrice.Value == otherItem.UnitPrice.Value)
+                if (Description.Value == other.Description.Value &&
+                    UnitPrice.Value == other.UnitPrice.Value)
                 {
                     // SequenceEqual uses each child's Equals, so children must match pairwise in
                     // the same order; equal children in a different order compare unequal.
-                    return LineItems.Items.SequenceEqual(otherItem.LineItems.Items);
+                    return LineItems.Items.SequenceEqual(other.LineItems.Items);
                 }
             }
 

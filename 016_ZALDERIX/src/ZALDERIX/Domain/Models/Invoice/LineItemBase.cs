@@ -48,12 +48,11 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherItem = other as LineItemBase;
                 // String == is ordinal and case-sensitive, and two null descriptions count as
                 // equal.
-                if (Description.Value == otherItem.Description.Value)
+                if (Description.Value == other.Description.Value)
                 {
-                    return UnitPrice.Value == otherItem.UnitPrice.Value;
+                    return UnitPrice.Value == other.UnitPrice.Value;
                 }
             }
 

@@ -27,14 +27,12 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherModel = other as PaymentSchemeBase;
-
                 // Nullable dates compare equal when both are null; one null and one set are
                 // unequal.
                 return
-                    TotalPaid.Value == otherModel.TotalPaid.Value &&
-                    Forgiven.Value == otherModel.Forgiven.Value &&
-                    DateForgiven.Value == otherModel.DateForgiven.Value;
+                    TotalPaid.Value == other.TotalPaid.Value &&
+                    Forgiven.Value == other.Forgiven.Value &&
+                    DateForgiven.Value == other.DateForgiven.Value;
             }
 
             return false;

@@ -49,12 +49,11 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherItem = other as PluralLineItem;
                 // The base check covers description and unit price; quantity is compared only once
                 // those match.
-                if (base.Equals(otherItem))
+                if (base.Equals(other))
                 {
-                    return Quantity.Value == otherItem.Quantity.Value;
+                    return Quantity.Value == other.Quantity.Value;
                 }
             }
 

@@ -51,11 +51,9 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherModel = other as SF1034PaymentScheme;
-
                 // After the base checks of total, forgiveness and date, payments are compared with
                 // BasicPayment's == operator.
-                return base.Equals(otherModel) &&
+                return base.Equals(other) &&
                     other.Payment == Payment;
             }
 

@@ -42,8 +42,7 @@ namespace ZALDERIX.Domain.Models.Invoice
         {
             if (!(other is null))
             {
-                var otherItem = other as SingularLineItem;
-                return base.Equals(otherItem);
+                return base.Equals(other);
             }
 
             return false;
