@@ -1,10 +1,8 @@
-using IChannelInfo = ZALDERIX.Services.Update.Channels.IUpdateChannelService;
-
 namespace ZALDERIX.Services.Update.Channels
 {
     /// <summary>
     /// Gets the channel information required
-    /// to handle a <see cref="IChannelInfo.GetAnnouncements(System.Threading.CancellationToken)"/> query.
+    /// to handle a <see cref="IUpdateChannelService.GetAnnouncements(System.Threading.CancellationToken)"/> query.
     /// </summary>
     public interface IGetChannelInfo
     {

@@ -1,5 +1,3 @@
-using SB = SimpleBase;
-
 namespace ZALDERIX.Domain.Models
 {
     public enum HearingType

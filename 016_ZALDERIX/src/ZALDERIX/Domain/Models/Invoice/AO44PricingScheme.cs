@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 using DynamicData;
-using observe = System.Reactive.Linq;
 
 namespace ZALDERIX.Domain.Models.Invoice {
 	public sealed class AO44PricingScheme : PricingScheme, ILateDeliveryDiscount {
@@ -23,7 +22,7 @@ namespace ZALDERIX.Domain.Models.Invoice {
 		public AO44PricingScheme(StandardPagePriceGroup pagePrices, SingularLineItem miscellaneousCharge, Money lateDeliveryDiscount, Money additionalTax, decimal salesTaxRate) {
 			MiscellaneousCharge = miscellaneousCharge ?? throw new ArgumentNullException(nameof(miscellaneousCharge));
 			PagePrices = pagePrices ?? throw new ArgumentNullException(nameof(pagePrices));
-			PriceBeforeDiscount = observe.Observable
+			PriceBeforeDiscount = Observable
 				.CombineLatest(PagePrices.Total, MiscellaneousCharge.Total)
 				.Select(totals => totals.Sum())
 				.ToCached()
@@ -31,7 +30,7 @@ namespace ZALDERIX.Domain.Models.Invoice {
 			LateDeliveryDiscount = new SingularLineItem("Late delivery discount", lateDeliveryDiscount);
 			AdditionalTax = ObservableProperty(additionalTax);
 			SalesTaxRate = ObservableProperty(salesTaxRate);
-			PriceBeforeTax = observe.Observable
+			PriceBeforeTax = Observable
 				.CombineLatest(
 					PriceBeforeDiscount,
 					LateDeliveryDiscount.Total,
@@ -39,7 +38,7 @@ namespace ZALDERIX.Domain.Models.Invoice {
 				)
 				.ToCached()
 			;
-			SalesTax = observe.Observable
+			SalesTax = Observable
 				.CombineLatest(
 					PriceBeforeTax,
 					SalesTaxRate,
@@ -47,7 +46,7 @@ namespace ZALDERIX.Domain.Models.Invoice {
 				)
 				.ToCached()
 			;
-			TotalTax = observe.Observable
+			TotalTax = Observable
 				.CombineLatest(SalesTax, AdditionalTax).Select(taxes => taxes.Sum())
 				.ToCached()
 			;
