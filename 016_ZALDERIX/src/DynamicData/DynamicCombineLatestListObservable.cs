@@ -23,7 +23,7 @@ namespace DynamicData
     /// A collection member which invokes the specified result selector. Whenever
     /// any of the observable collection is updated, it will yield a notification.
     /// 
-    /// Compared to the built-in CombineLatest, his will also yield a notification
+    /// Compared to the built-in CombineLatest, this will also yield a notification
     /// when the collection is updated (i.e add/remove members), in addition to
     /// when upstream members are updated.
     /// </summary>

@@ -82,7 +82,7 @@ namespace DynamicData
         }
 
         /// <summary>
-        /// Transforms the specifed changes to another type. Preserves the key of the original cache.
+        /// Transforms the specified changes to another type. Preserves the key of the original cache.
         /// </summary>
         /// <typeparam name="TObject">The source object type.</typeparam>
         /// <typeparam name="TKey">The key the source type.</typeparam>
@@ -106,7 +106,7 @@ namespace DynamicData
         /// A collection member which invokes the specified result selector. Whenever
         /// any of the observable collection is updated, it will yield a notification.
         /// 
-        /// Compared to the built-in CombineLatest, his will also yield a notification
+        /// Compared to the built-in CombineLatest, this will also yield a notification
         /// when the collection is updated (i.e add/remove members), in addition to
         /// when upstream members is updated.
         /// </summary>
@@ -143,7 +143,7 @@ namespace DynamicData
         /// A collection member which invokes the specified result selector. Whenever
         /// any of the observable collection is updated, it will yield a notification.
         /// 
-        /// Compared to the built-in CombineLatest, his will also yield a notification
+        /// Compared to the built-in CombineLatest, this will also yield a notification
         /// when the collection is updated (i.e add/remove members), in addition to
         /// when upstream members is updated.
         /// </summary>

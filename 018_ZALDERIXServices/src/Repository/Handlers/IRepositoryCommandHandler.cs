@@ -6,8 +6,8 @@ using ZALDERIX.Services.Repository.Commands;
 namespace ZALDERIX.Services.Repository.Handlers
 {
     /// <summary>
-    /// Non-generic interface for a command handler. This is implemeted
-    /// exlicitly and calls the more-specifically typed
+    /// Non-generic interface for a command handler. This is implemented
+    /// explicitly and calls the more-specifically typed
     /// <seealso cref="IRepositoryCommandHandler{TCommand, THandlerOptions}"/>.
     /// </summary>
     public interface IRepositoryCommandHandler

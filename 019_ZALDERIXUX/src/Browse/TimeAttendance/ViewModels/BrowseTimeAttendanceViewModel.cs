@@ -247,7 +247,7 @@ namespace ZALDERIX.UX.Browse.TimeAttendance.ViewModels
             // By requesting a DataContext, our operation here can block while waiting for work to be available (if the pool is full)
             using (var lease = DataContextBuilder.GetInstance())
             {
-                // Ensure a day is seleted for every day in the quarter.
+                // Ensure a day is selected for every day in the quarter.
                 var quarterModel = CurrentQuarter.ToDomainModel();
 
                 // Load all the days with data in the quarter.  Note that if Quarter.StartOfQuarter has any time component (hours, minutes, or seconds),

@@ -30,7 +30,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 		}
 		#endregion
 
-		#region Pulbic Properties
+		#region Public Properties
 		public int Id { get; }
 
 		public string City { get; }
@@ -53,7 +53,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 		}
 		#endregion
 
-		#region Pulbic Properties
+		#region Public Properties
 		public int Id { get; }
 
 		public string Type { get; }
@@ -76,7 +76,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
 		}
 		#endregion
 
-		#region Pulbic Properties
+		#region Public Properties
 		public int Id { get; }
 
 		public string Initials { get; }

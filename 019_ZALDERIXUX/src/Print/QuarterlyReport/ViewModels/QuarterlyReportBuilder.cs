@@ -295,7 +295,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
             int outstandingPages = 0;
             DateTime? outstandingFrom = default;
-            // Only consider invoices that are not delivered and older than 30 days form today
+            // Only consider invoices that are not delivered and older than 30 days from today
             if (inv.DeliveryDate == null &&
                 inv.OrderDate.Date <= Today.AddDays(-30))
             {
@@ -352,7 +352,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
             int outstandingPages = 0;
             DateTime? outstandingFrom = default;
-            // Only consider invoices that are not delivered and older than 30 days form today
+            // Only consider invoices that are not delivered and older than 30 days from today
             if (inv.DeliveryDate == null &&
                 inv.OrderDate.Date <= Today.AddDays(-30))
             {
@@ -397,7 +397,7 @@ namespace ZALDERIX.UX.Print.QuarterlyReport.ViewModels
 
             int outstandingPages = 0;
             DateTime? outstandingFrom = default;
-            // Only consider invoices that are not delivered and older than 30 days form today
+            // Only consider invoices that are not delivered and older than 30 days from today
             if (inv.DeliveryDate == null &&
                 inv.OrderDate.Date <= Today.AddDays(-30))
             {
