@@ -60,43 +60,35 @@ namespace ZALDERIX.Documents.Reports.TranscriptCollections.Revision202310.Query
         {
             // The injected context wins; otherwise a fresh instance comes from the builder.
             var context = _dataContext ?? _dataContextBuilder.GetInstance();
-            try
+            // Only a context created from the builder is disposed, also when the query fails or is
+            // cancelled, because an injected one belongs to the caller.
+            using var ownedContext = _dataContextBuilder != null ? context : null;
+
+            var dbContext = context.DbContext;
+
+            // The personal contact supplies the formatted name shown in the report header.
+            var personalInfo = context.RoamingContext.PersonalContact.Read();
+
+            IEnumerable<Item> items;
+            // Orders filter on OrderDate and deliveries on DeliveryDate; any other enum value
+            // throws before any query runs.
+            switch (options.OrdersOrDeliveries)
             {
-                var dbContext = context.DbContext;
-
-                // The personal contact supplies the formatted name shown in the report header.
-                var personalInfo = context.RoamingContext.PersonalContact.Read();
-
-                IEnumerable<Item> items;
-                // Orders filter on OrderDate and deliveries on DeliveryDate; any other enum value
-                // throws before any query runs.
-                switch (options.OrdersOrDeliveries)
-                {
-                    case OrdersOrDeliveries.Orders:
-                        items = await GetOrderedItems(options, dbContext, ct).ConfigureAwait(false);
-                        break;
-                    case OrdersOrDeliveries.Deliveries:
-                        items = await GetDeliveredItems(options, dbContext, ct).ConfigureAwait(false);
-                        break;
-                    default:
-                        throw new EnumCaseNotImplementedException(options.OrdersOrDeliveries);
-                }
-
-                // ToImmutableList runs the deferred row projection from GetItems here, while the
-                // context is still open.
-                return new TranscriptCollectionsLedgerReport(
-                    new Header(personalInfo.Display.Name.Value.FormattedName, options.Start, options.End, options.OrdersOrDeliveries),
-                    items.ToImmutableList());
+                case OrdersOrDeliveries.Orders:
+                    items = await GetOrderedItems(options, dbContext, ct).ConfigureAwait(false);
+                    break;
+                case OrdersOrDeliveries.Deliveries:
+                    items = await GetDeliveredItems(options, dbContext, ct).ConfigureAwait(false);
+                    break;
+                default:
+                    throw new EnumCaseNotImplementedException(options.OrdersOrDeliveries);
             }
-            finally
-            {
-                // Only a context created from the builder is disposed, because an injected one belongs
-                // to the caller.
-                if (_dataContextBuilder != null)
-                {
-                    context.Dispose();
-                }
-            }
+
+            // ToImmutableList runs the deferred row projection from GetItems here, while the
+            // context is still open.
+            return new TranscriptCollectionsLedgerReport(
+                new Header(personalInfo.Display.Name.Value.FormattedName, options.Start, options.End, options.OrdersOrDeliveries),
+                items.ToImmutableList());
         }
 
         /// <summary>
