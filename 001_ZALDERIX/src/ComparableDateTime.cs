@@ -21,11 +21,11 @@ namespace ZALDERIX
             var comp = (ComparableDateTime)obj;
             if (comp.DateTime.ToBinary() > DateTime.ToBinary())
             {
-                return 1;
+                return -1;
             }
             else if (comp.DateTime.ToBinary() < DateTime.ToBinary())
             {
-                return -1;
+                return 1;
             }
             else
             {
