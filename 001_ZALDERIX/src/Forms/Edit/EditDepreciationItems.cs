@@ -97,7 +97,7 @@ namespace ZALDERIX.Forms.Edit
             di.Cost = decimalTextBoxCostBasis.Value;
             di.PreviousDepreciation = decimalTextBoxPriorDepreciation.Value;
             di.Method = textBoxMethodOfComputing.Text;
-            di.Rate = (Int32)decimalTextBoxLifeRate.Value;
+            di.Rate = decimalTextBoxLifeRate.Value;
             di.Amount = decimalTextBoxAmount.Value;
         }
     }
