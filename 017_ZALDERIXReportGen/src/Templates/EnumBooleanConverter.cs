@@ -1,6 +1,6 @@
 /*
  * Maps a bound enum value to true when it equals the member named by the converter parameter, and
- * maps back by parsing that parameter into the target enum type, so one enum property can drive
+ * maps a checked box back by parsing that parameter into the target enum type, so one enum property can drive
  * several check boxes.
  */
 using System;
@@ -25,8 +25,8 @@ namespace ZALDERIX.ReportGen.Templates
       {
          var enumString = parameter as string;
          if (enumString == null) return DependencyProperty.UnsetValue;
-         // The member named by the parameter is returned without reading value.
-         return Enum.Parse(targetType, enumString);
+         // Only a check box that becomes checked selects its member; one that unchecks leaves the property alone.
+         return value is true ? Enum.Parse(targetType, enumString) : Binding.DoNothing;
       }
    }
 }
