@@ -140,7 +140,7 @@ namespace ZALDERIX.UX.Edit.TimeAttendance.ViewModels
                         Observable.Timer(d.ToDateTime()).Select(_ => false)
                     )
                     .ToProperty(this, _isInFuture)
-                ).InvokeCommand(LoadCommand);
+                ).Select(d => LoadCommand.Execute(d).Catch(Observable.Empty<Unit>())).Concat().Subscribe(); // each date is loaded in turn, none is skipped while another loads
 
             var saveChangesCommand = ReactiveCommand.CreateFromTask(async () =>
             {
